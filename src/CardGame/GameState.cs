@@ -218,13 +218,13 @@ namespace CardGame
 			CardValues = new short[vars.SeatCount];
 			for (sbyte i = 0; i < vars.SeatCount; i ++)
 			{
-				CardValues[i] = vars.Players[i].playerID;
+				CardValues[i] = (short)vars.Players[i].Rank;
 			}
 			Phase = vars.Trick;
 			BaseGroups = new CardBasicGroup[vars.SeatCount];
 			for (sbyte i = 0; i < vars.SeatCount; i++)
 			{
-				BaseGroups[i] = new CardBasicGroup(vars.Hands[i].held.stdCards);
+				BaseGroups[i] = new CardBasicGroup(vars.Hands[i].FirstSet.Group);
 			}
 			TargetGroups = null;
 			if (Config?.settings?.showDebug >= 1)
@@ -251,7 +251,7 @@ namespace CardGame
 			TargetGroups = new CardBasicGroup[vars.SeatCount];
 			for (int i = 0; i < vars.SeatCount; i++)
 			{
-				TargetGroups[i] = new CardBasicGroup(vars.Hands[i].held.stdCards);
+				TargetGroups[i] = new CardBasicGroup(vars.Hands[i].FirstSet.Group);
 			}
 			if (Config?.settings?.showDebug >= 1)
 			{
@@ -326,7 +326,7 @@ namespace CardGame
 			if (Config?.settings?.showDebug >= 1)
 			{
 				Logger.Debug(string.Format(StringTable.ApplyMoveFormat(),
-					Moves.Count - 1, vars.Current.indexPlayerTurn, vars.Current.cardPlayed, thdr.Cards?.Describe()) +
+					Moves.Count - 1, vars.Current.indexPlayerTurn, CardListUtil.a(vars.Current.Entries, vars.Current.Dealer, false, false).Card, thdr.Cards?.Describe()) +
 					(passComplete ? StringTable.PassCompleteSuffix() : StringTable.GetString17()) +
 					(breakRun ? StringTable.BreakRunSuffix() : StringTable.GetString17()) +
 					StringTable.GetString39()

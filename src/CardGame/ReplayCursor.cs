@@ -19,6 +19,7 @@ namespace CardGame
         /// steps, 2 or more also logs every built step.
         /// </summary>
         public sbyte verbosity;
+        internal sbyte showDebug => verbosity;
         private Tableau tableau;
         /// <summary>
         /// Set by ApplyStep and cleared only by Commit. While set, every edit entry point refuses

@@ -103,6 +103,8 @@ namespace CardGame2
 				return global::App.Chat.s.a(this.Group, false);
 			}
 
+			public sbyte a() => this.Count();
+
 			public override string ToString()
 			{
 				if (this.Group == null)
@@ -138,6 +140,10 @@ namespace CardGame2
 			{
 				return global::App.Chat.s.a(this.Group, false);
 			}
+
+			public sbyte A() => this.Count();
+
+			public CardsCore.CardBasicGroup bZn => this.Group;
 
 			public override string ToString()
 			{
@@ -175,6 +181,8 @@ namespace CardGame2
 				return global::App.Chat.s.a(this.Group, false);
 			}
 
+			public sbyte A() => this.Count();
+
 			public override string ToString()
 			{
 				if (this.Group == null)
@@ -210,6 +218,10 @@ namespace CardGame2
 			{
 				return global::App.Chat.s.a(this.Group, false);
 			}
+
+			public sbyte A() => this.Count();
+
+			public CardsCore.CardBasicGroup bZo => this.Group;
 
 			/// <summary>
 			/// Returns true only when exactly one card is present. More than one is logged and
@@ -268,6 +280,10 @@ namespace CardGame2
 			{
 				return global::App.Chat.s.a(this.Group, false);
 			}
+
+			public sbyte A() => this.Count();
+
+			public CardsCore.CardBasicGroup bZP => this.Group;
 
 			public override string ToString()
 			{
@@ -569,6 +585,8 @@ namespace CardGame2
 				}
 			}
 
+			public void A(in CardRules.TrickSet other) => this.CopyFrom(other);
+
 			public bool IsEqualTo(in CardRules.TrickSet other)
 			{
 				if (!global::App.Packing.ArrayCopier.A<CardRules.TrickEntry>(other.Entries, this.Entries, StringResources.StringTable.BYh(), false, true))
@@ -726,6 +744,10 @@ namespace CardGame2
 					this.Scores[i].CopyFrom(other.Scores[i]);
 				}
 			}
+
+			public void A(in CardRules.RoundState other) => this.CopyFrom(other);
+
+			public sbyte indexPlayerTurn => this.Dealer;
 
 			/// <summary>
 			/// Returns false for a null or empty Entries array, and logs that case unless log is
@@ -1196,6 +1218,18 @@ namespace CardGame2
 
 			[ProtoBuf.ProtoMember(6)]
 			public sbyte Version;
+
+			public sbyte Mode { get => this.Kind; set => this.Kind = value; }
+
+			public int CAA { get => this.Year; set => this.Year = value; }
+
+			public int CAa { get => this.Month; set => this.Month = value; }
+
+			public global::Layouts.Bu CAB { get => this.Date; set => this.Date = value; }
+
+			public sbyte CAb { get => this.Day; set => this.Day = value; }
+
+			public sbyte CAC { get => this.Version; set => this.Version = value; }
 
 			/// <summary>
 			/// Kind is not compared, so match infos that differ only in Kind count as equal.

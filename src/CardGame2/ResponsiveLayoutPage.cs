@@ -67,7 +67,7 @@ namespace CardGame2
             // Starts out null so the profile is never left over from the base construction. It is
             // refreshed from aJR below, or by BindHost.
             this.DisplayContext = null;
-            this.ResetElements();
+            this.ClearControls();
             if (controlContainer != null)
             {
                 this.BindHost(controlContainer);
@@ -86,7 +86,7 @@ namespace CardGame2
         public ResponsiveLayoutPage(HostContext controlContainer) : base(controlContainer)
         {
             this.DisplayContext = null;
-            this.ResetElements();
+            this.ClearControls();
             if (controlContainer != null)
             {
                 this.BindHost(controlContainer);
@@ -127,19 +127,19 @@ namespace CardGame2
         /// <summary>
         /// Intentionally does nothing for this page; the override only satisfies the base contract.
         /// </summary>
-        public override void OnSetup(object value1)
+        public override void OnDataChanged(object value1)
         {
             return;
         }
 
 
-        public override void OnDetach()
+        public override void OnReset()
         {
             return;
         }
 
 
-        public override void OnMessage(InputEvent inputEvent)
+        public override void OnEvent(InputEvent inputEvent)
         {
             return;
         }
@@ -148,7 +148,7 @@ namespace CardGame2
         /// <summary>
         /// Returning false reports that this page handles no element edits itself.
         /// </summary>
-        public override bool HandleElementAction(TextBox controlSender, TextBox.EditRecord controlListener)
+        public override bool OnControlEvent(TextBox controlSender, TextBox.EditRecord controlListener)
         {
             return false;
         }
@@ -158,7 +158,7 @@ namespace CardGame2
         /// Returns true only when a page was actually built. A null request is logged and rejected
         /// before any page work starts.
         /// </summary>
-        public override bool TryLoadPage(PageRequest controlParent)
+        public override bool TryBuildPage(PageRequest controlParent)
         {
             if (controlParent == null)
             {
@@ -3023,7 +3023,7 @@ namespace CardGame2
         /// the device profile survives a reset. The constructors call this before binding, so every
         /// reference starts out null.
         /// </summary>
-        public override void ResetElements()
+        public override void ClearControls()
         {
             this.CurrentPage = null;
             this.MainPanel = null;

@@ -1,6 +1,4 @@
 using System;
-using System.Windows.Forms;
-using System.Drawing;
 
 namespace CardGame2
 {
@@ -73,7 +71,7 @@ namespace CardGame2
     {
       // Cleared before ResetControls so that a missing session leaves no device from earlier.
       Device = null;
-      this.ResetControls( );
+      this.ClearControls( );
       if ( host != null )
         this.AttachHost( host );
       // Covers the case with no host but a session already set by the base constructor.
@@ -89,7 +87,7 @@ namespace CardGame2
       : base ( host )
     {
       Device = null;
-      this.ResetControls( );
+      this.ClearControls( );
       if ( host != null )
         this.AttachHost( host );
       if ( Session != null )
@@ -136,7 +134,7 @@ namespace CardGame2
     {
     }
 
-    public override void OnMessage( CardGame.InputEvent inputEvent )
+    public override void OnEvent( CardGame.InputEvent inputEvent )
     {
     }
 
@@ -152,7 +150,7 @@ namespace CardGame2
     /// Succeeds only if a page was built. The request's own factory is passed, so a request without
     /// a factory fails inside BuildRoot with the no-factory message.
     /// </summary>
-    public override boolean TryBuildRoot( CardGame.PageRequest request )
+    public override boolean TryBuildPage( CardGame.PageRequest request )
     {
       // This repeats BuildRoot's null check so the error is logged here even though BuildRoot
       // would also catch it.
@@ -3422,7 +3420,7 @@ namespace CardGame2
     /// Clears every reference, including CurrentPage and MainPanel, which the per-layout controls
     /// builders leave alone. It is called from both constructors before any host is attached.
     /// </summary>
-    public override void ResetControls( )
+    public override void ClearControls( )
     {
       CurrentPage = null;
       MainPanel = null;

@@ -2,10 +2,8 @@ using App.Packing;
 using Engine;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Perceptron;
 using StringResources;
 using System;
-using System.Windows.Forms;
 
 namespace CardsCore
 {

@@ -274,7 +274,7 @@ namespace Dialogs
             board.A(in settings);
         }
 
-        public override void OnNotify(object sender)
+        public override void OnDataChanged(object sender)
         {
             Board board = this.GetBoard(true);
             if (board == null)
@@ -803,7 +803,7 @@ namespace Dialogs
             return CoreHelpers.ProtoSerialize<EmptyPayload>(payload, true);
         }
 
-        public override bool HandleTouch(TextBox control, TextBox.EditRecord record)
+        public override bool OnControlEvent(TextBox control, TextBox.EditRecord record)
         {
             if (control == this.searchBox)
             {

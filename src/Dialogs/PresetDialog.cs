@@ -105,11 +105,11 @@ namespace Dialogs
 			this.table = table;
 		}
 
-		public override void OnViewEvent(InputEvent inputEvent)
+		public override void OnEvent(InputEvent inputEvent)
 		{
 		}
 
-		public override void OnData(object data)
+		public override void OnDataChanged(object data)
 		{
 			// Once draftMode or reviewMode is true, it wins over the incoming data until Confirm
 			// sets both back to null. Draft mode is editable, review mode is read-only.
@@ -292,7 +292,7 @@ namespace Dialogs
 			slot.BindValue<sbyte>(CurrentRules().Cell1, OnCell1Changed, false);
 		}
 
-		public override bool OnWidgetAction(TextBox widget, TextBox.EditRecord record)
+		public override bool OnControlEvent(TextBox widget, TextBox.EditRecord record)
 		{
 			if ((object)widget == WideCaption || widget.IsAcceptAction()) {
 				Confirm();
@@ -509,7 +509,7 @@ namespace Dialogs
 			// OnData(null) re-runs the mode choice, so the restored rules are rebound and the
 			// title is refreshed.
 			table.GetHeartsRules().Restore(null, false);
-			((PageBase)this).OnData(null);
+			((PageBase)this).OnDataChanged(null);
 		}
 
 		/// <summary>

@@ -22,19 +22,19 @@ namespace App.Layouts {
         public Panel Canvas;
         public ShapeControl MainPanel;
         public HoverInfo MainTitle;
-        public TextBox PrimaryButton;
-        public TextBox PrimaryLabel;
-        public TextBox SecondaryButton;
-        public TextBox SecondaryLabel;
-        public TextBox TertiaryButton;
-        public TextBox TertiaryLabel;
+        public CardGame.TextBox PrimaryButton;
+        public CardGame.TextBox PrimaryLabel;
+        public CardGame.TextBox SecondaryButton;
+        public CardGame.TextBox SecondaryLabel;
+        public CardGame.TextBox TertiaryButton;
+        public CardGame.TextBox TertiaryLabel;
         public ShapeControl FooterPanel;
         public HoverInfo FooterTitle;
-        public TextBox InfoIcon;
-        public TextBox InfoLabel;
+        public CardGame.TextBox InfoIcon;
+        public CardGame.TextBox InfoLabel;
         public ShapeControl DetailPanel;
         public HoverInfo DetailTitle;
-        public TextBox ActionButton;
+        public CardGame.TextBox ActionButton;
 
 
         //=== Constructors
@@ -120,7 +120,7 @@ public LayoutBuilder(PageRequest request, HostContext host) : base( request, hos
 		/// <summary>
 		/// Returns false: control edits are never handled here.
 		/// </summary>
-		public override bool OnControlEvent(TextBox control, TextBox.EditRecord record) {
+		public override bool OnControlEvent(CardGame.TextBox control, TextBox.EditRecord record) {
 			return false;
 		}
 

@@ -16,22 +16,22 @@ namespace App.Layouts
         public Page RootPanel = null;
         public Panel Scene = null;
         public ShapeControl HeaderBox = null;
-        public TextBox ButtonOne = null;
-        public TextBox LabelOne = null;
-        public TextBox BadgeOne = null;
-        public TextBox ButtonTwo = null;
-        public TextBox LabelTwo = null;
-        public TextBox BadgeTwo = null;
-        public TextBox ButtonThree = null;
-        public TextBox LabelThree = null;
-        public TextBox ButtonFour = null;
-        public TextBox LabelFour = null;
-        public TextBox BadgeThree = null;
-        public TextBox ButtonFive = null;
-        public TextBox LabelFive = null;
-        public TextBox FooterLabel = null;
-        public TextBox FooterButton = null;
-        public TextBox BackgroundImage = null;
+        public CardGame.TextBox ButtonOne = null;
+        public CardGame.TextBox LabelOne = null;
+        public CardGame.TextBox BadgeOne = null;
+        public CardGame.TextBox ButtonTwo = null;
+        public CardGame.TextBox LabelTwo = null;
+        public CardGame.TextBox BadgeTwo = null;
+        public CardGame.TextBox ButtonThree = null;
+        public CardGame.TextBox LabelThree = null;
+        public CardGame.TextBox ButtonFour = null;
+        public CardGame.TextBox LabelFour = null;
+        public CardGame.TextBox BadgeThree = null;
+        public CardGame.TextBox ButtonFive = null;
+        public CardGame.TextBox LabelFive = null;
+        public CardGame.TextBox FooterLabel = null;
+        public CardGame.TextBox FooterButton = null;
+        public CardGame.TextBox BackgroundImage = null;
 
         /// <summary>
         /// Device is cleared before anything else so it is null unless a game is bound. It matters
@@ -41,7 +41,7 @@ namespace App.Layouts
         {
             // Reset first so the fields hold no references before BindContext runs.
             Device = null;
-            ResetElements();
+            ClearControls();
             // A null context is tolerated here; the screen then has no game and no Device until
             // BindContext is called later.
             if (context != null)
@@ -59,7 +59,7 @@ namespace App.Layouts
         public LayoutScreen(HostContext context) : base(context)
         {
             Device = null;
-            ResetElements();
+            ClearControls();
             if (context != null)
                 BindContext(context);
 
@@ -104,21 +104,21 @@ namespace App.Layouts
         /// Nothing to release on detach; the element fields are kept until ResetElements or the
         /// next build.
         /// </summary>
-        public override void OnDetached()
+        public override void OnReset()
         {
         }
 
         /// <summary>
         /// Input is not handled here.
         /// </summary>
-        public override void OnInputEvent(InputEvent input)
+        public override void OnEvent(InputEvent input)
         {
         }
 
         /// <summary>
         /// Always returns false for every element event.
         /// </summary>
-        public override bool OnElementEvent(TextBox element, TextBox.EditRecord record)
+        public override bool OnControlEvent(CardGame.TextBox element, TextBox.EditRecord record)
         {
             return false;
         }
@@ -128,7 +128,7 @@ namespace App.Layouts
         /// whose elements only partly built still counts as success, because those failures are
         /// only logged.
         /// </summary>
-        public override bool TryBuildLayout(PageRequest request)
+        public override bool TryBuildPage(PageRequest request)
         {
             if (request == null)
             {
@@ -2032,7 +2032,7 @@ namespace App.Layouts
         /// build starts from nulls. It only clears fields; it does not remove anything from a page
         /// or panel.
         /// </summary>
-        public override void ResetElements()
+        public override void ClearControls()
         {
             RootPanel = null;
             Scene = null;

@@ -43,7 +43,7 @@ public TextBox TopButton = null;
 /// the base constructor already set it.
 /// </summary>
 public LayoutScreen2(CardGame.PageRequest request, CardGame.HostContext host) : base(request, host) {
-	ResetControls();
+	ClearControls();
 
 	if (host != null) {
 		Attach(host);
@@ -59,7 +59,7 @@ public LayoutScreen2(CardGame.PageRequest request, CardGame.HostContext host) : 
 /// Same sequence as the request constructor, for a page created only from a host.
 /// </summary>
 public LayoutScreen2(CardGame.HostContext host) : base(host) {
-	ResetControls();
+	ClearControls();
 
 	if (host != null) {
 		Attach(host);
@@ -98,10 +98,10 @@ public bool AttachAndShow(CardGame.HostContext host, ActionArgs args) {
 /// These overrides do nothing, so the screen ignores attached objects, detach, input events and
 /// control edits.
 /// </summary>
-public override void OnAttachedObject(object value) {
+public override void OnDataChanged(object value) {
 }
 
-public override void OnDetach() {
+public override void OnReset() {
 }
 
 public override void OnEvent(CardGame.InputEvent inputEvent) {
@@ -110,7 +110,7 @@ public override void OnEvent(CardGame.InputEvent inputEvent) {
 /// <summary>
 /// Returning false reports every control action as unhandled.
 /// </summary>
-public override bool OnControlAction(CardGame.TextBox textBox, CardGame.TextBox.EditRecord record) {
+public override bool OnControlEvent(CardGame.TextBox textBox, CardGame.TextBox.EditRecord record) {
 	return false;
 }
 
@@ -118,7 +118,7 @@ public override bool OnControlAction(CardGame.TextBox textBox, CardGame.TextBox.
 /// Succeeds only when a page was built. Both a null request and a failed build return false, and
 /// the null request is logged.
 /// </summary>
-public override bool Open(CardGame.PageRequest request) {
+public override bool TryBuildPage(CardGame.PageRequest request) {
 	if (request == null) {
 		global::App.Packing.Logger.h(StringResources.StringTable.GetString313());
 		return false;
@@ -1935,7 +1935,7 @@ public bool BuildTabletLandscapeControls(CardGame.Panel panel) {
 /// Clears the root, the panel and every control field of every layout. It runs in both constructors
 /// before attaching, so no build leaves references behind for the next one.
 /// </summary>
-public override void ResetControls() {
+public override void ClearControls() {
 	RootNode = null;
 	MainPanel = null;
 	HeaderLabel = null; TitleLabel = null; ValueLabel = null; SubtitleLabel = null; DetailLabel = null; 

@@ -19,22 +19,22 @@ namespace App.Layouts
         public Page Page;
 
         public Panel Panel;
-        public TextBox Heading;
-        public TextBox Caption;
-        public TextBox Note;
-        public TextBox Body;
-        public TextBox Footer;
-        public TextBox Badge;
-        public TextBox Hint;
-        public TextBox Tag;
-        public TextBox Detail;
-        public TextBox Summary;
-        public TextBox Action;
-        public TextBox Banner;
-        public TextBox Footnote;
-        public TextBox Icon;
-        public TextBox Logo;
-        public TextBox Legal;
+        public CardGame.TextBox Heading;
+        public CardGame.TextBox Caption;
+        public CardGame.TextBox Note;
+        public CardGame.TextBox Body;
+        public CardGame.TextBox Footer;
+        public CardGame.TextBox Badge;
+        public CardGame.TextBox Hint;
+        public CardGame.TextBox Tag;
+        public CardGame.TextBox Detail;
+        public CardGame.TextBox Summary;
+        public CardGame.TextBox Action;
+        public CardGame.TextBox Banner;
+        public CardGame.TextBox Footnote;
+        public CardGame.TextBox Icon;
+        public CardGame.TextBox Logo;
+        public CardGame.TextBox Legal;
 
         /// <summary>
         /// Host is cleared and the fields reset before attaching. Attach runs only for a non-null
@@ -43,7 +43,7 @@ namespace App.Layouts
         public ResponsivePage(PageRequest e, HostContext f) : base(e, f)
         {
             Host = null;
-            ResetControls();
+            ClearControls();
             if (f != null)
             {
                 Attach(f);
@@ -60,7 +60,7 @@ namespace App.Layouts
         public ResponsivePage(HostContext e) : base(e)
         {
             Host = null;
-            ResetControls();
+            ClearControls();
             if (e != null)
             {
                 Attach(e);
@@ -95,14 +95,14 @@ namespace App.Layouts
         /// <summary>
         /// Notifications are ignored by this page.
         /// </summary>
-        public override void OnNotify(object e)
+        public override void OnDataChanged(object e)
         {
         }
 
         /// <summary>
         /// Nothing to clear; ResetControls is what drops the item references.
         /// </summary>
-        public override void Clear()
+        public override void OnReset()
         {
         }
 
@@ -116,7 +116,7 @@ namespace App.Layouts
         /// <summary>
         /// Returns false so taps on items are reported as not handled here.
         /// </summary>
-        public override bool OnItemTap(TextBox e, TextBox.EditRecord f)
+        public override bool OnControlEvent(CardGame.TextBox e, TextBox.EditRecord f)
         {
             return false;
         }
@@ -125,7 +125,7 @@ namespace App.Layouts
         /// Opens using the request's own factory. It fails on a null request or when no page could
         /// be made; a panel fill failure does not count.
         /// </summary>
-        public override bool Open(PageRequest e)
+        public override bool TryBuildPage(PageRequest e)
         {
             if (e == null)
             {
@@ -1819,7 +1819,7 @@ namespace App.Layouts
         /// Unlike the Populate methods, this also clears Page and Panel. It is called in both
         /// constructors before any attach.
         /// </summary>
-        public override void ResetControls()
+        public override void ClearControls()
         {
             Page = null;
             Panel = null;

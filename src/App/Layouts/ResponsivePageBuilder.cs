@@ -92,7 +92,7 @@ namespace App.Layouts
         /// This page reacts to no value changes; the override is empty on purpose, so nothing
         /// happens.
         /// </summary>
-        public override void OnValueChanged(object value)
+        public override void OnDataChanged(object value)
         {
         }
         /// <summary>
@@ -104,13 +104,13 @@ namespace App.Layouts
         /// <summary>
         /// Input notifications are ignored by this page.
         /// </summary>
-        public override void OnNotify(global::CardGame.InputEvent inputEvent)
+        public override void OnEvent(global::CardGame.InputEvent inputEvent)
         {
         }
         /// <summary>
         /// Text input is never consumed here. Returning false leaves it to other handlers.
         /// </summary>
-        public override bool OnInput(
+        public override bool OnControlEvent(
             global::CardGame.TextBox textBox,
             global::CardGame.TextBox.EditRecord record)
         {
@@ -120,7 +120,7 @@ namespace App.Layouts
         /// Opens the view through the request's own factory. It returns true only when a root page
         /// was created.
         /// </summary>
-        public override bool OpenView(global::CardGame.PageRequest request)
+        public override bool TryBuildPage(global::CardGame.PageRequest request)
         {
             // A null request is logged and rejected before request.N() would be dereferenced.
             if (request == null)

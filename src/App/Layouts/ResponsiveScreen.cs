@@ -14,23 +14,23 @@ namespace App.Layouts
 
 		public Panel MainPanel;
 
-		public TextBox ButtonOne;
-		public TextBox ButtonTwo;
-		public TextBox ButtonThree;
-		public TextBox ButtonFour;
-		public TextBox SideButtonOne;
-		public TextBox SideButtonTwo;
-		public TextBox SideButtonThree;
+		public CardGame.TextBox ButtonOne;
+		public CardGame.TextBox ButtonTwo;
+		public CardGame.TextBox ButtonThree;
+		public CardGame.TextBox ButtonFour;
+		public CardGame.TextBox SideButtonOne;
+		public CardGame.TextBox SideButtonTwo;
+		public CardGame.TextBox SideButtonThree;
 
 		public ShapeControl BackgroundPanel;
 
-		public TextBox TitleLabel;
+		public CardGame.TextBox TitleLabel;
 
-		public TextBox RefreshIcon;
-		public TextBox StatusLabel;
-		public TextBox InfoIcon;
-		public TextBox NameLabel;
-		public TextBox HelpButton;
+		public CardGame.TextBox RefreshIcon;
+		public CardGame.TextBox StatusLabel;
+		public CardGame.TextBox InfoIcon;
+		public CardGame.TextBox NameLabel;
+		public CardGame.TextBox HelpButton;
 
 		/// <summary>
 		/// Display is cleared and the fields are reset before Attach, so a null host leaves a
@@ -40,7 +40,7 @@ namespace App.Layouts
 		public ResponsiveScreen(PageRequest request, HostContext host) : base(request, host)
 		{
 			this.Display = null;
-			this.ClearFields();
+			this.ClearControls();
 			if (host != null)
 			{
 				this.Attach(host);
@@ -54,7 +54,7 @@ namespace App.Layouts
 		public ResponsiveScreen(HostContext host) : base(host)
 		{
 			this.Display = null;
-			this.ClearFields();
+			this.ClearControls();
 			if (host != null)
 			{
 				this.Attach(host);
@@ -86,22 +86,22 @@ namespace App.Layouts
 			return host.A(args, this);
 		}
 
-		public override void HandleValue(object value)
+		public override void OnDataChanged(object value)
 		{
 		}
 
-		public override void OnShow()
+		public override void OnReset()
 		{
 		}
 
-		public override void HandleEvent(InputEvent inputEvent)
+		public override void OnEvent(InputEvent inputEvent)
 		{
 		}
 
 		/// <summary>
 		/// Always reports the touch as not handled.
 		/// </summary>
-		public override bool HandleTouch(TextBox control, TextBox.EditRecord record)
+		public override bool OnControlEvent(CardGame.TextBox control, TextBox.EditRecord record)
 		{
 			return false;
 		}
@@ -110,7 +110,7 @@ namespace App.Layouts
 		/// Fails when the request is null or no page could be built. The factory comes from the
 		/// request, and BuildLayout uses the same source again when handed null.
 		/// </summary>
-		public override bool Initialize(PageRequest request)
+		public override bool TryBuildPage(PageRequest request)
 		{
 			if (request == null)
 			{
@@ -460,7 +460,7 @@ namespace App.Layouts
 				this.BackgroundPanel.a(StringTable.GetString334());
 				this.BackgroundPanel.B(1f, 1f, 1f, 0.8f);
 				this.BackgroundPanel.b(1f, 1f);
-				((TextBox)this.BackgroundPanel).A(Palette.Byg);
+				((CardGame.TextBox)this.BackgroundPanel).A(Palette.Byg);
 			}
 			else
 			{
@@ -731,7 +731,7 @@ namespace App.Layouts
 				this.BackgroundPanel.a(StringTable.GetString334());
 				this.BackgroundPanel.B(1f, 1f, 1f, 0.8f);
 				this.BackgroundPanel.b(1f, 1f);
-				((TextBox)this.BackgroundPanel).A(Palette.Byg);
+				((CardGame.TextBox)this.BackgroundPanel).A(Palette.Byg);
 			}
 			else
 			{
@@ -1012,7 +1012,7 @@ namespace App.Layouts
 				this.BackgroundPanel.a(StringTable.GetString334());
 				this.BackgroundPanel.B(1f, 1f, 1f, 0.8f);
 				this.BackgroundPanel.b(1f, 1f);
-				((TextBox)this.BackgroundPanel).A(Palette.ByH);
+				((CardGame.TextBox)this.BackgroundPanel).A(Palette.ByH);
 			}
 			else
 			{
@@ -1277,7 +1277,7 @@ namespace App.Layouts
 				this.BackgroundPanel.a(StringTable.GetString334());
 				this.BackgroundPanel.B(1f, 1f, 1f, 0.8f);
 				this.BackgroundPanel.b(1f, 1f);
-				((TextBox)this.BackgroundPanel).A(Palette.ByH);
+				((CardGame.TextBox)this.BackgroundPanel).A(Palette.ByH);
 			}
 			else
 			{
@@ -1547,7 +1547,7 @@ namespace App.Layouts
 				this.BackgroundPanel.a(StringTable.GetString334());
 				this.BackgroundPanel.B(1f, 1f, 1f, 0.8f);
 				this.BackgroundPanel.b(1f, 1f);
-				((TextBox)this.BackgroundPanel).A(Palette.ByH);
+				((CardGame.TextBox)this.BackgroundPanel).A(Palette.ByH);
 			}
 			else
 			{
@@ -1640,7 +1640,7 @@ namespace App.Layouts
 		/// Clears the root page, the panel and every control field. It runs from both constructors
 		/// before any host is attached.
 		/// </summary>
-		public override void ClearFields()
+		public override void ClearControls()
 		{
 			this.RootLayout = null;
 			this.MainPanel = null;

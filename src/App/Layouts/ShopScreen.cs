@@ -141,7 +141,7 @@ namespace App.Layouts
             this.Profile = null;
 
             //オブジェクト初期化
-            this.ResetAll();
+            this.ClearControls();
 
             //クラス初期化
             if(context!=null)this.BindSession(context);
@@ -160,7 +160,7 @@ namespace App.Layouts
             this.Profile = null;
 
             //オブジェクト初期化
-            this.ResetAll();
+            this.ClearControls();
 
             //クラス初期化
             if(context!=null)this.BindSession(context);
@@ -207,7 +207,7 @@ namespace App.Layouts
         /// <summary>
         /// Messages sent to this screen are ignored.
         /// </summary>
-        public override void OnMessage(object message)
+        public override void OnDataChanged(object message)
         {
         }
 
@@ -222,7 +222,7 @@ namespace App.Layouts
         /// <summary>
         /// Entering the screen takes no action.
         /// </summary>
-        public override void OnEnter(CardGame.InputEvent input)
+        public override void OnEvent(CardGame.InputEvent input)
         {
         }
 
@@ -230,7 +230,7 @@ namespace App.Layouts
         /// Hit tests are never handled here. The result is always false, whatever box or record is
         /// passed.
         /// </summary>
-        public override bool OnHitTest(CardGame.TextBox box,CardGame.TextBox.EditRecord record)
+        public override bool OnControlEvent(CardGame.TextBox box,CardGame.TextBox.EditRecord record)
         {
             return false;
         }
@@ -239,7 +239,7 @@ namespace App.Layouts
         /// Opens the screen from a page request, using the request's own factory. It returns false
         /// when the request is null or when no page could be built.
         /// </summary>
-        public override bool OnOpen(CardGame.PageRequest request)
+        public override bool TryBuildPage(CardGame.PageRequest request)
         {
             //引数チェック
             if(request==null){Logger.h(StringTable.GetString313());return false;}
@@ -2271,7 +2271,7 @@ namespace App.Layouts
         /// Clears the view, the panel and every control reference without touching Profile. The
         /// constructors call this before binding a session.
         /// </summary>
-        public override void ResetAll()
+        public override void ClearControls()
         {
             this.ActiveView=null;
             this.ActivePanel=null;

@@ -108,7 +108,7 @@ namespace App.Layouts2
             }
         }
 
-        public override void OnMessage(object message)
+        public override void OnDataChanged(object message)
         {
             // Only the first message takes the backup and calls I(); later messages just rebuild
             // the controls.
@@ -715,7 +715,7 @@ namespace App.Layouts2
         /// Returns true when the control was handled here. Returns false for any other control, and
         /// also when no presenter is present.
         /// </summary>
-        public override bool OnHitTest(CardGame.TextBox control, CardGame.TextBox.EditRecord record)
+        public override bool OnControlEvent(CardGame.TextBox control, CardGame.TextBox.EditRecord record)
         {
             Presenter presenter = m_GetPresenter?.Invoke();
             if (presenter == null)
@@ -915,7 +915,7 @@ namespace App.Layouts2
         /// Acts only on aJQ. Buy.Yo is stopped around the presenter call and resumed only if
         /// f(false) reported it as running beforehand.
         /// </summary>
-        public override void OnEnter(InputEvent inputEvent)
+        public override void OnEvent(InputEvent inputEvent)
         {
             if (inputEvent != InputEvent.aJQ)
             {

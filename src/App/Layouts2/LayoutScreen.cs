@@ -5,6 +5,7 @@ using App.Packing;
 using CardGame;
 using Layouts;
 using StringResources;
+using TextBox = CardGame.TextBox;
 
 namespace App.Layouts2
 {
@@ -92,7 +93,7 @@ namespace App.Layouts2
             return host.Register(args, (PageBase)this);
         }
 
-        public override void OnNotify(Object sender)
+        public override void OnDataChanged(Object sender)
         {
         }
 
@@ -104,7 +105,7 @@ namespace App.Layouts2
         {
         }
 
-        public override bool HandleTouch(TextBox textBox, TextBox.EditRecord record)
+        public override bool OnControlEvent(TextBox textBox, TextBox.EditRecord record)
         {
             return false;
         }
@@ -113,7 +114,7 @@ namespace App.Layouts2
         /// Succeeds only when a page was built. Panel or control failures inside that page do not
         /// make it return false.
         /// </summary>
-        public override bool TryLoad(PageRequest request)
+        public override bool TryBuildPage(PageRequest request)
         {
             if (request == null)
             {

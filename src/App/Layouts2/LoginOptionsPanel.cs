@@ -24,11 +24,11 @@ namespace App.Layouts2
             this.optionsProvider = optionsProvider;
         }
 
-        public override void OnMessage(CardGame.InputEvent message)
+        public override void OnEvent(CardGame.InputEvent message)
         {
         }
 
-        public override void OnSetup(object data)
+        public override void OnDataChanged(object data)
         {
             MainPanel = Slot08?.T();
             if (MainPanel == null)
@@ -210,14 +210,14 @@ namespace App.Layouts2
             }
         }
 
-        public override void OnDetach()
+        public override void OnReset()
         {
         }
 
         /// <summary>
         /// Returns true when the element was handled here, and false to let other handling proceed.
         /// </summary>
-        public override bool HandleElementAction(CardGame.TextBox element, CardGame.TextBox.EditRecord record)
+        public override bool OnControlEvent(CardGame.TextBox element, CardGame.TextBox.EditRecord record)
         {
             if (object.ReferenceEquals(element, Slot09))
             {

@@ -5,6 +5,7 @@ using App.Layouts;
 using Layouts;
 using App.Packing;
 using StringResources;
+using TextBox = CardGame.TextBox;
 namespace App.Layouts2
 {
 	public class ResponsiveLayoutPage : PageBase
@@ -81,7 +82,7 @@ namespace App.Layouts2
 		{
 		}
 		
-		public override void OnRelease()
+		public override void OnReset()
 		{
 		}
 		
@@ -92,12 +93,12 @@ namespace App.Layouts2
 		/// <summary>
 		/// Always reports the item action as not handled.
 		/// </summary>
-		public override bool OnItemAction(TextBox item, TextBox.EditRecord record)
+		public override bool OnControlEvent(TextBox item, TextBox.EditRecord record)
 		{
 			return false;
 		}
 		
-		public override bool TryLoad(PageRequest request)
+		public override bool TryBuildPage(PageRequest request)
 		{
 			if (request == null)
 			{

@@ -69,7 +69,7 @@ namespace App.Layouts2 {
         /// </summary>
         public ResponsiveScreen(PageRequest request, HostContext host) : base(request, host) {
             Layout = null;
-            ClearWidgets();
+            ClearControls();
             if (host != null) {
                 AttachHost(host);
             }
@@ -84,7 +84,7 @@ namespace App.Layouts2 {
         /// </summary>
         public ResponsiveScreen(HostContext host) : base(host) {
             Layout = null;
-            ClearWidgets();
+            ClearControls();
             if (host != null) {
                 AttachHost(host);
             }
@@ -120,23 +120,23 @@ namespace App.Layouts2 {
         /// Data, reset and view events are accepted and ignored. Widget state changes only through
         /// the build methods and ClearWidgets.
         /// </summary>
-        public override void OnData(object data) {
+        public override void OnDataChanged(object data) {
         }
         public override void OnReset() {
         }
-        public override void OnViewEvent(InputEvent inputEvent) {
+        public override void OnEvent(InputEvent inputEvent) {
         }
         /// <summary>
         /// Always returns false for every widget edit.
         /// </summary>
-        public override bool OnWidgetAction(TextBox widget, TextBox.EditRecord record) {
+        public override bool OnControlEvent(TextBox widget, TextBox.EditRecord record) {
             return false;
         }
         /// <summary>
         /// Returns false for a null request or when BuildPage yields no frame. The request's own
         /// layout factory is passed explicitly.
         /// </summary>
-        public override bool OnContextAttached(PageRequest request) {
+        public override bool TryBuildPage(PageRequest request) {
             if (request == null) {
                 Logger.Error(StringTable.GetString313());
                 return false;
@@ -2448,7 +2448,7 @@ namespace App.Layouts2 {
         /// leave those last two untouched. The widgets themselves are not removed from their panel
         /// here; only this screen's references go.
         /// </summary>
-        public override void ClearWidgets() {
+        public override void ClearControls() {
             CurrentPage = null;
             ActivePanel = null;
             MainFrame = null;

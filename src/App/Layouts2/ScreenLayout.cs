@@ -54,7 +54,7 @@ namespace App.Layouts2
         /// </summary>
         public ScreenLayout(PageRequest e, HostContext f) : base(e, f)
         {
-            this.ClearFields();
+            this.ClearControls();
             if (f != null)
                 this.Attach(f);
             if (Scene != null)
@@ -66,7 +66,7 @@ namespace App.Layouts2
         /// </summary>
         public ScreenLayout(HostContext e) : base(e)
         {
-            this.ClearFields();
+            this.ClearControls();
             if (e != null)
                 this.Attach(e);
             if (Scene != null)
@@ -102,22 +102,22 @@ namespace App.Layouts2
         /// These overrides are empty on purpose. This layout only builds controls and keeps no
         /// state that needs refreshing, resetting or event handling.
         /// </summary>
-        public override void Refresh(object e)
+        public override void OnDataChanged(object e)
         {
         }
 
-        public override void Reset()
+        public override void OnReset()
         {
         }
 
-        public override void Notify(InputEvent e)
+        public override void OnEvent(InputEvent e)
         {
         }
 
         /// <summary>
         /// Always returns false. No control edit is acted on here.
         /// </summary>
-        public override bool HandleControl(TextBox e, TextBox.EditRecord f)
+        public override bool OnControlEvent(TextBox e, TextBox.EditRecord f)
         {
             return false;
         }
@@ -125,7 +125,7 @@ namespace App.Layouts2
         /// <summary>
         /// Returns only success or failure. The built page is still kept in RootPage by BuildPage.
         /// </summary>
-        public override bool Build(PageRequest e)
+        public override bool TryBuildPage(PageRequest e)
         {
             if (e == null)
             {
@@ -1696,7 +1696,7 @@ namespace App.Layouts2
         /// Clears the page, the canvas and every control. The constructors call this first so that
         /// nothing is left over before a build.
         /// </summary>
-        public override void ClearFields()
+        public override void ClearControls()
         {
             this.RootPage = null;
             this.Canvas = null;

@@ -659,7 +659,7 @@ namespace App.Packing {
 				ErrorLogger.LogError(StringResources.StringTable.OutOfRangeText());
 				return null;
 			}
-			byte[] array = global::ArrayCopier.Copy<byte>(data, true);
+			byte[] array = ArrayCopier.Copy<byte>(data, true);
 			if (!SignatureVerifier.Sign(key, array, offset)) {
 				ErrorLogger.LogError(StringResources.StringTable.SignFailedText());
 				return null;
@@ -702,7 +702,7 @@ namespace App.Packing {
 				ErrorLogger.LogError(StringResources.StringTable.EmptyInputText());
 				return null;
 			}
-			byte[] array = global::ArrayCopier.Copy<byte>(data, true);
+			byte[] array = ArrayCopier.Copy<byte>(data, true);
 			if (array == null) {
 				return null;
 			}
@@ -732,7 +732,7 @@ namespace App.Packing {
 			}
 			// Copies only the offset/length window and verifies that window on its own, with no
 			// decompression.
-			byte[] array = global::ArrayCopier.Copy<byte>(data, offset, length, true, 0);
+			byte[] array = ArrayCopier.Copy<byte>(data, offset, length, true, 0);
 			if (array == null) {
 				return null;
 			}
@@ -760,7 +760,7 @@ namespace App.Packing {
 				ErrorLogger.LogError(StringResources.StringTable.OutOfRangeText());
 				return null;
 			}
-			byte[] array = global::ArrayCopier.Copy<byte>(data, offset, length, true, prefix);
+			byte[] array = ArrayCopier.Copy<byte>(data, offset, length, true, prefix);
 			if (array == null) {
 				return null;
 			}

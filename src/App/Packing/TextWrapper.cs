@@ -83,7 +83,10 @@ namespace App.Packing
                     // Skip whitespace characters
                     while (start < text.Length && IsOverflowChar(text[start]))
                         start++;
+                    // The characters carried to the new line up to this one count towards it.
                     lineLength = 0;
+                    for (int i = start; i <= end; i++)
+                        lineLength += font.A(text[i], false, true) * scale;
                     continue;
                 }
             }

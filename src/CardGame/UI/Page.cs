@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using Layouts;
+
+namespace CardGame
+{
+    /// <summary>
+    /// One screenful of panels, made by a PageFactory. The page records the device layout it was
+    /// built for; its panels are drawn in creation order.
+    /// </summary>
+    public class Page
+    {
+        public readonly string Name;
+        public readonly PageFactory Factory;
+        public DeviceProfile.Layout Layout;
+        public readonly List<Panel> Panels = new List<Panel>();
+
+        public Page(PageFactory factory, string name)
+        {
+            Factory = factory;
+            Name = name;
+        }
+
+        /// <summary>Records the device layout the page's panels are arranged for.</summary>
+        public void SetLayout(DeviceProfile.Layout layout) => Layout = layout;
+        public void A(DeviceProfile.Layout layout) => SetLayout(layout);
+        public void setLayout(DeviceProfile.Layout layout) => SetLayout(layout);
+
+        /// <summary>Adds a panel made from the options; a panel of the same name is replaced.</summary>
+        public Panel CreatePanel(string name, in Panel.PanelOptions options)
+        {
+            Panel panel = new Panel(this, name, options);
+            Panels.RemoveAll(p => p.Name == name);
+            Panels.Add(panel);
+            return panel;
+        }
+        public Panel A(string name, in Panel.PanelOptions options) => CreatePanel(name, options);
+        public Panel AddPanel(string name, in Panel.PanelOptions options) => CreatePanel(name, options);
+        public Panel createClient(string name, in Panel.PanelOptions options) => CreatePanel(name, options);
+    }
+
+    /// <summary>Makes the pages of one session (PageRequest) and keeps them by name.</summary>
+    public class PageFactory
+    {
+        public readonly PageRequest Session;
+        public readonly Dictionary<string, Page> Pages = new Dictionary<string, Page>();
+
+        public PageFactory(PageRequest session)
+        {
+            Session = session;
+        }
+
+        /// <summary>The page of that name, made empty the first time it is asked for.</summary>
+        public Page CreatePage(string name)
+        {
+            if (name == null)
+                return null;
+            if (!Pages.TryGetValue(name, out Page page))
+                Pages[name] = page = new Page(this, name);
+            return page;
+        }
+        public Page A(string name) => CreatePage(name);
+        public Page Create(string name) => CreatePage(name);
+        public Page findComponent(string name) => CreatePage(name);
+    }
+}
