@@ -529,12 +529,12 @@ namespace CardGame
         public GameInterfaceModel GetGameInterface() { return gameInterface; }
         public IdleTracker GetHud() { return idleTracker; }
         public PlayerPanel GetPlayerPanel() { return idleTracker?.g(); }
-        public void SetHeartsPhase(HeartsRules.dkw az) { Reporter.B(heartsRules != null, StringTable.GetString17()); heartsRules.A(az); }
-        public HeartsRules.dkw GetHeartsPhase() { Reporter.B(heartsRules != null, StringTable.GetString17()); return heartsRules.c(); }
+        public void SetHeartsPhase(HeartsRules.Mode az) { Reporter.B(heartsRules != null, StringTable.GetString17()); heartsRules.A(az); }
+        public HeartsRules.Mode GetHeartsPhase() { Reporter.B(heartsRules != null, StringTable.GetString17()); return heartsRules.c(); }
         public bool IsPhaseActive() { Reporter.B(heartsRules != null, StringTable.GetString17()); return heartsRules.D(); }
-        public bool IsPassingPhase() { if (GetHeartsPhase() == HeartsRules.dkw.CBB) { return true; } return false; }
-        public bool IsPlayingPhase() { if (GetHeartsPhase() == HeartsRules.dkw.CBb) { return true; } return false; }
-        public bool IsScoringPhase() { if (GetHeartsPhase() == HeartsRules.dkw.CBC) { return true; } return false; }
+        public bool IsPassingPhase() { if (GetHeartsPhase() == HeartsRules.Mode.Online) { return true; } return false; }
+        public bool IsPlayingPhase() { if (GetHeartsPhase() == HeartsRules.Mode.Playing) { return true; } return false; }
+        public bool IsScoringPhase() { if (GetHeartsPhase() == HeartsRules.Mode.Tournament) { return true; } return false; }
         public bool CanInteract() { if (IsPlayingPhase()) { return true; } if (App.Chat.E.A(((HostContext)flow).h())) { return true; } return false; }
         public void FinishHeartsRound() { Reporter.B(heartsRules != null, StringTable.GetString17()); heartsRules.M(); GetGameInterface()?.H(); }
         public bool CanPassCards() { if (!((HostContext)flow).j()) { Reporter.N(null); return false; } if (CurrentState != TableState.Playing) { return false; } if (((HostContext)flow).h() != FlowController.bsR) { return false; } return true; }

@@ -419,7 +419,7 @@ namespace CardGame
 
 		public delegate void ValidateHandler(BoardView view, EditRecord record, int row, int column);
 
-		public delegate void ElementHandler(TextStyle style);
+		public delegate void ElementHandler(Panel panel);
 
 		public delegate bool ConfirmHandler(bool value);
 

@@ -202,7 +202,7 @@ namespace CardGame
             return false;
         }
 
-        public void SetPhase(HeartsRules.dkw phase)
+        public void SetPhase(HeartsRules.Mode phase)
         {
             this.table.SetState(TableController.TableState.bRz);
             this.table.GetHeartsRules().a(phase);
@@ -290,15 +290,15 @@ namespace CardGame
                 // goes to CBC unless the earlier flag was set, and anything else goes to CBa.
                 if (this.table.IsPlayingPhase())
                 {
-                    this.table.SetHeartsPhase(HeartsRules.dkw.CBb);
+                    this.table.SetHeartsPhase(HeartsRules.Mode.Playing);
                 }
                 else if (this.table.IsScoringPhase() && !flag)
                 {
-                    this.table.SetHeartsPhase(HeartsRules.dkw.CBC);
+                    this.table.SetHeartsPhase(HeartsRules.Mode.Tournament);
                 }
                 else
                 {
-                    this.table.SetHeartsPhase(HeartsRules.dkw.CBa);
+                    this.table.SetHeartsPhase(HeartsRules.Mode.Single);
                 }
                 this.table.SetState(TableController.TableState.bRZ);
                 this.page.A(FlowController.bsr, null);

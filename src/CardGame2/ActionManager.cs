@@ -2,6 +2,7 @@ using App.Chat;
 using App.Packing;
 using StringResources;
 using System;
+using GameContext = CardGame2.HeartsRules;
 
 namespace CardGame2
 {

@@ -83,6 +83,9 @@ namespace CardGame2
 		/// Same mode gating as the pulse; the angle is kept and used as a fixed Z rotation while
 		/// drawing.
 		/// </summary>
+		public void A(Vector3? position) => StartPulse(position);
+		public void A(Vector3? position, float angle) => StartRotation(position, angle);
+		public void a(Vector3? position) => StartRipple(position);
 		public void StartRotation(Vector3? position, float angle)
 		{
 			if (table.GetRoundData(true).btx.bTj == 3)

@@ -6,6 +6,7 @@ using Engine;
 using Layouts;
 using Microsoft.Xna.Framework;
 using StringResources;
+using GameContext = CardGame2.HeartsRules;
 
 namespace CardGame2
 {
@@ -1990,6 +1991,10 @@ namespace CardGame2
             RestoreCardPosition(hand.Cards[(int)passing.HoverCard], passing.SaveHoverCardPos);
             passing.HoverCard = -1;
         }
+        public void CancelPress() => ClearHoverCard();
+        public void E() => ClearHoverCard();
+        public void D() => UpdateHoverCard();
+        internal void a(int playerIndex) => ArrangeHand(playerIndex);
         public bool ApplyPassMessage(in CardGroupCodes.Link msg)
         {
             ref CardRules.GameState game = ref context.GetGameState();

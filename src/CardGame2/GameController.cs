@@ -46,7 +46,7 @@ namespace CardGame2
       private const CardGroupCodes.GroupKind MsgClaimRequest   = (CardGroupCodes.GroupKind)21;
       private const CardGroupCodes.GroupKind MsgChoiceRequest  = (CardGroupCodes.GroupKind)22;
 
-      private const Serializer2.cgy          SendMode          = (Serializer2.cgy)3;
+      private const Serializer2.FastFieldMode SendMode        = (Serializer2.FastFieldMode)3;
 
       #endregion
 

@@ -8,6 +8,7 @@ using CardGame;
 using Layouts;
 using ProtoBuf;
 using StringResources;
+using GameContext = CardGame2.HeartsRules;
 
 namespace CardGame2
 {

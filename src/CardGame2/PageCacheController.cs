@@ -111,7 +111,7 @@ namespace CardGame2
 			return true;
 		}
 
-		public override void OnRefresh(object state)
+		public override void OnDataChanged(object state)
 		{
 			Panel panel = GetPanel(true);
 			if (panel == null)
@@ -170,7 +170,7 @@ namespace CardGame2
 			session.GetController()?.ShowOptions(this, null);
 		}
 
-		public override void OnAction(ActionArgs? args)
+		public override void ResetState(ActionArgs? args)
 		{
 		}
 

@@ -2,6 +2,7 @@ using App.Chat;
 using App.Packing;
 using StringResources;
 using System;
+using GameContext = CardGame2.HeartsRules;
 
 namespace CardGame2
 {
@@ -344,7 +345,7 @@ namespace CardGame2
                 {
                     // The && binds tighter than ||, so the passing-phase condition applies only to
                     // the Cai state.
-                    if (currentstate == GameContext.GameState.Cah || currentstate == GameContext.GameState.CaI || currentstate == GameContext.GameState.Cai && table.GetHeartsRules().b().PassingVars.State == CardPassingController.PassingPhase.Begin)
+                    if (currentstate == GameContext.GameState.Loading || currentstate == GameContext.GameState.Waiting || currentstate == GameContext.GameState.Passing && table.GetHeartsRules().b().PassingVars.State == CardPassingController.PassingPhase.Begin)
                     { logger.E(table.E() + string.Format(StringTable.BFa(), reporter)); }
                 }
                 board.A(remote, reporter, (Board.cis)mCode, rMessage);

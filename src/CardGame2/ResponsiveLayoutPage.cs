@@ -133,7 +133,7 @@ namespace CardGame2
         }
 
 
-        public override void OnReset()
+        public override void OnUpdate()
         {
             return;
         }

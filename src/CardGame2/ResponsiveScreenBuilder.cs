@@ -130,7 +130,7 @@ namespace CardGame2
     {
     }
 
-    public override void OnReset( )
+    public override void OnUpdate( )
     {
     }
 

@@ -1,4 +1,5 @@
 namespace CardGame2 {
+    using GameContext = HeartsRules;
     using Microsoft.Xna.Framework;
     using System;
 
@@ -344,7 +345,7 @@ namespace CardGame2 {
             // Context states below 5 mean the play phase has not started; only state Cai is
             // answered, with a kind 18 request, and any other state is rejected.
             if ((int)this.context.b().State < 5) {
-                if (this.context.b().State == GameContext.GameState.Cai) {
+                if (this.context.b().State == GameContext.GameState.Passing) {
                     if (route.To == this.context.aQU) {
                         var passing = this.context.b().PassingVars;
                         var passingPlayer = passing.Players[(int)this.context.aQU];
@@ -508,7 +509,7 @@ namespace CardGame2 {
             }
             // Ending is allowed only in context state Caj, with the round in Finishing at
             // EndRoundState Passed or later, or in Done.
-            if (this.context.b().State != GameContext.GameState.Caj || this.playingVars.State < RoundController.GameState.Finishing || (this.playingVars.State == RoundController.GameState.Finishing && this.playingVars.EndRoundState < RoundController.EndState.Passed)) {
+            if (this.context.b().State != GameContext.GameState.Playing || this.playingVars.State < RoundController.GameState.Finishing || (this.playingVars.State == RoundController.GameState.Finishing && this.playingVars.EndRoundState < RoundController.EndState.Passed)) {
                 if (this.context.aQv.aQD > 0) {
                     this.logger.E(string.Format(StringResources.StringTable.BQO(), this.context.b().State, (object)this.playingVars.State, (object)this.playingVars.EndRoundState));
                 }
@@ -951,7 +952,7 @@ namespace CardGame2 {
                         }
                     } else if (this.playingVars.EndRoundState == RoundController.EndState.Won || this.playingVars.EndRoundState == RoundController.EndState.Lost) {
                         if (!this.tableController.IsPassingPhase()) {
-                            this.tableController.GetCardPassing().e();
+                            this.tableController.GetCardPassing().EndSweep();
                             this.SetEndRoundState(RoundController.EndState.Lost);
                         }
                         return true;

@@ -671,7 +671,7 @@ namespace CardGame2
             float scoreboardYPosition = barBounds.Y + 6f;
             for (int i = 0; i < context.d().SeatCount; i++)
             {
-                cN.PlayerSlot Points
+                HeartsRules.SeatOrder.PlayerSlot Points
                     = context.a()
                         .A(i);
                 // Slot i gives the player index through CCY, so the panel rows follow the slot
@@ -731,7 +731,7 @@ namespace CardGame2
                 if (context.d().Trump != CardRules.CardRank.Rank5
                     && context.d().Trump != CardRules.CardRank.Rank6
                     || context.b().PlayingVars.EndRoundState
-                    < RoundController.EndState.EndGame)
+                    < RoundController.EndState.Won)
                 {
                     return;
                 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using App.Packing;
 
 namespace CardsCore
@@ -204,10 +205,10 @@ namespace CardsCore
         /// </summary>
         public void Shuffle(bool seeded, int seed, bool log)
         {
-            System.Random random = seeded ? new System.Random(seed) : null;
+            System.Random random = seeded ? new System.Random(seed) : System.Random.Shared;
             for (int i = Cards.Count - 1; i > 0; i--)
             {
-                int j = seeded ? random.Next(i + 1) : CoreHelpers.RandomBelow(i + 1);
+                int j = random.Next(i + 1);
                 CardAtom swap = Cards[i];
                 Cards[i] = Cards[j];
                 Cards[j] = swap;
@@ -238,8 +239,7 @@ namespace CardsCore
         /// </summary>
         public void SortByRank(bool descending)
         {
-            List<CardAtom> sorted = new List<CardAtom>(descending ? System.Linq.Enumerable.OrderByDescending(Cards, card => card.Rank) : System.Linq.Enumerable.OrderBy(Cards, card => card.Rank));
-            Cards = sorted;
+            Cards = (descending ? Cards.OrderByDescending(card => card.Rank) : Cards.OrderBy(card => card.Rank)).ToList();
         }
         public void b(bool descending) => SortByRank(descending);
 
@@ -277,7 +277,7 @@ namespace CardsCore
             {
                 return null;
             }
-            return Cards[CoreHelpers.RandomBelow(Cards.Count)];
+            return Cards[System.Random.Shared.Next(Cards.Count)];
         }
 
         /// <summary>

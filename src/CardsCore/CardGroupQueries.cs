@@ -50,6 +50,21 @@ namespace App.Chat
         public static Cards.Rank? A(CardAtomGroup group) => group.GetHighestCard()?.Rank;
         public static Cards.Rank? a(CardAtomGroup group) => group.GetLowestCard()?.Rank;
         public static Cards.Rank? A(CardAtomGroup group, Cards.Suit suit) => group.HighestOfSuit(suit)?.Rank;
-        public static int A(CardAtomGroup group, bool log) => group == null ? CardGroupUtil.Count(null, log) : group.NumCards;
+
+        /// <summary>
+        /// The number of cards; a null group counts 0 and is reported when log is set.
+        /// </summary>
+        public static int A(CardAtomGroup group, bool log)
+        {
+            if (group == null)
+            {
+                if (log)
+                {
+                    Logger.ReportNull(null);
+                }
+                return 0;
+            }
+            return group.NumCards;
+        }
     }
 }

@@ -6,6 +6,8 @@ using App.Packing;
 using CardGame;
 using Layouts;
 using StringResources;
+using TextBox = CardGame.TextBox;
+using LayoutBuilder = CardGame.LayoutBuilder;
 
 namespace Dialogs
 {
@@ -26,7 +28,7 @@ namespace Dialogs
         {
         }
 
-        internal override int GetSortOrder()
+        internal override int GetRowCount()
         {
             return 6;
         }
@@ -172,7 +174,7 @@ namespace Dialogs
             }
         }
 
-        internal override void ClearControls()
+        internal override void ResetState()
         {
             // After this, UpdateLoginLabel does nothing, so a callback that arrives late changes
             // no label.

@@ -8,6 +8,8 @@ using CardGame;
 using Engine;
 using Layouts;
 using StringResources;
+using TextBox = CardGame.TextBox;
+using LayoutBuilder = CardGame.LayoutBuilder;
 
 namespace Dialogs
 {
@@ -61,7 +63,7 @@ namespace Dialogs
         ///////////////////////////
 
         /// <summary>Number of buttons on the page.</summary>
-        internal override int ColumnCount() => 2;
+        internal override int GetRowCount() => 2;
 
 
 
@@ -145,7 +147,7 @@ namespace Dialogs
             return true;
             }
 
-        internal override void ResizeLastRow()
+        internal override void UpdateLayout()
         {
             // Null when the landing page built no section button.
             if (lastButton == null) return;
@@ -160,7 +162,7 @@ namespace Dialogs
                 }
         }
             
-        internal override void OnExit()
+        internal override void OnLeave()
         {
             // Not needed.
         }

@@ -12,6 +12,7 @@ using Engine;
 using Layouts;
 using ProtoBuf;
 using StringResources;
+using TextBox = CardGame.TextBox;
 
 
 namespace Dialogs
@@ -19,7 +20,7 @@ namespace Dialogs
     /// <summary>
     /// Controls game to game settings for a match.
     /// </summary>
-    public class GameScreen : LayoutScreen
+    public class GameScreen : App.Layouts2.LayoutScreen
     {
         # region Constants
 
@@ -848,7 +849,7 @@ namespace Dialogs
             return true;
         }
 
-        public override void OnReset()
+        public override void OnUpdate()
         {
             Board board = this.GetBoard(true);
             if (board == null)

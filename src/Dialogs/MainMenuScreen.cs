@@ -5,6 +5,8 @@ using CardGame;
 using CardGame2;
 using Layouts;
 using StringResources;
+using TextBox = CardGame.TextBox;
+using LayoutBuilder = CardGame.LayoutBuilder;
 
 namespace Dialogs
 {
@@ -36,7 +38,7 @@ namespace Dialogs
             bYg.G().G().C();
         }
 
-        internal override int GetSortOrder()
+        internal override int GetRowCount()
         {
             return 3;
         }
@@ -156,7 +158,7 @@ namespace Dialogs
         internal void OpenPrompt()
         {
             bYg.GetHeartsRules().A(true, null, false, false);
-            bYg.G().c().A(HeartsRules.dkw.CBa, false, null, OnPromptClosed);
+            bYg.G().c().A(HeartsRules.Mode.Single, false, null, OnPromptClosed);
         }
 
         private void OnPromptClosed()
@@ -171,11 +173,11 @@ namespace Dialogs
         /// </summary>
         private void OnTextChanged()
         {
-            bYg.SetHeartsPhase(HeartsRules.dkw.CBa);
+            bYg.SetHeartsPhase(HeartsRules.Mode.Single);
             this.A(FlowController.bsU);
         }
 
-        internal override void ClearControls()
+        internal override void ResetState()
         {
             this.titleBox = null;
             this.nameBox = null;

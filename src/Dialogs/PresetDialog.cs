@@ -6,13 +6,14 @@ using App.Display;
 using App.Packing;
 using Layouts;
 using StringResources;
+using TextBox = CardGame.TextBox;
 
 namespace Dialogs
 {
 	/// <summary>
 	/// Lets the player choose a rules preset or edit each rule option.
 	/// </summary>
-	public class PresetDialog : ResponsiveScreen
+	public class PresetDialog : App.Layouts2.ResponsiveScreen
 	{
 		string summaryText;
 		bool editable;
@@ -606,7 +607,7 @@ namespace Dialogs
 			return text;
 		}
 
-		public override void OnReset()
+		public override void OnUpdate()
 		{
 		}
 

@@ -18,19 +18,19 @@ namespace Dialogs
         /// <summary>
         /// Events and values passed here are ignored.
         /// </summary>
-        public override void Apply(CardGame.InputEvent inputEvent)
+        public override void OnEvent(CardGame.InputEvent inputEvent)
         {
         } //*****************************************************************
 
-        public override void Apply(Object value)
+        public override void OnDataChanged(Object value)
         {
         } //*****************************************************************
 
-        public override void Reset()
+        public override void OnUpdate()
         {
         } //*****************************************************************
 
-        public override Boolean TryApply(CardGame.TextBox textBox, CardGame.TextBox.EditRecord record)
+        public override Boolean OnControlEvent(CardGame.TextBox textBox, CardGame.TextBox.EditRecord record)
         {
             // ReferenceEquals matches only the same bXg instance, not an equal-looking box. Any
             // other text box returns false so the edit is reported as not handled; the record is

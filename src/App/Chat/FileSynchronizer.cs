@@ -191,6 +191,7 @@ namespace App.Chat
 
 		private static string ResolveFolderPath(string path)
 		{
+			if (global::App.Packing.ResourceBinder.I(path, false)) return path;
 			global::App.Packing.Logger.o(null);
 			return null;
 		}

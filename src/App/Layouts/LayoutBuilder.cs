@@ -109,7 +109,7 @@ public LayoutBuilder(PageRequest request, HostContext host) : base( request, hos
         }
 
 
-		public override void OnReset() {
+		public override void OnUpdate() {
         }
 
 

@@ -104,7 +104,7 @@ namespace App.Layouts
         /// Nothing to release on detach; the element fields are kept until ResetElements or the
         /// next build.
         /// </summary>
-        public override void OnReset()
+        public override void OnUpdate()
         {
         }
 

@@ -101,7 +101,7 @@ public bool AttachAndShow(CardGame.HostContext host, ActionArgs args) {
 public override void OnDataChanged(object value) {
 }
 
-public override void OnReset() {
+public override void OnUpdate() {
 }
 
 public override void OnEvent(CardGame.InputEvent inputEvent) {

@@ -102,7 +102,7 @@ namespace App.Layouts
         /// <summary>
         /// Nothing to clear; ResetControls is what drops the item references.
         /// </summary>
-        public override void OnReset()
+        public override void OnUpdate()
         {
         }
 

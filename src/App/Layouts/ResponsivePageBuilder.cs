@@ -98,7 +98,7 @@ namespace App.Layouts
         /// <summary>
         /// Nothing to reset. The controls are rebuilt by the build methods instead.
         /// </summary>
-        public override void OnReset()
+        public override void OnUpdate()
         {
         }
         /// <summary>

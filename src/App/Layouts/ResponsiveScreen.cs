@@ -90,7 +90,7 @@ namespace App.Layouts
 		{
 		}
 
-		public override void OnReset()
+		public override void OnUpdate()
 		{
 		}
 

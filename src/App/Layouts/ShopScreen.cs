@@ -215,7 +215,7 @@ namespace App.Layouts
         /// Resetting through the base hook takes no action here. ResetAll is the method that clears
         /// the control references.
         /// </summary>
-        public override void OnReset()
+        public override void OnUpdate()
         {
         }
 

@@ -5,6 +5,7 @@ using App.Layouts;
 using App.Packing;
 using CardGame;
 using StringResources;
+using TextBox = CardGame.TextBox;
 
 
 namespace App.Layouts2
@@ -901,7 +902,7 @@ namespace App.Layouts2
             }
         }
 
-        public override void OnReset()
+        public override void OnUpdate()
         {
             Presenter presenter = m_GetPresenter?.Invoke();
             if (presenter == null)

@@ -10,6 +10,8 @@ using Engine;
 using Layouts;
 using Microsoft.Xna.Framework;
 using StringResources;
+using TextBox = CardGame.TextBox;
+using LayoutBuilder = CardGame.LayoutBuilder;
 
 namespace App.Layouts2;
 
@@ -83,7 +85,7 @@ public class GameHudScreen : ScreenBase {
 		this.viewport = new IDimension(0, 0, 640, 480);
 	}
 
-	public override ScreenBase.ScreenOptions CreateDefaultOptions() {
+	public override ScreenBase.ScreenOptions GetOptions() {
 		return new ScreenBase.ScreenOptions {
 			bqr = StringTable.Mq(),
 			bqp = 1,
@@ -96,7 +98,7 @@ public class GameHudScreen : ScreenBase {
 		return this.compactMode;
 	}
 
-	public override bool BuildControls(LayoutBuilder builder) {
+	public override bool Build(LayoutBuilder builder) {
 		ButtonBinder binder = new ButtonBinder();
 		binder.owner = this;
 		// Must be decided before the early return below, so IsCompactMode is correct even when no
@@ -284,7 +286,7 @@ public class GameHudScreen : ScreenBase {
 		return true;
 	}
 
-	public override void OnLeave(object sender) {
+	public override void OnDataChanged(object sender) {
 		// Every element in the panel list has b(false) applied before leaving, not only this
 		// screen's controls.
 		foreach (TextBox ce in base.A(true).Bm().aJI) {
@@ -296,7 +298,7 @@ public class GameHudScreen : ScreenBase {
 		this.table.GetHud()?.h()?.A(null, null, null, null, true);
 	}
 
-	public override void Refresh() {
+	public override void Relayout() {
 		this.UpdateLayout();
 		this.ApplyTextStyle();
 		this.UpdateOpacity();
@@ -515,7 +517,7 @@ public class GameHudScreen : ScreenBase {
 			this.hoverBox.at();
 		}
 		this.hoverBox.a(this.menuButton.x());
-		this.Refresh();
+		this.Relayout();
 		return new Dimension?(this.hoverBox.x());
 	}
 
@@ -529,7 +531,7 @@ public class GameHudScreen : ScreenBase {
 		}
 		base.A(true)?.Bm()?.a(this.hoverBox);
 		this.hoverBox = null;
-		this.Refresh();
+		this.Relayout();
 	}
 
 	private void UpdateOpacity() {
@@ -614,7 +616,7 @@ public class GameHudScreen : ScreenBase {
 		this.mainScreen.Yo.aS();
 	}
 
-	public override void Tick() {
+	public override void OnUpdate() {
 		bool flag = false;
 		// With auto-hide on, alpha rises at twice the rate it falls. At a frame step Yv of 0.01,
 		// fade-in takes 50 frames and fade-out 100. Fade-in also requires the visible flag and
@@ -766,7 +768,7 @@ public class GameHudScreen : ScreenBase {
 		return this.visible;
 	}
 
-	public override void OnMessage(InputEvent message) {
+	public override void OnEvent(InputEvent message) {
 	}
 
 	public void OnPointerMove(float x, float y) {
@@ -832,7 +834,7 @@ public class GameHudScreen : ScreenBase {
 		this.eventRouter.A(StringTable.blh(), new EventRouter.RouteHandler(this.OnResetSelected), false);
 		// Retry is offered only in the CBa phase or in auto-play, and never while a phase is
 		// active.
-		if (this.table.GetHeartsPhase() == HeartsRules.dkw.CBa || this.table.IsAutoPlayOn()) {
+		if (this.table.GetHeartsPhase() == HeartsRules.Mode.Single || this.table.IsAutoPlayOn()) {
 			if (!this.table.IsPhaseActive()) {
 				this.eventRouter.A(StringTable.bmm(), new EventRouter.RouteHandler(this.OnRetrySelected), false);
 			}
@@ -1043,27 +1045,27 @@ public class GameHudScreen : ScreenBase {
 		}
 
 		internal void SelectModeOne() {
-			this.owner.table.GetHeartsRules().A(HeartsRules.dla.CBT, null);
+			this.owner.table.GetHeartsRules().A(HeartsRules.Command.ShowScores, null);
 		}
 
 		internal void SelectModeTwo() {
-			this.owner.table.GetHeartsRules().A(HeartsRules.dla.CBU, null);
+			this.owner.table.GetHeartsRules().A(HeartsRules.Command.AutoPlay, null);
 		}
 
 		internal void SelectModeThree() {
-			this.owner.table.GetHeartsRules().A(HeartsRules.dla.CBV, null);
+			this.owner.table.GetHeartsRules().A(HeartsRules.Command.UndoPass, null);
 		}
 
 		internal void SelectModeFour() {
-			this.owner.table.GetHeartsRules().A(HeartsRules.dla.CBv, null);
+			this.owner.table.GetHeartsRules().A(HeartsRules.Command.Restart, null);
 		}
 
 		internal void SelectModeFive() {
-			this.owner.table.GetHeartsRules().A(HeartsRules.dla.CBu, null);
+			this.owner.table.GetHeartsRules().A(HeartsRules.Command.SortHand, null);
 		}
 
 		internal void SelectModeSix() {
-			this.owner.table.GetHeartsRules().A(HeartsRules.dla.CBt, null);
+			this.owner.table.GetHeartsRules().A(HeartsRules.Command.Hint, null);
 		}
 
 		/// <summary>

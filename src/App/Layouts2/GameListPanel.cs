@@ -10,6 +10,8 @@ using CardGame2;
 using Engine;
 using Layouts;
 using StringResources;
+using TextBox = CardGame.TextBox;
+using LayoutBuilder = CardGame.LayoutBuilder;
 
 namespace App.Layouts2
 {
@@ -169,7 +171,7 @@ namespace App.Layouts2
         /// Returns the settings that control the background and the setup of this window.
         /// </summary>
         /// <returns>The window settings for this window.</returns>
-        public override ScreenOptions CreateOptions()
+        public override ScreenOptions GetOptions()
         {
             ScreenOptions bws = new ScreenOptions
             {
@@ -187,7 +189,7 @@ namespace App.Layouts2
         /// </summary>
         /// <param name="defs">Layout builder that stores definitions and contains elements to be controlled by other objects.</param>
         /// <returns>True, if successful. False, otherwise.</returns>
-        public override bool BuildView(LayoutBuilder defs)
+        public override bool Build(LayoutBuilder defs)
         {
             float textScale = GetWindowManager().GetWindowLayout().TextScale;
             const float m = 3f;
@@ -252,7 +254,7 @@ namespace App.Layouts2
         /// <summary>
         /// Updates the window based on its arguments.
         /// </summary>
-        public override void Refresh(object? settings)
+        public override void OnDataChanged(object? settings)
         {
             // A directly loaded save from an earlier TrySelect must not shadow the list once the
             // window is shown again.
@@ -310,7 +312,7 @@ namespace App.Layouts2
         /// <summary>
         /// Rearranges the list and the buttons of the window.
         /// </summary>
-        public override void ArrangeLabels()
+        public override void Relayout()
         {
             SetupCanvasDef();
             GetSaveGameList(false);
@@ -344,7 +346,7 @@ namespace App.Layouts2
         /// Handles the input events of the window.
         /// </summary>
         /// <param name="e">The input event.</param>
-        public override void HandleEvent(InputEvent e)
+        public override void OnEvent(InputEvent e)
         {
             if (e != InputEvent.Help)
             {
@@ -357,7 +359,7 @@ namespace App.Layouts2
         /// <summary>
         /// Stops the previews of all visible save games.
         /// </summary>
-        public override void StopPreviews()
+        public override void OnUpdate()
         {
             if (saveGameList != null && saveGameSelList != null)
             {
@@ -378,7 +380,7 @@ namespace App.Layouts2
         /// Lets the window cease its changes.
         /// </summary>
         /// <param name="args">The arguments of the following window.</param>
-        public override void ResetView(ActionArgs? args)
+        public override void ResetState(ActionArgs? args)
         {
             // The controls belong to the layout that is being torn down; BuildView creates new
             // ones.

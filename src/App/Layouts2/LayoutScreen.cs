@@ -97,7 +97,7 @@ namespace App.Layouts2
         {
         }
 
-        public override void OnReset()
+        public override void OnUpdate()
         {
         }
 

@@ -210,7 +210,7 @@ namespace App.Layouts2
             }
         }
 
-        public override void OnReset()
+        public override void OnUpdate()
         {
         }
 

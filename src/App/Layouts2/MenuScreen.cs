@@ -93,7 +93,7 @@ namespace App.Layouts2
 		/// Rebuilds the menu each time it is shown. It clears any pending profile load first, so a
 		/// reload queued earlier cannot fire after the screen is rebuilt.
 		/// </summary>
-		public override void Refresh(object i)
+		public override void OnDataChanged(object i)
 		{
 			BNm?.Z();
 			BNm?.Y();
@@ -395,7 +395,7 @@ namespace App.Layouts2
 				BNo?.B(!AppEnvironment.d());
 				BNo?.A(host.GetLoadScreen()?.c() > 0);
 				BNR?.B(mainMenu.UserSettings.BpJ && Localization.g() > 1);
-				Refresh(null);
+				OnDataChanged(null);
 			}
 			else
 			{
@@ -631,7 +631,7 @@ namespace App.Layouts2
 			}
 		}
 
-		public override void Update()
+		public override void OnUpdate()
 		{
 			if (aJR.J() == ScreenHost.MainKind && !AppEnvironment.V())
 			{
@@ -672,7 +672,7 @@ namespace App.Layouts2
 			}
 		}
 
-		public override bool HandleClick(TextBox i, TextBox.EditRecord j)
+		public override bool OnControlEvent(TextBox i, TextBox.EditRecord j)
 		{
 			if (i == BNN)
 			{
@@ -701,7 +701,7 @@ namespace App.Layouts2
 			return true;
 		}
 
-		public override void OnNotification(InputEvent i)
+		public override void OnEvent(InputEvent i)
 		{
 			// Counts notifications only while a load is pending; they feed the tick condition in
 			// Update.
@@ -877,7 +877,7 @@ namespace App.Layouts2
 			{
 				// After the rebuild, Update ignores its pending work for one second.
 				resumeTime = DateTime.Now.AddSeconds(1.0);
-				Refresh(null);
+				OnDataChanged(null);
 			}
 			else
 			{

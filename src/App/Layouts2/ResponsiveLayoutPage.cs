@@ -82,7 +82,7 @@ namespace App.Layouts2
 		{
 		}
 		
-		public override void OnReset()
+		public override void OnUpdate()
 		{
 		}
 		

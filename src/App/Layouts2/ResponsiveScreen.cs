@@ -122,7 +122,7 @@ namespace App.Layouts2 {
         /// </summary>
         public override void OnDataChanged(object data) {
         }
-        public override void OnReset() {
+        public override void OnUpdate() {
         }
         public override void OnEvent(InputEvent inputEvent) {
         }

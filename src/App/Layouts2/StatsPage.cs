@@ -9,6 +9,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using static CardGame2.MatchHistory;
+using TextBox = CardGame.TextBox;
+using LayoutBuilder = CardGame.LayoutBuilder;
 
 namespace App.Layouts2
 {
@@ -449,7 +451,7 @@ namespace App.Layouts2
 		{
 		}
 
-		public override ScreenOptions CreatePageDescriptor()
+		public override ScreenOptions GetOptions()
 		{
 			bool flag = AppEnvironment.u() || AppEnvironment.w();
 			return new ScreenOptions
@@ -465,7 +467,7 @@ namespace App.Layouts2
 			};
 		}
 
-		public override bool BuildLayout(LayoutBuilder e)
+		public override bool Build(LayoutBuilder e)
 		{
 			bool num = AppEnvironment.u() || AppEnvironment.w();
 			float num2 = 20f;
@@ -531,7 +533,7 @@ namespace App.Layouts2
 			})?.bQs;
 			chart = (base.A(true).Bm().a(StringTable.bNh(), StringTable.Mq(), new Dimension(0f, 0f, 100f, 100f)) as DV);
 			trendChart = (base.A(true).Bm().a(StringTable.bNI(), StringTable.Mq(), new Dimension(0f, 0f, 100f, 100f)) as DV);
-			chartLabel = (base.A(true).Bm().A(StringTable.bNi(), TextBox.Slot.Center, StringTable.Mq(), StringTable.bNJ(), new Dimension(0f, 0f, 100f, 100f)) as TextBox);
+			chartLabel = (base.A(true).Bm().A(StringTable.bNi(), TextBox.Slot.Slot1, StringTable.Mq(), StringTable.bNJ(), new Dimension(0f, 0f, 100f, 100f)) as TextBox);
 			chart.N(0.7f);
 			chart.A(Colour.Black, 0.6f);
 			if (num)
@@ -545,7 +547,7 @@ namespace App.Layouts2
 			return true;
 		}
 
-		public override void Refresh(object e)
+		public override void OnDataChanged(object e)
 		{
 			if (table?.GetRoundData(true) == null || summaryTable == null || rankingTable == null)
 			{
@@ -577,11 +579,11 @@ namespace App.Layouts2
 			summaryTable.A(2);
 			if (AppEnvironment.X())
 			{
-				summaryTable.A(HoverInfo.der.Cjk);
+				summaryTable.A(HoverInfo.RowSizing.Cjk);
 			}
 			else
 			{
-				summaryTable.A(HoverInfo.der.CjJ, StatCount);
+				summaryTable.A(HoverInfo.RowSizing.CjJ, StatCount);
 			}
 			summaryTable.A(0, 80, true);
 			summaryTable.A(1, 20, true);
@@ -590,7 +592,7 @@ namespace App.Layouts2
 			rankingTable.A(false, true, false, false, 0);
 			rankingTable.A(true, 2f, 2f);
 			rankingTable.A(2);
-			rankingTable.A(HoverInfo.der.Cjj);
+			rankingTable.A(HoverInfo.RowSizing.Cjj);
 			rankingTable.A(0, Font.Palette.Byg);
 			rankingTable.A(1, Font.Palette.Byh);
 			rankingTable.A(new int[2]
@@ -604,7 +606,7 @@ namespace App.Layouts2
 			base.A(true).A(table.a().Td.Bpn, 0.1, false);
 		}
 
-		public override void ResizeCharts()
+		public override void Relayout()
 		{
 			if (chartLabel == null || chartArea == null || chart == null)
 			{
@@ -907,7 +909,7 @@ namespace App.Layouts2
 			return true;
 		}
 
-		public override void HandleCommand(InputEvent e)
+		public override void OnEvent(InputEvent e)
 		{
 			if (e == InputEvent.aJQ)
 			{
@@ -1488,7 +1490,7 @@ namespace App.Layouts2
 			return true;
 		}
 
-		public override void OnDeactivated()
+		public override void OnUpdate()
 		{
 		}
 

@@ -3,6 +3,7 @@ using StringResources;
 
 namespace App.Packing
 {
+    using Layouts = global::Layouts;
     public class BubbleRenderer
     {
         public enum BubbleSlot

@@ -113,7 +113,7 @@ namespace App.Packing
 
 						// A Step of 60 at 60 frames per second moves the value by about 1 per
 						// applied frame, because of the multiply by elapsed seconds.
-						this.SetValue(this.GetValue() + change * this.device.ElapsedSeconds);
+						this.SetValue(this.GetValue() + change * this.device.FrameSeconds);
 
 						if (CardUtil.IsNotEmpty(Label))
 							Logger.LogDebug(string.Format(StringTable.ValueAdjusterFormat(), this.Label, this.GetValue()));
@@ -861,7 +861,7 @@ namespace App.Packing
 			{
 				// Sets the defaults for all ProtoMember attributes: members are required, and
 				// lists are overwritten instead of appended.
-				ProtoBuf.ProtoMemberAttribute.DefaultOptions = MemberSerializationOptions.Required | MemberSerializationOptions.OverwriteList;
+				RuntimeTypeModel.Default.AfterApplyDefaultBehaviour += (sender, e) => { foreach (ValueMember member in e.MetaType.GetFields()) { member.IsRequired = true; member.OverwriteList = true; } };
 				// The vector types are added without default handling, and their members are
 				// listed by name. The order of the names fixes their field numbers, so reordering
 				// them changes the wire format.
@@ -1421,7 +1421,7 @@ namespace App.Packing
 
 			try
 			{
-				if (CardUtil.AreEqual(typeof(MainGame).Name, StringTable.DevelopmentTypeName()))
+				if (CardUtil.AreEqual(typeof(DeviceProfile).Name, StringTable.DevelopmentTypeName()))
 				{
 					if (log)
 						Logger.LogInfo(StringTable.NotLiveMessage());

@@ -5,6 +5,7 @@ using StringResources;
 
 namespace App.Packing
 {
+    using Layouts = global::Layouts;
     /// <summary>
     /// Each property setter rebuilds the layout at once, so any change takes effect on the next
     /// Draw.

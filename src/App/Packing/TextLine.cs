@@ -18,6 +18,7 @@ namespace App.Packing
         private string displayText;
         [ProtoBuf.ProtoMember(1)]
         public string COL { get => text; private set => text = value; }
+        public string Text => COL;
 
         public TextLine()
         { }

@@ -1,11 +1,14 @@
 using System.Collections.Generic;
+using App.Display;
 using Layouts;
+using Microsoft.Xna.Framework;
 
 namespace CardGame
 {
     /// <summary>
     /// Keeps the pages of a session under their ActionArgs keys and switches between them: the page
-    /// shown is built for the session when it is opened and reset when another one replaces it.
+    /// shown is built for the session when it is opened and clears its controls when another one
+    /// replaces it. It draws the shown page's panels and hands them the host's input.
     /// </summary>
     public class HostContext
     {
@@ -48,16 +51,18 @@ namespace CardGame
         public bool Show(ActionArgs key, PageBase page) => Register(key, page);
 
         /// <summary>
-        /// Shows the page under the key: the page shown until now is reset, the new one is built for
-        /// the session and handed the data. False when no page is under the key or it fails to build.
+        /// Shows the page under the key: the page shown until now clears its controls, the new one
+        /// is built for the session and handed the data. False when no page is under the key or it
+        /// fails to build.
         /// </summary>
         public bool Open(ActionArgs key, object data)
         {
             if (!Pages.TryGetValue(key, out PageBase page))
                 return false;
-            if (current.HasValue && Pages.TryGetValue(current.Value, out PageBase old) && old != page)
-                old.OnReset();
+            PageBase old = CurrentPage;
             current = key;
+            if (old != null && old != page)
+                old.ClearControls();
             if (!page.TryBuildPage(session))
                 return false;
             page.OnDataChanged(data);
@@ -67,7 +72,93 @@ namespace CardGame
 
         /// <summary>The key of the page shown, or null.</summary>
         public ActionArgs? CurrentKey => current;
+        public ActionArgs? h() => CurrentKey;
+
+        /// <summary>Whether a page is shown.</summary>
+        public bool IsShowing() => CurrentPage != null;
+        public bool j() => IsShowing();
+
+        /// <summary>The device the session is shown on.</summary>
+        public DeviceProfile GetDeviceProfile() => session?.aHW;
+
         /// <summary>The page shown, or null.</summary>
         public PageBase CurrentPage => current.HasValue && Pages.TryGetValue(current.Value, out PageBase page) ? page : null;
+
+        /// <summary>The shown page's panels, then the popup prompt's (which alone takes input while open).</summary>
+        private List<Panel> ShownPanels()
+        {
+            PageBase page = CurrentPage;
+            List<Panel> panels = page == null || session == null ? new List<Panel>() : session.GetFactory().GetPanels(page);
+            if (session?.Popup != null)
+                panels.Add(session.Popup);
+            return panels;
+        }
+
+        private TextBox FocusedControl()
+        {
+            foreach (Panel panel in ShownPanels())
+                if (panel.Focused != null)
+                    return panel.Focused;
+            return null;
+        }
+
+        /// <summary>One frame: the shown page's OnUpdate.</summary>
+        public void Update() => CurrentPage?.OnUpdate();
+
+        /// <summary>Draws the shown page's panels through the session's skin (inside the renderer's batch).</summary>
+        public void Draw()
+        {
+            foreach (Panel panel in ShownPanels())
+                panel.Draw(session.ahI);
+        }
+
+        /// <summary>
+        /// Hands an input event of the host to the shown page: a pointer press goes to the topmost
+        /// panel under it (and there to the control under it), pointer moves mark the control under
+        /// the pointer, keys go to the control with the focus. True when something used the event.
+        /// </summary>
+        public bool HandleInput(in az.InputEvent e)
+        {
+            List<Panel> panels = ShownPanels();
+            if (session?.Popup != null)
+            {
+                panels = new List<Panel> { session.Popup };
+                if (e.BZV == az.A.KeyDown && (e.BZX == InputKey.Enter || e.BZX == InputKey.Escape))
+                {
+                    session.Answer(e.BZX == InputKey.Enter ? PageRequest.PopupResult.First : PageRequest.PopupResult.Second);
+                    return true;
+                }
+            }
+            DeviceProfile device = session?.aHW;
+            Vector2 point = device != null ? device.ToCanvas(e.BZv) : e.BZv;
+            switch (e.BZV)
+            {
+                case az.A.PointerDown:
+                    if (e.BZW != 0)
+                        return false;
+                    for (int i = panels.Count - 1; i >= 0; i--)
+                        if (panels[i].PressAt(point.X, point.Y))
+                            return true;
+                    foreach (Panel panel in panels)
+                        panel.SetFocus(null);
+                    return false;
+                case az.A.PointerMove:
+                case az.A.TouchMove:
+                    foreach (Panel panel in panels)
+                        panel.HoverAt(point.X, point.Y);
+                    return false;
+                case az.A.KeyDown:
+                    Keyboard.Update(Microsoft.Xna.Framework.Input.Keyboard.GetState());
+                    return FocusedControl()?.PressKey(e.BZX) ?? false;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>A typed character (the window's text input) for the control with the focus.</summary>
+        public bool TypeChar(char character) => FocusedControl()?.TypeChar(character) ?? false;
+
+        /// <summary>An input action (pad button or key binding) for the control with the focus.</summary>
+        public bool HandleAction(PageRequest.InputAction action, bool pressed) => FocusedControl()?.HandleAction(new BoardView.KeyEvent(action, pressed)) ?? false;
     }
 }

@@ -59,6 +59,17 @@ namespace CardGame
             return page;
         }
         public Page A(string name) => CreatePage(name);
+
+        /// <summary>The panels, of every page, whose events go to the page object.</summary>
+        public List<Panel> GetPanels(PageBase owner)
+        {
+            List<Panel> panels = new List<Panel>();
+            foreach (Page page in Pages.Values)
+                foreach (Panel panel in page.Panels)
+                    if (panel.Owner == owner)
+                        panels.Add(panel);
+            return panels;
+        }
         public Page Create(string name) => CreatePage(name);
         public Page findComponent(string name) => CreatePage(name);
     }

@@ -41,15 +41,15 @@ namespace CardGame
 
         /// <summary>Data handed to the page by the host or another page.</summary>
         public virtual void OnDataChanged(object data) { }
-        /// <summary>The page is reset (detached from the screen).</summary>
-        public virtual void OnReset() { }
+        /// <summary>Called every frame while the page is shown.</summary>
+        public virtual void OnUpdate() { }
         /// <summary>An input event for the page.</summary>
         public virtual void OnEvent(InputEvent input) { }
         /// <summary>A control of the page changed; true when the page handled it.</summary>
         public virtual bool OnControlEvent(TextBox control, TextBox.EditRecord record) { return false; }
         /// <summary>Builds the page's panel and controls for the request; false on failure.</summary>
         public virtual bool TryBuildPage(PageRequest request) { return false; }
-        /// <summary>Clears the control fields.</summary>
+        /// <summary>Clears the control fields (also when another page replaces this one).</summary>
         public virtual void ClearControls() { }
     }
 }

@@ -36,20 +36,24 @@ namespace CardGame
             Focus,
         }
 
-        /// <summary>The answer to a popup prompt.</summary>
+        /// <summary>The answer to a popup prompt: its first or second button, or none when it was closed.</summary>
         public enum PopupResult
         {
             None = 0,
-            Confirmed = 1,
-            Declined = 2,
-            bLF = Confirmed,
-            bLG = Declined,
+            First = 1,
+            Second = 2,
+            Confirmed = First,
+            bLF = First,
+            bLG = Second,
         }
 
         public delegate void PopupCallback(PopupResult result);
 
-        /// <summary>Size and spacing values of one layout slot (SkinBuilder.ConfigureParticles fills them).</summary>
-        public struct LayoutMetrics
+        /// <summary>The label of item index of a list control.</summary>
+        public delegate string ddl(int index, TextBox control);
+
+        /// <summary>Size and spacing values of one device layout (SkinBuilder.ConfigureParticles fills them).</summary>
+        public class LayoutMetrics
         {
             public float bLn;
             public Vector2 bLo;
@@ -58,12 +62,12 @@ namespace CardGame
             public float blD, bld, blE, ble, blF, blf, blG, blg, bLR, bLr, blT, blt, blU, blu;
         }
 
-        /// <summary>The five layout-metrics slots and their switches (ahF).</summary>
+        /// <summary>The layout metrics of the five device layouts (Desktop to TabletLandscape) and their switches (ahF).</summary>
         public class MetricsTable
         {
             public bool bMb;
             public int bMC;
-            public readonly LayoutMetrics[] bMO = new LayoutMetrics[5];
+            public readonly LayoutMetrics[] bMO = { new LayoutMetrics(), new LayoutMetrics(), new LayoutMetrics(), new LayoutMetrics(), new LayoutMetrics() };
             public int blX;
             public bool blx;
         }
@@ -124,7 +128,7 @@ namespace CardGame
         public DeviceProfile MenuStyle { get => aHW; set => aHW = value; }
 
         /// <summary>Skin elements: textures, regions, edges, insets and state tints.</summary>
-        public HudRenderer ahI = new HudRenderer();
+        public HudRenderer ahI;
         /// <summary>Text shadows and glows.</summary>
         public ShadowSet ahi = new ShadowSet();
         /// <summary>Layout metrics.</summary>
@@ -136,6 +140,7 @@ namespace CardGame
         public PageRequest(DeviceProfile device, DeviceProfile.Layout layout)
         {
             aHW = device;
+            ahI = new HudRenderer { Device = device };
             this.layout = layout;
             factory = new PageFactory(this);
         }
@@ -151,7 +156,71 @@ namespace CardGame
         public DeviceProfile.Layout b() => GetLayout();
         public DeviceProfile.Layout size() => GetLayout();
 
+        /// <summary>The layout metrics of the session's layout.</summary>
+        public LayoutMetrics GetMetrics() => ahF.bMO[(int)aHW.GetLayout(layout)];
+        public LayoutMetrics M() => GetMetrics();
+
         /// <summary>Changes the layout later pages are built for.</summary>
         public void SetLayout(DeviceProfile.Layout value) => layout = value;
+
+        /// <summary>The open popup prompt's panel, or null.</summary>
+        public Panel Popup;
+        private PopupCallback popupCallback;
+        private string firstAnswer;
+        private string secondAnswer;
+
+        /// <summary>Whether a popup prompt is open.</summary>
+        public bool IsPopupOpen() => Popup != null;
+        public bool aN() => IsPopupOpen();
+
+        /// <summary>The captions of the next prompt's two buttons.</summary>
+        public void SetAnswers(string first, string second)
+        {
+            firstAnswer = first;
+            secondAnswer = second;
+        }
+        public void a(string first, string second) => SetAnswers(first, second);
+
+        /// <summary>
+        /// Opens a popup prompt over the page: a title, a text and two buttons (First also answers
+        /// Enter, Second Escape). The answer goes to callback once; a prompt still open is closed
+        /// first with None.
+        /// </summary>
+        public void Ask(string title, string text, PopupCallback callback)
+        {
+            Answer(PopupResult.None);
+            Panel.PanelOptions options = new Panel.PanelOptions { X = 120f, Y = 160f, Width = 400f, Height = 160f, Alignment = Panel.PanelAlignment.Center, IsModal = true, Title = title };
+            Popup = factory.CreatePage(nameof(Popup)).CreatePanel(nameof(Popup), in options);
+            popupCallback = callback;
+            ControlFactory controls = Popup.Controls();
+            controls.CreateTextBox(null, TextBox.Slot.Slot1, null, title, 10f, 5f, 380f, 30f);
+            controls.CreateTextBox(null, TextBox.Slot.Slot1, null, text, 10f, 40f, 380f, 70f).SetWordWrap(true);
+            AddAnswer(controls, firstAnswer, 40f, PopupResult.First);
+            AddAnswer(controls, secondAnswer, 220f, PopupResult.Second);
+            firstAnswer = secondAnswer = null;
+        }
+        public void A(string title, string text, PopupCallback callback) => Ask(title, text, callback);
+        public void B(string title, string text, PopupCallback callback) => Ask(title, text, callback);
+        public void C(string title, string text, PopupCallback callback) => Ask(title, text, callback);
+        public void b(string title, string text, PopupCallback callback) => Ask(title, text, callback);
+
+        private void AddAnswer(ControlFactory controls, string caption, float x, PopupResult result)
+        {
+            TextBox button = controls.CreateTextBox(null, TextBox.Slot.Slot1, null, caption, x, 115f, 140f, 35f);
+            button.SetInteractive(true);
+            button.SetClickHandler(_ => Answer(result), false);
+        }
+
+        /// <summary>Closes the open prompt and hands its callback the answer.</summary>
+        public void Answer(PopupResult result)
+        {
+            if (Popup == null)
+                return;
+            PopupCallback callback = popupCallback;
+            factory.Pages.Remove(nameof(Popup));
+            Popup = null;
+            popupCallback = null;
+            callback?.Invoke(result);
+        }
     }
 }

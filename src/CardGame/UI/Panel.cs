@@ -186,7 +186,7 @@ namespace CardGame
         public void SetBackColor(float r, float g, float b, float a) => SetColor(r, g, b, a);
         public void setClr(float r, float g, float b, float a) => SetColor(r, g, b, a);
 
-        /// <summary>Scales the panel and its controls about the panel's top-left corner.</summary>
+        /// <summary>Scales the panel's box (its width and height).</summary>
         public void SetScale(float x, float y)
         {
             ScaleX = x;
@@ -222,6 +222,110 @@ namespace CardGame
         public void SetDebugDraw(bool show, bool labels) => SetDebugBounds(show, labels);
         public void SetDraggable(bool show, bool labels) => SetDebugBounds(show, labels);
         public void setFocused(bool show, bool labels) => SetDebugBounds(show, labels);
+
+        /// <summary>The control that has the focus (it gets the keys), or null.</summary>
+        public TextBox Focused;
+
+        /// <summary>Gives the focus to a control (null: none); the control that had it loses it.</summary>
+        public void SetFocus(TextBox control)
+        {
+            TextBox old = Focused;
+            if (old == control)
+                return;
+            Focused = control;
+            old?.LoseFocus();
+        }
+        public void A(TextBox control) => SetFocus(control);
+
+        /// <summary>
+        /// The panel's box on the canvas: the page's 640 by 480 layout frame is put on the canvas by
+        /// the alignment, then the box is placed in it at X, Y plus the offset.
+        /// </summary>
+        public Engine.Dimension GetScreenArea()
+        {
+            Engine.Dimension canvas = Page?.Factory?.Session?.aHW?.GetScreenArea() ?? new Engine.Dimension(0f, 0f, Layouts.DeviceProfile.CanvasWidth, Layouts.DeviceProfile.CanvasHeight);
+            float x = canvas.X;
+            float y = canvas.Y;
+            if (Options.Alignment == PanelAlignment.Center)
+            {
+                x += (canvas.W - Layouts.DeviceProfile.CanvasWidth) / 2f;
+                y += (canvas.H - Layouts.DeviceProfile.CanvasHeight) / 2f;
+            }
+            else if (Options.Alignment == PanelAlignment.Bottom)
+                y += canvas.H - Layouts.DeviceProfile.CanvasHeight;
+            return new Engine.Dimension(x + Options.X + OffsetX, y + Options.Y + OffsetY, Options.Width * ScaleX, Options.Height * ScaleY);
+        }
+
+        /// <summary>
+        /// Draws the panel through the skin: its background element (BackgroundStyle) in its colour,
+        /// its controls in creation order, and with debug bounds the outlines of the panel and controls.
+        /// </summary>
+        public void Draw(HudRenderer skin)
+        {
+            if (skin == null)
+                return;
+            Engine.Dimension area = GetScreenArea();
+            skin.DrawElement(skin.Find(Options.BackgroundStyle), HudRenderer.State.Normal, in area, Colour);
+            foreach (TextBox control in Items.ToArray())
+                control.Draw(skin, area.X, area.Y);
+            if (!DebugBounds)
+                return;
+            Engine.ColourRGBA line = new Engine.ColourRGBA(1f, 0f, 1f, 1f);
+            DrawOutline(skin, area, line);
+            foreach (TextBox control in Items)
+                if (control.IsVisible)
+                    DrawOutline(skin, new Engine.Dimension(area.X + control.Bounds.X, area.Y + control.Bounds.Y, control.Bounds.W, control.Bounds.H), line);
+            if (DebugBoundsLabels)
+            {
+                Font font = Page?.Factory?.Session?.aHW?.YN;
+                foreach (TextBox control in Items)
+                    if (control.IsVisible && control.Name != null)
+                        font?.DrawSimpleText2D(area.X + control.Bounds.X, area.Y + control.Bounds.Y, Font.Palette.Left, Font.Alignment.Top, new App.Packing.TextLine(control.Name), false);
+            }
+        }
+
+        private static void DrawOutline(HudRenderer skin, Engine.Dimension box, Engine.ColourRGBA colour)
+        {
+            skin.DrawRectangle(new Engine.Dimension(box.X, box.Y, box.W, 1f), colour);
+            skin.DrawRectangle(new Engine.Dimension(box.X, box.Y + box.H - 1f, box.W, 1f), colour);
+            skin.DrawRectangle(new Engine.Dimension(box.X, box.Y, 1f, box.H), colour);
+            skin.DrawRectangle(new Engine.Dimension(box.X + box.W - 1f, box.Y, 1f, box.H), colour);
+        }
+
+        /// <summary>The topmost visible control at a point in panel units, or null.</summary>
+        public TextBox FindControl(float x, float y)
+        {
+            for (int i = Items.Count - 1; i >= 0; i--)
+                if (Items[i].IsVisible && Items[i].Contains(x, y))
+                    return Items[i];
+            return null;
+        }
+
+        /// <summary>
+        /// A pointer press at a canvas point: the control under it gets the focus and the press; a
+        /// press beside every control takes the focus away. False when the point is off the panel.
+        /// </summary>
+        public bool PressAt(float canvasX, float canvasY)
+        {
+            Engine.Dimension area = GetScreenArea();
+            if (canvasX < area.X || canvasY < area.Y || canvasX >= area.X + area.W || canvasY >= area.Y + area.H)
+                return false;
+            float x = canvasX - area.X;
+            float y = canvasY - area.Y;
+            TextBox control = FindControl(x, y);
+            SetFocus(control);
+            control?.PressAt(x, y);
+            return true;
+        }
+
+        /// <summary>Marks the control under a canvas point as hovered and every other one as not.</summary>
+        public void HoverAt(float canvasX, float canvasY)
+        {
+            Engine.Dimension area = GetScreenArea();
+            TextBox hovered = FindControl(canvasX - area.X, canvasY - area.Y);
+            foreach (TextBox control in Items)
+                control.SetHovered(control == hovered);
+        }
 
         /// <summary>The page that handles this panel's control events.</summary>
         public void SetOwner(PageBase owner) => Owner = owner;

@@ -1,0 +1,108 @@
+using System;
+using Engine;
+using Layouts;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace App.Display
+{
+    public static class RenderStates
+    {
+        public enum BlendPreset { AlphaBlend, Additive, Opaque, NonPremultiplied, ByN = AlphaBlend }
+    }
+
+    /// <summary>
+    /// The renderer (DeviceProfile.Yo): one SpriteBatch that the host opens around each frame's
+    /// drawing, and plain texture and rectangle drawing on it in canvas units.
+    /// </summary>
+    public class aZ : IDisposable
+    {
+        readonly GraphicsDevice device;
+        readonly RuleSet view;
+        readonly SpriteBatch batch;
+        readonly Texture2D white;
+        BlendState blend = BlendState.AlphaBlend;
+        bool active;
+
+        public aZ(GraphicsDevice device, RuleSet view)
+        {
+            this.device = device;
+            this.view = view;
+            batch = new SpriteBatch(device);
+            white = new Texture2D(device, 1, 1);
+            white.SetData(new[] { Color.White });
+        }
+
+        public BlendState GetBlendState(RenderStates.BlendPreset preset)
+        {
+            switch (preset)
+            {
+                case RenderStates.BlendPreset.Additive: return BlendState.Additive;
+                case RenderStates.BlendPreset.Opaque: return BlendState.Opaque;
+                case RenderStates.BlendPreset.NonPremultiplied: return BlendState.NonPremultiplied;
+                default: return BlendState.AlphaBlend;
+            }
+        }
+        public BlendState A(RenderStates.BlendPreset preset) => GetBlendState(preset);
+
+        public bool IsDrawing => active;
+
+        public void Begin(BlendState blendState = null)
+        {
+            blend = blendState ?? BlendState.AlphaBlend;
+            batch.Begin(SpriteSortMode.Deferred, blend, SamplerState.LinearClamp, DepthStencilState.None, RasterizerState.CullNone);
+            active = true;
+        }
+        public void End()
+        {
+            if (!active)
+                return;
+            batch.End();
+            active = false;
+        }
+        /// <summary>Ends the open batch so that other drawing can go first; true when one was open.</summary>
+        public bool Suspend()
+        {
+            bool wasActive = active;
+            End();
+            return wasActive;
+        }
+        public bool aU() => Suspend();
+        /// <summary>Opens the batch again after Suspend, with the same blending.</summary>
+        public void Resume() => Begin(blend);
+        public void au() => Resume();
+
+        /// <summary>A canvas-unit area in window pixels.</summary>
+        public Rectangle ToPixels(in Dimension area)
+        {
+            float s = view.GetScale();
+            return new Rectangle((int)Math.Round(area.X * s), (int)Math.Round(area.Y * s), (int)Math.Round(area.W * s), (int)Math.Round(area.H * s));
+        }
+
+        /// <summary>
+        /// Draws the part uv of texture (0 to 1 on each axis; a reversed pair mirrors that axis)
+        /// over area.
+        /// </summary>
+        public void DrawTexture(Texture2D texture, in Dimension area, in TexCoords uv, Color colour)
+        {
+            if (!active || texture == null)
+                return;
+            SpriteEffects effects = (uv.TU1 > uv.TU2 ? SpriteEffects.FlipHorizontally : SpriteEffects.None) | (uv.TV1 > uv.TV2 ? SpriteEffects.FlipVertically : SpriteEffects.None);
+            Rectangle source = new Rectangle((int)Math.Round(Math.Min(uv.TU1, uv.TU2) * texture.Width), (int)Math.Round(Math.Min(uv.TV1, uv.TV2) * texture.Height),
+                (int)Math.Round(Math.Abs(uv.TU2 - uv.TU1) * texture.Width), (int)Math.Round(Math.Abs(uv.TV2 - uv.TV1) * texture.Height));
+            batch.Draw(texture, ToPixels(in area), source, colour, 0f, Vector2.Zero, effects, 0f);
+        }
+
+        public void DrawRectangle(in Dimension area, Color colour)
+        {
+            if (active)
+                batch.Draw(white, ToPixels(in area), colour);
+        }
+
+        public void Dispose()
+        {
+            batch.Dispose();
+            white.Dispose();
+        }
+    }
+}

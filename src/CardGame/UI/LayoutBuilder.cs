@@ -1,0 +1,319 @@
+using System;
+using System.Collections.Generic;
+using App.Display;
+using Engine;
+
+namespace CardGame
+{
+    /// <summary>
+    /// Lays a screen's controls out on a grid over an area of its panel. Columns and rows are either
+    /// fixed (a size in layout units), fitted to their widest control, or share what is left by
+    /// weight. A cell holds one control or a nested grid; Arrange sets every cell's bounds.
+    /// </summary>
+    public class LayoutBuilder
+    {
+        public enum Alignment
+        {
+            Fill,
+            Left,
+            Center,
+            Right,
+        }
+
+        /// <summary>How a control or nested grid sits in its cell.</summary>
+        public class ElementOptions
+        {
+            /// <summary>The control's width; null fills the cell.</summary>
+            public float? Width;
+            /// <summary>The control's height; null fills the cell.</summary>
+            public float? Height;
+            /// <summary>How many columns the cell spans.</summary>
+            public int ColumnSpan = 1;
+            /// <summary>Space kept free on every side inside the cell.</summary>
+            public float Margin;
+
+            public float? bQu { get => Width; set => Width = value; }
+            public float? bQV { get => Height; set => Height = value; }
+            public int bQW { get => ColumnSpan; set => ColumnSpan = value; }
+        }
+
+        /// <summary>One placed element: a control or a nested grid.</summary>
+        public class Cell
+        {
+            public int Column;
+            public int Row;
+            public int Columns = 1;
+            public int Rows = 1;
+            public TextBox Control;
+            public LayoutBuilder Grid;
+            public ElementOptions Options;
+
+            public TextBox bQs => Control;
+        }
+
+        private class Track
+        {
+            public float Size = -1f;
+            public float Weight = 1f;
+            public bool Fit;
+            public Alignment Align;
+            public float Start;
+            public float Extent;
+        }
+
+        public readonly Panel Panel;
+        /// <summary>The area the grid fills, in the panel's layout units.</summary>
+        public Dimension Area;
+        private readonly List<Track> columns = new List<Track>();
+        private readonly List<Track> rows = new List<Track>();
+        private readonly List<Cell> cells = new List<Cell>();
+
+        public LayoutBuilder(Panel panel, Dimension area, int columnCount, int rowCount)
+        {
+            Panel = panel;
+            Area = area;
+            for (int i = 0; i < Math.Max(1, columnCount); i++)
+                columns.Add(new Track());
+            for (int i = 0; i < Math.Max(1, rowCount); i++)
+                rows.Add(new Track());
+        }
+
+        public Dimension aLa => Area;
+
+        public int ColumnCount => columns.Count;
+        public int A() => ColumnCount;
+        public int RowCount => rows.Count;
+
+        /// <summary>Removes every element (and its controls from the panel).</summary>
+        public void Reset()
+        {
+            foreach (Cell cell in cells)
+            {
+                cell.Grid?.Reset();
+                if (cell.Control != null)
+                    Panel?.Controls().Remove(cell.Control);
+            }
+            cells.Clear();
+        }
+        public void Clear() => Reset();
+
+        /// <summary>Makes every column and row share the space equally again.</summary>
+        public void ResetSizes()
+        {
+            foreach (Track track in columns)
+                track.Size = -1f;
+            foreach (Track track in rows)
+                track.Size = -1f;
+            foreach (Track track in columns)
+            {
+                track.Weight = 1f;
+                track.Fit = false;
+            }
+            foreach (Track track in rows)
+                track.Weight = 1f;
+        }
+
+        private static Track At(List<Track> tracks, int index) => index >= 0 && index < tracks.Count ? tracks[index] : null;
+
+        /// <summary>The column takes this share (against the other weighted columns) of the space left.</summary>
+        public void SetColumnWeight(int column, float weight)
+        {
+            Track track = At(columns, column);
+            if (track == null)
+                return;
+            track.Size = -1f;
+            track.Fit = false;
+            track.Weight = weight;
+        }
+        public void SetColumn(int column, float weight) => SetColumnWeight(column, weight);
+        public void SetRelativeColumn(int column, float weight) => SetColumnWeight(column, weight);
+        public void a(int column, float weight) => SetColumnWeight(column, weight);
+
+        /// <summary>The column is size units wide.</summary>
+        public void SetColumnSize(int column, float size)
+        {
+            Track track = At(columns, column);
+            if (track == null)
+                return;
+            track.Fit = false;
+            track.Size = size;
+        }
+        public void SetFixedColumn(int column, float size) => SetColumnSize(column, size);
+        public void A(int column, float size) => SetColumnSize(column, size);
+
+        /// <summary>The row takes this share of the height left.</summary>
+        public void SetRowWeight(int row, float weight)
+        {
+            Track track = At(rows, row);
+            if (track == null)
+                return;
+            track.Size = -1f;
+            track.Weight = weight;
+        }
+        public void SetRow(int row, float weight) => SetRowWeight(row, weight);
+        public void b(int row, float weight) => SetRowWeight(row, weight);
+
+        /// <summary>The row is size units high.</summary>
+        public void SetRowSize(int row, float size)
+        {
+            Track track = At(rows, row);
+            if (track != null)
+                track.Size = size;
+        }
+        public void B(int row, float size) => SetRowSize(row, size);
+
+        /// <summary>Places the controls of a column narrower than the column on its left, centre or right.</summary>
+        public void SetColumnAlignment(int column, Alignment alignment)
+        {
+            Track track = At(columns, column);
+            if (track != null)
+                track.Align = alignment;
+        }
+
+        /// <summary>The column is as wide as its widest control.</summary>
+        public void FitColumn(int column)
+        {
+            Track track = At(columns, column);
+            if (track != null)
+                track.Fit = true;
+        }
+
+        /// <summary>A margin for an element.</summary>
+        public static ElementOptions WithMargin(float margin) => new ElementOptions { Margin = margin };
+        /// <summary>A width for an element.</summary>
+        public static ElementOptions WithWidth(float width) => new ElementOptions { Width = width };
+        public static ElementOptions A(float width) => WithWidth(width);
+
+        private Cell Place(int column, int row, int columnSpan, int rowSpan, ElementOptions options)
+        {
+            Cell cell = new Cell { Column = column, Row = row, Columns = Math.Max(1, Math.Max(columnSpan, options?.ColumnSpan ?? 1)), Rows = Math.Max(1, rowSpan), Options = options };
+            cells.Add(cell);
+            return cell;
+        }
+
+        /// <summary>A nested grid of columns by rows in the cell at (column, row).</summary>
+        public LayoutBuilder AddGrid(int column, int row, int columnCount, int rowCount, ElementOptions options = null)
+        {
+            if (At(columns, column) == null || At(rows, row) == null)
+                return null;
+            Cell cell = Place(column, row, 1, 1, options);
+            cell.Grid = new LayoutBuilder(Panel, Area, columnCount, rowCount);
+            return cell.Grid;
+        }
+        public LayoutBuilder SetCellDefinitions(int column, int row, int columnCount, int rowCount, ElementOptions options) => AddGrid(column, row, columnCount, rowCount, options);
+        public LayoutBuilder A(int column, int row, int columnCount, int rowCount, ElementOptions options) => AddGrid(column, row, columnCount, rowCount, options);
+        public LayoutBuilder A(int column, int row, int columnCount, int rowCount) => AddGrid(column, row, columnCount, rowCount);
+
+        /// <summary>A text label (style: the skin; font; textStyle: the text's look) in the cell at (column, row).</summary>
+        public Cell AddLabel(int column, int row, string text, string style, string font, string textStyle, Font.Palette? align = null, ColourRGBA? colour = null, ElementOptions options = null)
+        {
+            if (Panel == null || At(columns, column) == null || At(rows, row) == null)
+                return null;
+            Cell cell = Place(column, row, 1, 1, options);
+            cell.Control = Panel.Controls().CreateTextBox(textStyle, TextBox.Slot.Slot1, style, text, new Dimension());
+            cell.Control.SetFont(font);
+            if (align.HasValue)
+                cell.Control.SetPalette(align.Value);
+            if (colour.HasValue)
+                cell.Control.SetColor(colour.Value.Red, colour.Value.Green, colour.Value.Blue, colour.Value.Alpha);
+            return cell;
+        }
+        public Cell a(int column, int row, string text, string style, string font, string textStyle, Font.Palette align) => AddLabel(column, row, text, style, font, textStyle, align);
+        public Cell A(int column, int row, string text, string style, string font, string textStyle, Font.Palette? align) => AddLabel(column, row, text, style, font, textStyle, align);
+        public Cell A(int column, int row, string text, string style, string font, string textStyle, Font.Palette? align, ColourRGBA? colour, ElementOptions options) => AddLabel(column, row, text, style, font, textStyle, align, colour, options);
+
+        /// <summary>
+        /// A push button in the cell at (column, row) that runs handler when clicked; disabled buttons
+        /// are made but can't be clicked, and a default button also answers the Confirm action.
+        /// </summary>
+        public Cell AddButton(int column, int row, string text, TextBox.ChangedHandler handler, string style, string font, string textStyle, ColourRGBA? colour, bool disabled, bool isDefault, ElementOptions options)
+        {
+            Cell cell = AddLabel(column, row, text, style, font, textStyle, null, colour, options);
+            if (cell == null)
+                return null;
+            TextBox button = cell.Control;
+            button.SetInteractive(true);
+            button.SetEnabled(!disabled);
+            if (handler != null)
+                button.SetClickHandler(_ => handler(), false);
+            if (isDefault)
+                DefaultButton = button;
+            return cell;
+        }
+        public Cell A(int column, int row, string text, TextBox.ChangedHandler handler, string style, string font, string textStyle, ColourRGBA? colour, bool disabled, bool isDefault, ElementOptions options)
+            => AddButton(column, row, text, handler, style, font, textStyle, colour, disabled, isDefault, options);
+
+        /// <summary>The button the Confirm action presses, if one was marked.</summary>
+        public TextBox DefaultButton;
+
+        private static void Measure(List<Track> tracks, float total, Func<Track, int, float> fit)
+        {
+            float used = 0f;
+            float weights = 0f;
+            for (int i = 0; i < tracks.Count; i++)
+            {
+                Track t = tracks[i];
+                t.Extent = t.Size >= 0f ? t.Size : t.Fit ? fit(t, i) : 0f;
+                if (t.Size < 0f && !t.Fit)
+                    weights += Math.Max(0f, t.Weight);
+                used += t.Extent;
+            }
+            float left = Math.Max(0f, total - used);
+            foreach (Track t in tracks)
+                if (t.Size < 0f && !t.Fit && weights > 0f)
+                    t.Extent = left * Math.Max(0f, t.Weight) / weights;
+        }
+
+        /// <summary>Sets the bounds of every control and nested grid from the column and row sizes.</summary>
+        public void Arrange()
+        {
+            Measure(columns, Area.W, (t, i) =>
+            {
+                float widest = 0f;
+                foreach (Cell c in cells)
+                    if (c.Column == i && c.Columns == 1 && c.Control != null)
+                        widest = Math.Max(widest, c.Options?.Width ?? Math.Max(c.Control.MinWidth, c.Control.Bounds.W));
+                return widest;
+            });
+            Measure(rows, Area.H, (t, i) => 0f);
+            float x = Area.X;
+            foreach (Track t in columns)
+            {
+                t.Start = x;
+                x += t.Extent;
+            }
+            float y = Area.Y;
+            foreach (Track t in rows)
+            {
+                t.Start = y;
+                y += t.Extent;
+            }
+            foreach (Cell cell in cells)
+            {
+                Track c0 = columns[Math.Min(cell.Column, columns.Count - 1)];
+                Track c1 = columns[Math.Min(cell.Column + cell.Columns - 1, columns.Count - 1)];
+                Track r0 = rows[Math.Min(cell.Row, rows.Count - 1)];
+                Track r1 = rows[Math.Min(cell.Row + cell.Rows - 1, rows.Count - 1)];
+                float m = cell.Options?.Margin ?? 0f;
+                Dimension box = new Dimension(c0.Start + m, r0.Start + m, Math.Max(0f, c1.Start + c1.Extent - c0.Start - 2f * m), Math.Max(0f, r1.Start + r1.Extent - r0.Start - 2f * m));
+                float w = Math.Min(box.W, cell.Options?.Width ?? box.W);
+                float h = Math.Min(box.H, cell.Options?.Height ?? box.H);
+                switch (c0.Align)
+                {
+                    case Alignment.Center: box.X += (box.W - w) / 2f; break;
+                    case Alignment.Right: box.X += box.W - w; break;
+                }
+                box.Y += (box.H - h) / 2f;
+                box.W = w;
+                box.H = h;
+                if (cell.Grid != null)
+                {
+                    cell.Grid.Area = box;
+                    cell.Grid.Arrange();
+                }
+                if (cell.Control != null)
+                    cell.Control.SetBounds(box);
+            }
+        }
+    }
+}
