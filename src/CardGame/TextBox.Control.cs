@@ -976,6 +976,7 @@ namespace CardGame
 		/// </summary>
 		public virtual void Draw(HudRenderer skin, float originX, float originY)
 		{
+			RememberDraw(skin, originX, originY);
 			if (!IsVisible)
 				return;
 			if (Layout.Dirty)
@@ -1046,6 +1047,16 @@ namespace CardGame
 				float caretX = area.X + inset + MeasureText(font, TextStyle, State.Buffer.Text.Substring(0, Math.Min(State.CaretPos, State.Buffer.Text.Length))) - Layout.Scroll;
 				skin.DrawRectangle(new Engine.Dimension(caretX, area.Y + 2f, 2f, area.H - 4f), new Engine.ColourRGBA(text.Red, text.Green, text.Blue, colour.Alpha));
 			}
+		}
+
+		/// <summary>Keeps what the box was last drawn with (its skin and its panel's origin).</summary>
+		protected void RememberDraw(HudRenderer skin, float originX, float originY)
+		{
+			if (Paint.Renderer == null)
+				Paint.Renderer = new BoardView.Renderer();
+			Paint.Renderer.Skin = skin;
+			Paint.Renderer.OriginX = originX;
+			Paint.Renderer.OriginY = originY;
 		}
 
 		/// <summary>A frame of lines width wide just inside area.</summary>

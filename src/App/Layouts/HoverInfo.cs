@@ -42,8 +42,6 @@ namespace App.Layouts
 		public int FirstRow;
 		private ValidatedHandler selectionChanged;
 		private int paintOrder;
-		private float lastOriginX, lastOriginY;
-		private bool drawn;
 
 		public HoverInfo(Panel panel, string name, string style, Engine.Dimension bounds)
 			: base(panel, name, Slot.NoSlot, style, "", bounds)
@@ -229,11 +227,11 @@ namespace App.Layouts
 		public bool GetRectangle(int row, int column, out Engine.Dimension rectangle)
 		{
 			rectangle = default;
-			if (!drawn || !IsRowVisible(row) || column < 0 || column >= columns)
+			if (Paint.Renderer == null || !IsVisible || !IsRowVisible(row) || column < 0 || column >= columns)
 				return false;
 			float[] spans = GetColumnSpans(out float[] lefts);
 			float height = GetRowHeight();
-			rectangle = new Engine.Dimension(Bounds.X + lastOriginX + lefts[column], Bounds.Y + lastOriginY + (row - FirstRow) * height, spans[column], height);
+			rectangle = new Engine.Dimension(Bounds.X + Paint.Renderer.OriginX + lefts[column], Bounds.Y + Paint.Renderer.OriginY + (row - FirstRow) * height, spans[column], height);
 			return true;
 		}
 
@@ -277,9 +275,7 @@ namespace App.Layouts
 		/// <summary>The box, then the shown rows: colours, grid lines and cell text.</summary>
 		public override void Draw(HudRenderer skin, float originX, float originY)
 		{
-			lastOriginX = originX;
-			lastOriginY = originY;
-			drawn = IsVisible;
+			RememberDraw(skin, originX, originY);
 			if (!IsVisible)
 				return;
 			float alpha = GetDrawAlpha();

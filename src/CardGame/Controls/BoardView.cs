@@ -68,7 +68,7 @@ namespace CardGame
 			}
 		}
 
-		/// <summary>What a control draws with: the skin and the screen position of its panel's origin.</summary>
+		/// <summary>What a control was last drawn with: the skin and the canvas position of its panel's origin.</summary>
 		public class Renderer
 		{
 			public HudRenderer Skin;
