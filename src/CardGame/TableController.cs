@@ -71,23 +71,39 @@ namespace CardGame
         private sbyte pendingTurnEnd;
         private CardGroup previewGroup;
         public MainScreen GetGame() { return Game; }
+        public MainScreen A() => GetGame();
+        public MainScreen GetMainScreen() => GetGame();
+        public DeviceProfile GetDeviceProfile() => GetGame();
         public MainMenuScreen GetMenuScreen() { return menuScreen; }
+        public MainMenuScreen a() => GetMenuScreen();
+        public MainMenuScreen GetMainMenu() => GetMenuScreen();
         public SoundInfo GetSettings(bool az = true) { if (menuScreen?.Module == null) { if (az) { Logger.L(null); } return null; } return menuScreen.Module; }
         public ref SoundInfo.ResolutionSettings GetResolutionSettings() { Reporter.B(menuScreen != null && menuScreen.Module != null, StringTable.GetString17()); return ref menuScreen.Module.Tn; }
+        public ref SoundInfo.ResolutionSettings B() => ref GetResolutionSettings();
         public SaveSlot GetSaveSlot() { return saveSlot; }
+        public SaveSlot b() => GetSaveSlot();
         public bool HasActiveSave() { if (saveSlot == null || !saveSlot.IsActive) { return false; } return true; }
+        public bool C() => HasActiveSave();
         public RoundContext GetRoundContext() { if (roundContext == null) { Logger.L(null); } return roundContext; }
         public RoundContext.did GetRoundData(bool az = true) { RoundContext.did bb = roundContext?.A(); if (bb == null & az) { Logger.L(null); } return bb; }
         public RoundContext.UserExtraData GetUserExtraData() { return this.GetRoundContext()?.A(false); }
         public bool IsStarting() { if (CurrentState == TableState.Starting) { return true; } return false; }
         public string GetGameName() { return gameName; }
+        public string E() => GetGameName();
         public string GetGameTitle() { if (CardUtil.A(gameName, StringTable.EQ())) { return StringTable.GetString17(); } return gameName + StringTable.XK(); }
+        public string e() => GetGameTitle();
         public int GetGameId() { return gameId; }
         public PageRequest GetView() { if (view == null) { Logger.L(null); } return view; }
+        public PageRequest f() => GetView();
         public FlowController GetFlow() { if (flow == null) { Logger.L(null); } return flow; }
+        public FlowController G() => GetFlow();
+        public FlowController GetHost() => GetFlow();
         public LayoutValues GetLayout() { return Layout; }
+        public LayoutValues g() => GetLayout();
         public LayoutRects GetLayoutRects() { return LayoutRectsField; }
+        public LayoutRects H() => GetLayoutRects();
         public StatsScreen GetStatsScreen() { if (statsScreen == null) { Logger.L(null); } return statsScreen; }
+        public StatsScreen h() => GetStatsScreen();
         public SaveManager GetTricks() { return saveManager; }
         public AiController GetAiPlayer() { if (aiController == null) { Logger.L(null); } return aiController; }
         public bool IsReady() { return true; }
@@ -578,7 +594,7 @@ namespace CardGame
             } while (bb > 0);
             if (bb < 0)
             {
-                SettingsDialog.A((DeviceProfile)Game, SettingsDialog.cvy.bCH, StringTable.BdV(), StringTable.Bdv(), (SettingsDialog.cwa)null); return false;
+                SettingsDialog.A((DeviceProfile)Game, SettingsDialog.MessageKind.Error, StringTable.BdV(), StringTable.Bdv(), (SettingsDialog.cwa)null); return false;
             }
             FinishLoad(); return true;
         }
@@ -664,8 +680,8 @@ namespace CardGame
             if (CurrentState == TableState.Playing)
             {
                 heartsRules.A(in pointerScreen);
-                flow.C().A(ref pointerWorld);
-                if (((HostContext)flow).h() == FlowController.bsR) { flow.C().A(pointerWorld.X, pointerWorld.Y); }
+                flow.C().ScalePoint(ref pointerWorld);
+                if (((HostContext)flow).h() == FlowController.bsR) { flow.C().OnPointerMove(pointerWorld.X, pointerWorld.Y); }
             }
         }
 
@@ -739,8 +755,8 @@ namespace CardGame
         {
             if (((HostContext)GetFlow()).h() == FlowController.bsR)
             {
-                if (!az) { GetFlow().C().I(); return; }
-                System.Nullable<Dimension> bc = GetFlow().C().h(); if (!bc.HasValue) { return; }
+                if (!az) { GetFlow().C().RemoveHoverBox(); return; }
+                System.Nullable<Dimension> bc = GetFlow().C().GetHoverBounds(); if (!bc.HasValue) { return; }
                 SidePanelContent.cgg bd = ba?.A();
                 if (bd == null) { return; }
                 bd.BaS = bc.Value.X; bd.Bas = bc.Value.COc; bd.BaT = bc.Value.COd; bd.BaR = new Size(bc.Value.W, bc.Value.H);
@@ -1003,7 +1019,7 @@ namespace CardGame
 
                 case TableState.Playing:
                 case TableState.Ending:
-                    flow.C().L(); RenderTable(false); flow.C().l();
+                    flow.C().ApplyViewport(); RenderTable(false); flow.C().ClearViewport();
                     break;
             }
 
@@ -1021,7 +1037,11 @@ namespace CardGame
             Starting = 2,
             Playing = 3,
             Ending = 4,
-            Restarting = 5
+            Restarting = 5,
+            bRZ = Starting,
+            bRz = Playing,
+            brA = Ending,
+            bra = Restarting
         }
 
         private void RenderTable(bool az)

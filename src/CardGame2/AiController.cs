@@ -148,7 +148,8 @@ namespace CardGame2
                 return false;
             }
             CardBasic[] slots = rules.GetSession().PassingVars.Players[seat].CardsToPass;
-            if (chosen.NumCards < slots.Length)
+            int count = getState().Declarer;
+            if (chosen.NumCards < count || count > slots.Length)
             {
                 if (log)
                 {
@@ -156,7 +157,7 @@ namespace CardGame2
                 }
                 return false;
             }
-            for (int i = 0; i < slots.Length; i++)
+            for (int i = 0; i < count; i++)
             {
                 slots[i] = ToBasic(chosen.Cards[i]);
             }

@@ -170,7 +170,11 @@ namespace CardGame2
             public sbyte NumCardsPassed;
             public AiPassState CompState;
             public sbyte UndoLastPassedCard;
-            public CardBasic[] CardsToPass = new CardBasic[3];
+            /// <summary>
+            /// One slot more than a seat passes (3): the send checks a count against the last
+            /// index plus one.
+            /// </summary>
+            public CardBasic[] CardsToPass = new CardBasic[4];
             public BoolOneByte NeedToSendCardsToServer;
             public sbyte RearrageHandNum = -1;
             public sbyte MpOppState;
@@ -251,22 +255,35 @@ namespace CardGame2
         public class TableIdentity
         {
             private readonly TableController table;
+            private readonly TableLogOptions options;
 
             public TableIdentity(TableController table)
             {
                 this.table = table;
+                options = new TableLogOptions(table);
             }
 
             public string GetName() => table.GetGameName();
             public string e() => GetName();
 
-            public TableIdentity GetOptions() => this;
-            public TableIdentity A() => GetOptions();
+            public TableLogOptions GetOptions() => options;
+            public TableLogOptions A() => GetOptions();
+        }
+
+        public class TableLogOptions
+        {
+            private readonly TableController table;
+
+            public TableLogOptions(TableController table)
+            {
+                this.table = table;
+            }
 
             /// <summary>
             /// The startup settings, in the form of a Logger2.LogFormatter.
             /// </summary>
             public object Level() => table.Reporter.Settings?.Invoke();
+            public object A() => Level();
         }
 
         /// <summary>
@@ -537,10 +554,6 @@ namespace CardGame2
             }
             newGameRequested = true;
             string path = savePath ?? GetCurrentSavePath();
-            if (!quiet && CardUtil.a(path))
-            {
-                aqG.Info(path);
-            }
             if (CardUtil.a(path))
             {
                 ResourceBinder.DeleteFile(path, false);
@@ -804,6 +817,7 @@ namespace CardGame2
                 return;
             }
             session.State = GameState.Waiting;
+            ResetTable();
             host.TryStartRound(false);
             SaveGame(false, null);
         }
@@ -1235,6 +1249,7 @@ namespace CardGame2
             }
             SyncGroup(aQt.Deck, state.Deck.Group, false);
             ApplyLayout();
+            ArrangeAll();
         }
         public void I() => SyncAllGroups();
 
@@ -1291,6 +1306,7 @@ namespace CardGame2
             }
             SyncGroup(aQt.Deck, deck, false);
             ApplyLayout();
+            ArrangeAll();
         }
 
         private bool IsDeckReady()
@@ -1759,9 +1775,9 @@ namespace CardGame2
         public void A(CardGame.TextBox button, bool toggle) => TogglePinnedResults(button, toggle);
 
         /// <summary>
-        /// Marks the cards the player may play (toggle) and shows the setting on the button.
+        /// Hides the HUD while the table plays (toggle) and shows the setting on the button.
         /// </summary>
-        public void ToggleHighlightPlayable(CardGame.TextBox button, bool toggle)
+        public void ToggleAutoHide(CardGame.TextBox button, bool toggle)
         {
             RoundContext.did data = table.GetRoundData(false);
             if (data == null)
@@ -1774,12 +1790,12 @@ namespace CardGame2
             }
             ShowOption(button, data.btx.bTm);
         }
-        public void a(CardGame.TextBox button, bool toggle) => ToggleHighlightPlayable(button, toggle);
+        public void a(CardGame.TextBox button, bool toggle) => ToggleAutoHide(button, toggle);
 
         /// <summary>
-        /// Draws the cards in their suit colours (toggle) and shows the setting on the button.
+        /// Shows the game time in the HUD (toggle) and shows the setting on the button.
         /// </summary>
-        public void ToggleCardColours(CardGame.TextBox button, bool toggle)
+        public void ToggleTimer(CardGame.TextBox button, bool toggle)
         {
             RoundContext.did data = table.GetRoundData(false);
             if (data == null)
@@ -1792,7 +1808,7 @@ namespace CardGame2
             }
             ShowOption(button, data.btx.bTL);
         }
-        public void B(CardGame.TextBox button, bool toggle) => ToggleCardColours(button, toggle);
+        public void B(CardGame.TextBox button, bool toggle) => ToggleTimer(button, toggle);
 
         private static void ShowOption(CardGame.TextBox button, bool on)
         {
@@ -1928,7 +1944,10 @@ namespace CardGame2
                 save.State.CopyFrom(in host.GetStateRef());
                 GameController.SwapStateBytes(ref save.State, true);
             }
-            return ResourceBinder.SaveProto(path, save);
+            bool saved = ResourceBinder.SaveProto(path, save);
+            // The bookmarks are shared with the replay in progress, so they are put back.
+            replay?.Unprotect();
+            return saved;
         }
         public bool A(bool final, string path) => SaveGame(final, path);
 

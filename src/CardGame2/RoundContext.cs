@@ -86,11 +86,20 @@ namespace CardGame2
             public short bTj;
             public float bTK;
             public float bTk;
+            /// <summary>
+            /// The HUD shows the game time.
+            /// </summary>
             public bool bTL;
             public bool bTl;
             public sbyte bTM;
+            /// <summary>
+            /// The HUD hides itself while the table plays.
+            /// </summary>
             public bool bTm;
-            public float bTn;
+            public float bTn = 1f;
+            /// <summary>
+            /// The hand's result panel stays shown.
+            /// </summary>
             public bool bTN;
             public sbyte bTO;
             public sbyte bTo;

@@ -27,6 +27,7 @@ namespace Layouts
         public static readonly ActionArgs adH = new ActionArgs(0u);
 
         public static explicit operator ActionArgs(uint id) => new ActionArgs(id);
+        public static explicit operator uint(ActionArgs args) => args.Id;
         public static bool operator ==(ActionArgs a, ActionArgs b) => a.Id == b.Id;
         public static bool operator !=(ActionArgs a, ActionArgs b) => a.Id != b.Id;
         public bool Equals(ActionArgs other) => Id == other.Id;

@@ -30,6 +30,19 @@ namespace Layouts
             bCs = Default,
         }
 
+        /// <summary>The kind of an image file, by its extension.</summary>
+        public enum SoundFlag
+        {
+            Unknown,
+            Png,
+            Jpeg,
+            Bmp,
+            Gif,
+            bCy = Unknown,
+            bcA = Jpeg,
+            bCZ = Bmp,
+        }
+
         /// <summary>Where a glyph image sits in the control that shows it.</summary>
         public struct GlyphAnchor
         {
@@ -102,6 +115,20 @@ namespace Layouts
         }
         public bool A(string path, bool logMissing, SoundPriority processing) => Load(path, logMissing, processing);
 
+        /// <summary>The kind of the image file at path; unknown extensions give fallback.</summary>
+        public static SoundFlag GetFileKind(string path, SoundFlag fallback)
+        {
+            switch (Path.GetExtension(path ?? string.Empty).ToLowerInvariant())
+            {
+                case ".png": return SoundFlag.Png;
+                case ".jpg": case ".jpeg": return SoundFlag.Jpeg;
+                case ".bmp": return SoundFlag.Bmp;
+                case ".gif": return SoundFlag.Gif;
+                default: return fallback;
+            }
+        }
+        public static SoundFlag A(string path, SoundFlag fallback) => GetFileKind(path, fallback);
+
         /// <summary>
         /// Makes a texture of one colour, width x height (each rounded up to a power of two with
         /// powerOfTwo; the sizes used are written back).
@@ -151,6 +178,9 @@ namespace Layouts
         public void SetArea(in Dimension area) => SetBounds(in area);
         public void B(float x, float y, float w, float h) => SetBounds(x, y, w, h);
         public void a(float x, float y, float w, float h) => SetBounds(x, y, w, h);
+        /// <summary>Draws over the whole canvas.</summary>
+        public void FillScreen() => SetBounds(device.GetScreenArea());
+        public void g() => FillScreen();
 
         public void SetColour(float r, float g, float b, float alpha) => colour = new Color(r, g, b, alpha);
         public void A(float r, float g, float b, float alpha) => SetColour(r, g, b, alpha);

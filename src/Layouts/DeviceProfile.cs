@@ -101,6 +101,8 @@ namespace Layouts
         public double TotalSeconds;
         /// <summary>Seconds the current frame advances the game.</summary>
         public float FrameSeconds;
+        /// <summary>Characters typed into the window (MonoGame's Window.TextInput), for text boxes.</summary>
+        public event Action<char> TextInput;
 
         public DeviceProfile(bool allowResizing, ScreenMode? mode, string displayName, string title, bool allowToggle, ScreenMode? toggleMode, string toggleDisplayName)
         {
@@ -270,11 +272,7 @@ namespace Layouts
         public bool aU() => IsLandscape();
 
         /// <summary>The canvas area in canvas units.</summary>
-        public Dimension GetScreenArea()
-        {
-            Size s = YO.GetScreenSize();
-            return new Dimension(0f, 0f, s.W, s.H);
-        }
+        public Dimension GetScreenArea() => YO.GetScreenArea();
         public Dimension M() => GetScreenArea();
         /// <summary>The back buffer in pixels.</summary>
         public IDimension k() => YO.GetPixelSize();
@@ -448,6 +446,7 @@ namespace Layouts
                 };
                 Window.Title = owner.startup.Title ?? string.Empty;
                 Window.ClientSizeChanged += (s, e) => owner.OnResize();
+                Window.TextInput += (s, e) => owner.TextInput?.Invoke(e.Character);
                 Content.RootDirectory = AppEnvironment.ContentRoot;
             }
 

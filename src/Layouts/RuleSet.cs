@@ -41,6 +41,13 @@ namespace Layouts
         /// <summary>The canvas size in canvas units.</summary>
         public Size GetScreenSize() => new Size(pixelWidth / GetScale(), pixelHeight / GetScale());
         public Size a() => GetScreenSize();
+        /// <summary>The canvas area in canvas units.</summary>
+        public Dimension GetScreenArea()
+        {
+            Size s = GetScreenSize();
+            return new Dimension(0f, 0f, s.W, s.H);
+        }
+        public Dimension C() => GetScreenArea();
         public Vector2 GetCentre()
         {
             Size s = GetScreenSize();

@@ -170,6 +170,15 @@ namespace App.Chat
         }
         public void a(bool turn) => SetLocalTurn(turn);
 
+        /// <summary>
+        /// The online overlay (the player panel) over the page.
+        /// </summary>
+        public void Draw()
+        {
+            panel?.Draw();
+        }
+        public void dmq() => Draw();
+
         public void Close()
         {
             chatFocused = false;

@@ -102,7 +102,9 @@ namespace App.Display
             Bottom,
             Left,
             Right,
-            Centre
+            Centre,
+            BoW = Bottom,
+            BoZ = Centre
         }
         public enum ButtonState
         {
@@ -151,6 +153,25 @@ namespace App.Display
             public bool SkipStartup;
             public bool IsDirty;
             public bool IsCached;
+            public MainMenuScreen.ButtonState Bpc => ButtonState;
+            public bool BpD => IsVisible;
+            public bool BpE => IsEnabled;
+            public string Bpe => Title;
+            public Vector2 BpF => Offset;
+            public ColourRGBA Bpf => Tint;
+            public MainMenuScreen.ButtonState BpG => TextState;
+            public bool Bpg => IsFocused;
+            public bool Bph => IsLocked;
+            public bool BpJ => IsSelectable;
+            public float BpL => FadeSeconds;
+            public float Bpl => SlideSeconds;
+            public Dimension BpM => ContentBounds;
+            public bool BpN => IsDirty;
+            public bool UseWideButtons => IsDirty;
+            public bool Bpn => IsCached;
+            public bool DimBackground => IsCached;
+            public bool AnimationSpeed => IsCached;
+            public bool fadeTime => IsCached;
             public ModuleSettings()
             {
             }
@@ -170,6 +191,7 @@ namespace App.Display
         public string ModuleName;
         public float Delay;
         public SoundInfo Module;
+        public SoundInfo TD => Module;
         public UserFileManager Screen;
         public SpriteSheet Overlay;
         private Measure.InputMapper labelFallback;

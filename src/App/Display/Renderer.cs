@@ -22,6 +22,7 @@ namespace App.Display
         readonly SpriteBatch batch;
         readonly Texture2D white;
         BlendState blend = BlendState.AlphaBlend;
+        DepthStencilState depth = DepthStencilState.None, savedDepth = DepthStencilState.None;
         bool active;
 
         public aZ(GraphicsDevice device, RuleSet view)
@@ -50,7 +51,7 @@ namespace App.Display
         public void Begin(BlendState blendState = null)
         {
             blend = blendState ?? BlendState.AlphaBlend;
-            batch.Begin(SpriteSortMode.Deferred, blend, SamplerState.LinearClamp, DepthStencilState.None, RasterizerState.CullNone);
+            batch.Begin(SpriteSortMode.Deferred, blend, SamplerState.LinearClamp, depth, RasterizerState.CullNone);
             active = true;
         }
         public void End()
@@ -71,6 +72,47 @@ namespace App.Display
         /// <summary>Opens the batch again after Suspend, with the same blending.</summary>
         public void Resume() => Begin(blend);
         public void au() => Resume();
+
+        /// <summary>
+        /// Opens the batch for drawing outside the frame's own (clearDepth also clears the depth
+        /// buffer); true when it was not open, and then EndCanvas closes it again.
+        /// </summary>
+        public bool BeginCanvas(bool clearDepth)
+        {
+            if (clearDepth)
+                device.Clear(ClearOptions.DepthBuffer, Color.Black, 1f, 0);
+            if (active)
+                return false;
+            Begin(blend);
+            return true;
+        }
+        public bool f(bool clearDepth) => BeginCanvas(clearDepth);
+        public void EndCanvas() => End();
+        public void aL() => EndCanvas();
+
+        /// <summary>Draws what follows with depth testing and writing as given, until RestoreDepth; false when no batch is open.</summary>
+        public bool SetDepth(bool test, bool write)
+        {
+            savedDepth = depth;
+            ChangeDepth(test ? (write ? DepthStencilState.Default : DepthStencilState.DepthRead) : DepthStencilState.None);
+            return active;
+        }
+        public bool A(bool test, bool write) => SetDepth(test, write);
+        public void RestoreDepth() => ChangeDepth(savedDepth);
+        public void p() => RestoreDepth();
+        void ChangeDepth(DepthStencilState state)
+        {
+            if (state == depth)
+                return;
+            bool wasActive = Suspend();
+            depth = state;
+            if (wasActive)
+                Resume();
+        }
+
+        /// <summary>Clears the window to black (what shows when there is no background).</summary>
+        public void Clear() => device.Clear(Color.Black);
+        public void H() => Clear();
 
         /// <summary>A canvas-unit area in window pixels.</summary>
         public Rectangle ToPixels(in Dimension area)

@@ -73,8 +73,9 @@ namespace App.Packing
 		public static bool SaveProto<T>(string path, T value) where T : new()
 		{
 			byte[] data = CoreHelpers.ProtoSerialize(value, true);
-			return data != null && Try(() => File.WriteAllBytes(path, data), true);
+			return data != null && SaveBytes(path, data);
 		}
+		public static bool SaveBytes(string path, byte[] data) => Try(() => File.WriteAllBytes(path, data), true);
 
 		public static bool h(string path, bool logMissing) => FileExists(path, logMissing);
 		public static bool Exists(string path, bool logMissing) => FileExists(path, logMissing);

@@ -15,6 +15,7 @@ namespace CardGame
         protected PageRequest session;
         public readonly Dictionary<ActionArgs, PageBase> Pages = new Dictionary<ActionArgs, PageBase>();
         private ActionArgs? current;
+        private object shownData;
 
         public HostContext(PageRequest session)
         {
@@ -61,6 +62,7 @@ namespace CardGame
                 return false;
             PageBase old = CurrentPage;
             current = key;
+            shownData = data;
             if (old != null && old != page)
                 old.ClearControls();
             if (!page.TryBuildPage(session))
@@ -160,5 +162,42 @@ namespace CardGame
 
         /// <summary>An input action (pad button or key binding) for the control with the focus.</summary>
         public bool HandleAction(PageRequest.InputAction action, bool pressed) => FocusedControl()?.HandleAction(new BoardView.KeyEvent(action, pressed)) ?? false;
+
+        /// <summary>Whether the page under the key is the one shown.</summary>
+        public bool IsShown(ActionArgs key) => current == key;
+        public bool b(ActionArgs key) => IsShown(key);
+
+        /// <summary>Shows the page under the key with no data.</summary>
+        public bool A(ActionArgs key) => Open(key, null);
+
+        /// <summary>The key of the page shown (PresetDialog's name for CurrentKey).</summary>
+        public ActionArgs? GetFlow() => CurrentKey;
+
+        /// <summary>One frame of the shown page (Update); false when no page is shown.</summary>
+        public bool J()
+        {
+            Update();
+            return IsShowing();
+        }
+
+        /// <summary>Hands the shown page its data again, so it brings its values up to date.</summary>
+        public void Refresh() => CurrentPage?.OnDataChanged(shownData);
+        public void f() => Refresh();
+
+        /// <summary>Builds the shown page again (after a change of layout, orientation or content); false when none is shown.</summary>
+        public bool Rebuild() => current.HasValue && Open(current.Value, shownData);
+        public bool g() => Rebuild();
+        public bool H() => Rebuild();
+
+        /// <summary>Closes the shown page: it clears its controls and no page is shown.</summary>
+        public void Close()
+        {
+            PageBase page = CurrentPage;
+            current = null;
+            shownData = null;
+            page?.ClearControls();
+        }
+        public void d() => Close();
+        public void k() => Close();
     }
 }

@@ -163,6 +163,21 @@ namespace CardGame
         /// <summary>Changes the layout later pages are built for.</summary>
         public void SetLayout(DeviceProfile.Layout value) => layout = value;
 
+        /// <summary>The host that shows this session's pages (it sets itself here).</summary>
+        public HostContext Host;
+
+        /// <summary>The key of the page the host shows, or null.</summary>
+        public ActionArgs? GetShownKey() => Host?.CurrentKey;
+        public ActionArgs? J() => GetShownKey();
+
+        /// <summary>Has the host show the page under the key, handing it the data.</summary>
+        public bool ShowPage(ActionArgs key, object data) => Host != null && Host.Open(key, data);
+        public bool A(ActionArgs key, object data) => ShowPage(key, data);
+
+        /// <summary>Draws the shown page's panels and the popup (inside the renderer's batch).</summary>
+        public void DrawPages() => Host?.Draw();
+        public void ac() => DrawPages();
+
         /// <summary>The open popup prompt's panel, or null.</summary>
         public Panel Popup;
         private PopupCallback popupCallback;
