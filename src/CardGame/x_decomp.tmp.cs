@@ -43,7 +43,7 @@ namespace CardGame
                 {
                     this.CompleteRound(true, true);
                 }
-                ((HostContext)this.table.G()).A((ActionArgs) action, null);
+                ((HostContext)this.table.G()).A((ActionArgs) action, (object)null);
             }
         }
 
@@ -220,6 +220,8 @@ namespace CardGame
             SettingsDialog.A(this.device, 0, (SettingsDialog.cwa)null);
         }
 
+        public void A(bool refreshBefore, bool refreshAfter) => this.CompleteRound(refreshBefore, refreshAfter);
+
         public void CompleteRound(bool refreshBefore = true, bool refreshAfter = true)
         {
             if (this.page == null)
@@ -255,7 +257,7 @@ namespace CardGame
                 {
                     if (((HostContext)this.table.G()).h() == FlowController.bsR)
                     {
-                        this.table.G().C().B(null);
+                        this.table.G().C().OnDataChanged(null);
                     }
                     // In the passing phase the method returns early: the table moves to bRZ and
                     // the later phase switch and flow reset are skipped. refreshAfter is honored
@@ -481,6 +483,8 @@ namespace CardGame
             this.lastElapsed = 0.0;
         }
 
+        public void A() => this.Start();
+
         public void Start()
         {
             // Clears the stored elapsed seconds for the round; the clock then waits for its first
@@ -552,6 +556,8 @@ namespace CardGame
             this.Update(true);
         }
 
+        public TextLine c() => this.GetTimeText();
+
         public TextLine GetTimeText()
         {
             if (!this.running)
@@ -577,6 +583,8 @@ namespace CardGame
             this.Update(false);
             return this.timeText;
         }
+
+        public bool A(bool force) => this.Update(force);
 
         public bool Update(bool force)
         {
@@ -787,7 +795,7 @@ namespace CardGame
                     int index = -1;
                     // Index 0 is single-player and index 1 covers the three multiplayer kinds.
                     // Other types still count toward the date range but not toward the totals.
-                    if (item.Type == MatchHistory.GameType.SpNormal)
+                    if (item.Type == MatchHistory.GameType.Comp)
                     {
                         index = 0;
                     }
@@ -1084,12 +1092,12 @@ namespace CardGame
                     if (ResourceBinder.h(import.localPath, false))
                     {
                         flag2 = true;
-                        import.source = MatchHistory.StoreKind.bUE;
+                        import.source = MatchHistory.StoreKind.Competitive;
                     }
                     else if (ResourceBinder.h(import.cloudPath, false))
                     {
                         flag2 = true;
-                        import.source = MatchHistory.StoreKind.bUe;
+                        import.source = MatchHistory.StoreKind.Community;
                     }
                 }
                 // On these platforms the cloud file is tried first, then the cloud backup. A
@@ -1100,7 +1108,7 @@ namespace CardGame
                     if (import.payload != null)
                     {
                         flag2 = true;
-                        import.source = MatchHistory.StoreKind.bUE;
+                        import.source = MatchHistory.StoreKind.Competitive;
                     }
                     else
                     {
@@ -1108,7 +1116,7 @@ namespace CardGame
                         if (import.payload != null)
                         {
                             flag2 = true;
-                            import.source = MatchHistory.StoreKind.bUe;
+                            import.source = MatchHistory.StoreKind.Community;
                         }
                     }
                 }
@@ -1182,7 +1190,7 @@ namespace CardGame
                     MatchHistory.GameType type = this.statsStore.GetGameType();
                     // The local path is used for bUE and the backup path otherwise. On cloud
                     // platforms the payload is passed along as well.
-                    string path = (this.source == MatchHistory.StoreKind.bUE) ? this.localPath : this.cloudPath;
+                    string path = (this.source == MatchHistory.StoreKind.Competitive) ? this.localPath : this.cloudPath;
                     // The first load only reads the hash. Games are merged only when that hash
                     // matches the expected one, so data from another owner is refused.
                     this.statsStore.TryLoadGames(this.source, (MatchHistory.GameType)(-1), out string hash, false, path, this.payload, false, false);

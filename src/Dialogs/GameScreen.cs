@@ -1105,7 +1105,7 @@ namespace Dialogs
                 this.log.g(StringTable.bVq());
             }
 
-            board.A(null, null);
+            board.A((Board.ciq)null, null);
 
             board.m();
 

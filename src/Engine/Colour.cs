@@ -65,6 +65,7 @@ namespace Engine
         public float Green;
         public float Blue;
         public float Alpha;
+        public float dnc => Alpha;
 
         public ColourRGBA(float red, float green, float blue, float alpha)
         {

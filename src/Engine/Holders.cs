@@ -201,4 +201,22 @@ namespace Engine
             Value = value;
         }
     }
+
+    [ProtoContract]
+    public class DateTimeHolder
+    {
+        [ProtoMember(1)]
+        public System.DateTime Value;
+
+        public DateTimeHolder()
+        {
+        }
+
+        public DateTimeHolder(System.DateTime value)
+        {
+            Value = value;
+        }
+
+        public void A(System.DateTime value) => Value = value;
+    }
 }

@@ -15,6 +15,17 @@ namespace Layouts
         public sbyte Month;
         [ProtoMember(3)]
         public sbyte Day;
+
+        /// <summary>The date days later (earlier when negative).</summary>
+        public Bt AddDays(int days)
+        {
+            DateTime date = new DateTime(Year, Month, Day).AddDays(days);
+            return new Bt { Year = date.Year, Month = (sbyte)date.Month, Day = (sbyte)date.Day };
+        }
+        public Bt B(int days) => AddDays(days);
+
+        public static bool operator <(Bt first, Bt second) => (first.Year, first.Month, first.Day).CompareTo((second.Year, second.Month, second.Day)) < 0;
+        public static bool operator >(Bt first, Bt second) => second < first;
     }
 
     /// <summary>

@@ -97,6 +97,8 @@ namespace Layouts
         public cuo Yh;
         /// <summary>The message dialog on show, drawn over everything.</summary>
         public SettingsDialog Yt;
+        /// <summary>The toast on show (ShowToast), drawn over the frame.</summary>
+        public BG Toast;
         /// <summary>Seconds of game time since Run started.</summary>
         public double TotalSeconds;
         /// <summary>Seconds the current frame advances the game.</summary>
@@ -177,6 +179,21 @@ namespace Layouts
         public void A(ScreenEvent kinds) => EnableEvents(kinds);
 
         public void AddUpdateHandler(UpdateHandler handler) => updateHandlers.Add(handler);
+
+        /// <summary>Switches the game to the language with this code.</summary>
+        public void A(string language) => Localization.Select(language);
+        /// <summary>Has the screens lay out again, as after a window resize.</summary>
+        public void LayOutAgain()
+        {
+            YO.NotifyViewChanged();
+            Relayout();
+        }
+        public void X() => LayOutAgain();
+
+        /// <summary>Shows text over the game for seconds (replacing any toast on show).</summary>
+        public void ShowToast(string text, double seconds, BG.cwb position, float scale) => Toast = new BG(text, seconds, position, scale, TotalSeconds);
+        public void A(string text, double seconds, BG.cwb position, float scale) => ShowToast(text, seconds, position, scale);
+        public void A(string text, BG.cwb position, float scale) => ShowToast(text, 2.0, position, scale);
 
         /// <summary>Draws and shows a frame at once, for progress shown during a long update.</summary>
         public void PresentNow()
@@ -399,6 +416,9 @@ namespace Layouts
             game.GraphicsDevice.Clear(Color.Black);
             Yo.Begin();
             Render();
+            if (Toast != null && Toast.IsOver(TotalSeconds))
+                Toast = null;
+            Toast?.Draw(this);
             Yo.End();
             if (screenshotPath == null)
                 return;

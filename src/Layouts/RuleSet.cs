@@ -61,8 +61,10 @@ namespace Layouts
                 return;
             pixelWidth = width;
             pixelHeight = height;
-            ViewChanged?.Invoke(this);
+            NotifyViewChanged();
         }
+        /// <summary>Tells the view handlers to lay out again.</summary>
+        public void NotifyViewChanged() => ViewChanged?.Invoke(this);
 
         public void AddViewChangedHandler(cxa handler) => ViewChanged += handler;
         public void A(cxa handler) => AddViewChangedHandler(handler);

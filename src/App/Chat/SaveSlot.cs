@@ -41,10 +41,17 @@ namespace App.Chat
 
 		public bool IsActive;
 
+		public bool P => IsActive;
+
+		/// <summary>The profile's country code (dates are written for it).</summary>
+		public string N => Title;
+
 		public ushort GetUserId()
 		{
 			return userId;
 		}
+
+		public ushort A() => GetUserId();
 
 		private void SetUserId(ushort aa)
 		{
@@ -158,10 +165,14 @@ namespace App.Chat
 			return displayName;
 		}
 
+		public string A(bool aa) => GetResolvedName(aa);
+
 		public string GetFileName()
 		{
 			return fileName;
 		}
+
+		public string B() => GetFileName();
 
 		public DeviceProfile GetLayout()
 		{

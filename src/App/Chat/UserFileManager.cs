@@ -346,6 +346,8 @@ namespace App.Chat
 			return true;
 		}
 
+		public bool A(global::App.Chat.SaveSlot slot, bool updateGameVersion, bool isNew = false) => this.SaveSlot(slot, updateGameVersion, isNew);
+
 		/// <summary>
 		/// Saves the profile file of a save slot.
 		/// </summary>
@@ -727,7 +729,7 @@ namespace App.Chat
 				return false;
 			}
 
-			if (global::App.Packing.DebugSettings.A())
+			if (global::App.Packing.Logger.DebugEnabled)
 			{
 				if (global::App.Packing.CardUtil.a(previousName))
 				{
@@ -977,6 +979,10 @@ namespace App.Chat
 			return true;
 		}
 
+		public ProgressData a(bool create, bool logMissing = true) => this.GetProgress(create, logMissing);
+
+		public bool a() => this.SaveProgress();
+
 		/// <summary>
 		/// Gets the progress data object.
 		/// </summary>
@@ -1041,6 +1047,8 @@ namespace App.Chat
 			/// </summary>
 			[ProtoMember(1)]
 			public bool IsUnlocked;
+
+			public bool aun { get => IsUnlocked; set => IsUnlocked = value; }
 		}
 
 		/// <summary>

@@ -45,7 +45,7 @@ namespace App.Layouts
         public FlowController(MainScreen game, MainMenuScreen menu, TableController table, PageRequest view) : base(view)
         {
             view.Host = this;
-            screens = new ScreenHost(game, menu, this, view, null, false);
+            screens = new ScreenHost(game, menu, this, view, null, true);
             screens.InitializeScreens(true);
             hud = new GameHudScreen(table, this, bsR);
             game.TextInput += OnTextInput;

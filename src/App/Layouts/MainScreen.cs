@@ -48,7 +48,7 @@ namespace App.Layouts {
             YO.A(true);
         }
 
-        protected override DeviceProfile.StartupSettings GetStartupSettings() { return smMain.Module.D(); }
+        protected internal override DeviceProfile.StartupSettings GetStartupSettings() { return smMain.Module.D(); }
 
         #region State-Startup-Tests
         bool checkStateImportance() {
@@ -213,7 +213,7 @@ namespace App.Layouts {
         /// <summary>
         /// Skipped entirely when AppEnvironment.V() is false.
         /// </summary>
-        protected override void Relayout() { if (!AppEnvironment.V()) return; positionDisplaySettings(); instance?.SetInteractive(ar(), true); }
+        protected override void Relayout() { if (!AppEnvironment.V()) return; positionDisplaySettings(); instance?.SetCameraView(ar(), true); }
         protected override void SetPaused(bool fullscreen) {
             instance.ApplyTrickVisibility(fullscreen);
         }

@@ -46,6 +46,21 @@ namespace App.Layouts2
 
 		private CompletionCallback languageCallback;
 
+		/// <summary>The device of the session.</summary>
+		private DeviceProfile BNl => aJR?.aHW;
+
+		/// <summary>The menu's panel (TryBuildPage).</summary>
+		private Panel BNm;
+
+		/// <summary>The title image or animation (StyleWidget).</summary>
+		public TextBox BNQ;
+
+		/// <summary>The buttons: play (BNN), the second play button (BNn), load (BNo), two more hidden ones (BNO, BNP), quit (BNp) and the language flag (BNR).</summary>
+		public TextBox BNN, BNn, BNo, BNO, BNP, BNp, BNR;
+
+		/// <summary>The line that names the profile being loaded (ApplyPageLabel).</summary>
+		public TextBox BNq;
+
 		/// <summary>
 		/// The host must be non-null; the session and the user file manager are both read from it
 		/// here, so it is dereferenced without a further check.
@@ -61,6 +76,40 @@ namespace App.Layouts2
 			primarySound = new ActionCooldown(BNl);
 			secondarySound = new ActionCooldown(BNl);
 			secondaryAnimation = new Measure(BNl);
+		}
+
+		/// <summary>Makes the menu's controls, one a row; OnDataChanged arranges them.</summary>
+		public override bool TryBuildPage(PageRequest i)
+		{
+			if (!base.TryBuildPage(i))
+			{
+				return false;
+			}
+			ControlFactory controls = MenuPanels.Create(this);
+			BNQ = MenuPanels.AddLabel(controls, null, 20f);
+			BNm = BNQ.T();
+			TextBox[] buttons = new TextBox[7];
+			string[] labels = { StringTable.GetStartText(), null, StringTable.LoadLabel(), null, null, null, null };
+			for (int row = 0; row < buttons.Length; row++)
+			{
+				buttons[row] = MenuPanels.AddLabel(controls, labels[row], 130f + row * 40f);
+				buttons[row].SetInteractive(true);
+			}
+			BNN = buttons[0];
+			BNn = buttons[1];
+			BNo = buttons[2];
+			BNO = buttons[3];
+			BNP = buttons[4];
+			BNp = buttons[5];
+			BNR = buttons[6];
+			BNq = MenuPanels.AddLabel(controls, null, 420f);
+			return true;
+		}
+
+		public override void ClearControls()
+		{
+			BNm = null;
+			BNQ = BNN = BNn = BNo = BNO = BNP = BNp = BNR = BNq = null;
 		}
 
 		public bool IsNavigableWindow(PageRequest i)
@@ -431,7 +480,7 @@ namespace App.Layouts2
 				text = StringTable.bOb() + k + StringTable.Es();
 			}
 			j.B(text);
-			if (i.A() == DeviceProfile.Layout.TabletPortrait)
+			if (i.A(DeviceProfile.Layout.Unset) == DeviceProfile.Layout.TabletPortrait)
 			{
 				j.D(StringTable.Bie());
 			}
@@ -575,8 +624,8 @@ namespace App.Layouts2
 					float[] array = new float[5] { 400f, 620f, 400f, 460f, 360f };
 					float[] array2 = new float[5] { 90f, 65f, 90f, 60f, 75f };
 					global::Engine.Dimension dimension = i.x();
-					dimension.W = array[(int)BNl.A()];
-					dimension.H = array2[(int)BNl.A()];
+					dimension.W = array[(int)BNl.A(DeviceProfile.Layout.Unset)];
+					dimension.H = array2[(int)BNl.A(DeviceProfile.Layout.Unset)];
 					if (mainMenu.UserSettings.BpL > 0f)
 					{
 						dimension.W *= mainMenu.UserSettings.BpL;
@@ -782,7 +831,7 @@ namespace App.Layouts2
 			}
 			// Popup width per device layout, indexed like the arrays in StyleWidget.
 			int[] array = new int[5] { 200, 350, 250, 250, 200 };
-			aJR.A(Localization.B(StringTable.bOC(), StringTable.bOc(), false)?.COL, null, Localization.g(), -1, array[(int)BNl.A()], num, GetLanguageLabel, true, i, selectedLanguage, OnLanguageSelected, null, OnLanguageDialogClosed);
+			aJR.A(Localization.B(StringTable.bOC(), StringTable.bOc(), false)?.COL, null, Localization.g(), -1, array[(int)BNl.A(DeviceProfile.Layout.Unset)], num, GetLanguageLabel, true, i, selectedLanguage, OnLanguageSelected, null, OnLanguageDialogClosed);
 			TextBox list = aJR.ak();
 			if (list != null)
 			{

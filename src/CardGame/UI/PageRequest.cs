@@ -137,7 +137,7 @@ namespace CardGame
         private DeviceProfile.Layout layout;
         private readonly PageFactory factory;
 
-        public PageRequest(DeviceProfile device, DeviceProfile.Layout layout)
+        public PageRequest(DeviceProfile device, DeviceProfile.Layout layout = DeviceProfile.Layout.Unset)
         {
             aHW = device;
             ahI = new HudRenderer { Device = device };
@@ -218,6 +218,11 @@ namespace CardGame
         public void B(string title, string text, PopupCallback callback) => Ask(title, text, callback);
         public void C(string title, string text, PopupCallback callback) => Ask(title, text, callback);
         public void b(string title, string text, PopupCallback callback) => Ask(title, text, callback);
+        /// <summary>A message with no answer to wait for (TableController.ShowMessage/ShowTitledMessage).</summary>
+        public void C(string text) => Ask(null, text, null);
+        public void B(string text) => Ask(null, text, null);
+        public void b(string title, string text) => Ask(title, text, null);
+        public void B(string title, string text) => Ask(title, text, null);
 
         private void AddAnswer(ControlFactory controls, string caption, float x, PopupResult result)
         {
@@ -225,6 +230,10 @@ namespace CardGame
             button.SetInteractive(true);
             button.SetClickHandler(_ => Answer(result), false);
         }
+
+        /// <summary>Closes the open prompt unanswered (None).</summary>
+        public void ClosePopup() => Answer(PopupResult.None);
+        public void aS() => ClosePopup();
 
         /// <summary>Closes the open prompt and hands its callback the answer.</summary>
         public void Answer(PopupResult result)
