@@ -22,7 +22,32 @@ namespace CardGame
         public int numRounds;
         [ProtoBuf.ProtoMember(4)]
         public bool HasEnding;
+        /// <summary>The game type and time of the save (HeartsRules.SaveGame stamps it).</summary>
+        [ProtoBuf.ProtoMember(5)]
+        public SaveHeader Header;
+        /// <summary>The seats of the match: name, user id, kind, and score.</summary>
+        [ProtoBuf.ProtoMember(6)]
+        public PlayerSeat[] Players;
+        /// <summary>The players' scores are the match's final ones (else the last hand's values give them).</summary>
+        [ProtoBuf.ProtoMember(7)]
+        public bool HasFinalScores;
         internal ReplayCursor settings;
+
+        /// <summary>What the saved-games list shows of a save besides its seats.</summary>
+        [ProtoBuf.ProtoContract]
+        public class SaveHeader
+        {
+            [ProtoBuf.ProtoMember(1)]
+            public sbyte gameMode;
+            [ProtoBuf.ProtoMember(2)]
+            public global::Layouts.Bu SavedAt;
+        }
+
+        /// <summary>The hands of the match, oldest first (Games).</summary>
+        public List<GameState> States => Games;
+
+        /// <summary>A save's record is complete when it has its header and a seat for each player.</summary>
+        internal bool IsComplete() => Header != null && Players != null && PlayerCount > 0 && Players.Length == PlayerCount;
 
         internal ReplayCursor Rules => settings;
         internal sbyte numPlayers => PlayerCount;
@@ -46,6 +71,9 @@ namespace CardGame
             PlayerCount = source.PlayerCount;
             numRounds = source.numRounds;
             HasEnding = source.HasEnding;
+            Header = source.Header;
+            Players = source.Players == null ? null : System.Array.ConvertAll(source.Players, seat => new PlayerSeat(seat));
+            HasFinalScores = source.HasFinalScores;
             if (source.Games != null)
             {
                 foreach (GameState game in source.Games)
@@ -60,12 +88,12 @@ namespace CardGame
         }
 
         /// <summary>
-        /// Needs an owner and a hand list; checkState also checks every hand. A failure is logged
-        /// (with label when given) when log is set.
+        /// Needs a hand list; checkState also checks every hand. A failure is logged (with label
+        /// when given) when log is set. A record read from a file (no owner cursor yet) passes too.
         /// </summary>
         internal bool Validate(bool checkState, string label, bool log)
         {
-            bool valid = settings != null && Games != null;
+            bool valid = Games != null;
             for (int i = 0; valid && checkState && i < Games.Count; i++)
             {
                 valid = Games[i] != null && Games[i].Validate(true);
@@ -92,6 +120,12 @@ namespace CardGame
         {
             PlayerCount = vars.SeatCount;
             numRounds = vars.Dealer;
+            Players = new PlayerSeat[PlayerCount];
+            for (int i = 0; i < PlayerCount; i++)
+            {
+                Players[i] = new PlayerSeat(in vars.Players[i]);
+            }
+            HasFinalScores = false;
         }
 
         /// <summary>
@@ -118,6 +152,11 @@ namespace CardGame
         internal void LoadRoot(in HeartsGame.GameState vars)
         {
             HasEnding = true;
+            for (int i = 0; Players != null && i < Players.Length && i < vars.SeatCount; i++)
+            {
+                Players[i].Score = vars.Players[i].Weight;
+            }
+            HasFinalScores = Players != null;
         }
 
         internal GameState CurrentGame(bool log)
@@ -265,6 +304,43 @@ namespace CardGame
             {
                 game.Unpack();
             }
+        }
+    }
+
+    /// <summary>
+    /// A seat of a recorded match as the saved-games list shows it: the player's name, user id,
+    /// kind (a local player is First) and score.
+    /// </summary>
+    [ProtoBuf.ProtoContract]
+    public class PlayerSeat
+    {
+        [ProtoBuf.ProtoMember(1)]
+        public string Name;
+        [ProtoBuf.ProtoMember(2)]
+        public ushort UserId;
+        [ProtoBuf.ProtoMember(3)]
+        public HeartsGame.GroupKind Kind;
+        [ProtoBuf.ProtoMember(4)]
+        public short Score;
+
+        public PlayerSeat()
+        {
+        }
+
+        public PlayerSeat(in HeartsGame.PlayerState player)
+        {
+            Name = player.GetName();
+            UserId = player.Rank;
+            Kind = player.Kind;
+            Score = player.Weight;
+        }
+
+        public PlayerSeat(PlayerSeat source)
+        {
+            Name = source?.Name;
+            UserId = source?.UserId ?? 0;
+            Kind = source?.Kind ?? HeartsGame.GroupKind.None;
+            Score = source?.Score ?? 0;
         }
     }
 }

@@ -915,7 +915,8 @@ namespace CardGame
 		public void A(int index, sbyte notify) => Select(index, notify != 0);
 		public void A(int index, int notify, int row) => Select(index, notify != 0);
 		public void b(int index) => Select(index, false);
-		public void SetPosition(sbyte index) => Select(index, false);
+		/// <summary>Selects an item as if the user had picked it: the value handler runs, so the bound setting follows.</summary>
+		public void SetPosition(sbyte index) => Select(index, true);
 
 		/// <summary>Selects the item of value (an index, an enum or a bool) and runs handler whenever the user changes it.</summary>
 		public void BindValue<T>(T value, ValidatedHandler handler, bool notify)
@@ -930,7 +931,7 @@ namespace CardGame
 		public int GetSelectedIndex() => Selected;
 		public int GetSelection() => GetSelectedIndex();
 		public int bD() => GetSelectedIndex();
-		public int bE() => GetSelectedIndex();
+		public sbyte bE() => GetSelectedValue();
 		public int by() => GetSelectedIndex();
 		public sbyte GetSelectedValue() => (sbyte)Selected;
 		public sbyte GetChoiceValue() => GetSelectedValue();

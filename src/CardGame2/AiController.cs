@@ -57,6 +57,35 @@ namespace CardGame2
         }
 
         public CompetitionType Competition = CompetitionType.Standard;
+        /// <summary>The rounds of a competition: 3 or 4, the choices of the competition setup (PageCacheController).</summary>
+        public sbyte RoundCount = 4;
+
+        /// <summary>The competition settings are ones the setup offers: a known type and 3 or 4 rounds.</summary>
+        public bool CheckSettings()
+        {
+            bool ok = System.Enum.IsDefined(typeof(CompetitionType), Competition) && RoundCount >= 3 && RoundCount <= 4;
+            if (!ok)
+                Logger.Warn(null);
+            return ok;
+        }
+
+        /// <summary>Every seat has a computer player: read from the profile, or made when there are none.</summary>
+        public bool CheckPlayers()
+        {
+            if (roster == null && !Load())
+                CreateDefaults();
+            return roster?.Names != null && System.Array.TrueForAll(roster.Names, name => !string.IsNullOrEmpty(name));
+        }
+
+        /// <summary>There is a table to play the competition on.</summary>
+        public bool CheckReady() => getTable?.Invoke() != null;
+
+        /// <summary>Shows the computer players (their names, a line each) over the screen from.</summary>
+        public void ShowOptions(CardGame.ScreenBase from, object unused)
+        {
+            CheckPlayers();
+            from?.GetSession()?.ShowInfo(string.Join(StringTable.ty(), roster?.Names ?? new string[0]));
+        }
 
         private readonly DeviceProfile device;
         private readonly object view;

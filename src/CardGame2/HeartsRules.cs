@@ -1363,6 +1363,7 @@ namespace CardGame2
                 int count = state.Hands[p].FirstSet.Group.NumCards;
                 if (hand.Info.NumCards == 0 && count > 0 && aQt.Deck.Info.NumCards >= count)
                 {
+                    hand.Reserve(count);
                     table.GetDeck().SetActiveSlot(p);
                     table.GetDeck().MoveCards(count, count, false, 0, aQt.Deck, hand, -1, IsFaceUp((sbyte)p), DealSeconds, new Cards.MoveHandler(DealToNextSeat), true);
                     Redraw(false, true);
@@ -1582,7 +1583,7 @@ namespace CardGame2
             {
                 return -1;
             }
-            Vector2 pointer = table.GetPointerWorld();
+            Vector3 pointer = Vector3.Transform(new Vector3(table.GetPointerWorld(), 0f), Matrix.Invert(group.GetWorldMatrix()));
             float halfWidth = table.GetDeck().GetWidth() / 2f;
             float halfHeight = table.GetDeck().GetHeight() / 2f;
             for (int i = group.Info.NumCards - 1; i >= 0; i--)
@@ -1930,6 +1931,7 @@ namespace CardGame2
             if (replay != null)
             {
                 replay.Protect();
+                replay.Layout.Header = new Tableau.SaveHeader { gameMode = (sbyte)mode, SavedAt = Bu.UtcNow() };
                 save.Version = replay.Version;
                 save.Layout = replay.Layout;
                 save.Labels = replay.Labels;

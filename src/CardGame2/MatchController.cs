@@ -490,7 +490,7 @@ namespace CardGame2 {
 				// The decoded value is divided by 1000, so 3000 gives 3 seconds. Any other value
 				// is reported through delayHandler and the state is not loaded, but Dispatch still
 				// counts it handled.
-				var secs = Serializer2.Decode(vars.Match.LagBuffer) / 1000f;
+				var secs = Serializer2.Decode(vars.Match.CAa) / 1000f;
 				if (!FloatUtil.NearlyEqual(secs, 3f)) {
 					logger.Error(StringTable.LagBufferMismatch() + secs.ToString() + StringTable.LagBufferExpected() + 3f.ToString() + StringTable.LagBufferSuffix());
 					delayHandler(secs, 3f);
@@ -558,8 +558,8 @@ namespace CardGame2 {
 				return false;
 			}
 
-			ref var held = ref vars.Hands[msg.Level].Held;
-			ref var locked = ref vars.Hands[msg.Level].Locked;
+			ref var held = ref vars.Hands[msg.Level].FirstSet;
+			ref var locked = ref vars.Hands[msg.Level].SecondSet;
 
 			for (int i=0; i < held.Count(); i=i+1) {
 				for (sbyte j=0; j < msg.Group.NumCards; j++) {
@@ -572,7 +572,7 @@ namespace CardGame2 {
 
 					if (locked.Group.Contains(msg.Group[j])) {
 						logger.Warning(string.Format(StringTable.CardLocked(), msg.Group[j], locked.Group, msg.Level));
-						ref var slot = ref GetState().Bids.Slots[msg.Level];
+						ref var slot = ref GetState().Bids.Entries[msg.Level];
 						if (vars.Declarer == 3 && msg.Group.NumCards == vars.Declarer && slot.Count == vars.Declarer && msg.Group.Contains(slot.Cards[0]) && msg.Group.Contains(slot.Cards[1]) && msg.Group.Contains(slot.Cards[2])) {
 							logger.Debug(StringTable.SwapAccepted());
 							return true;
@@ -590,7 +590,7 @@ namespace CardGame2 {
 
 
 			{
-				ref var slot = ref vars.Bids.Slots[msg.Level];
+				ref var slot = ref vars.Bids.Entries[msg.Level];
 
 				slot.Count = (sbyte) msg.Group.NumCards;
 				for (int i=0; i < msg.Group.NumCards; i=i+1) {
@@ -708,8 +708,8 @@ namespace CardGame2 {
 
 			if (!msg.Value.Current.IsOver) {
 				for (int seat = 0; seat < msg.Value.SeatCount; seat=seat + 1) {
-					if (msg.Value.Hands[seat].Held.Count() != 0) {
-						logger.Error(StringTable.PendingCardsPrefix() + seat + StringTable.PendingCardsCount() + msg.Value.Hands[seat].Held.Count().ToString() + StringTable.SentenceEnd());
+					if (msg.Value.Hands[seat].FirstSet.Count() != 0) {
+						logger.Error(StringTable.PendingCardsPrefix() + seat + StringTable.PendingCardsCount() + msg.Value.Hands[seat].FirstSet.Count().ToString() + StringTable.SentenceEnd());
 						return false;
 					}
 				}

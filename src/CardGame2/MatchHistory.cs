@@ -862,6 +862,24 @@ namespace CardGame2
                 return sgpPlayers;
             }  
             
+            /// <summary>
+            /// The same game: same date, type, focus seat, turns and players (PlayerRecord.SameAs, in
+            /// seat order); Stats are not compared.
+            /// </summary>
+            public bool SameAs(GameRecord other)
+            {
+                if (other == null || Date.CompareTo(other.Date) != 0 || Type != other.Type || FocusIndex != other.FocusIndex || Turns != other.Turns)
+                {
+                    return false;
+                }
+                if (Players == null || other.Players == null)
+                {
+                    return Players == other.Players;
+                }
+                return Players.Length == other.Players.Length && Players.Zip(other.Players, (p, q) => p != null && p.SameAs(q)).All(same => same);
+            }
+            public bool A(GameRecord other) => SameAs(other);
+
             internal bool HasMinScorePlayer(PlayerKey key)
             {
                 List<PlayerRecord> sgpToWin = GetMinScorePlayers();

@@ -5,6 +5,7 @@ using CardGame;
 using Layouts;
 using StringResources;
 using System;
+using GameSession = CardGame.TableController;
 
 namespace CardGame2
 {

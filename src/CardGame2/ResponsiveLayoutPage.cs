@@ -43,6 +43,8 @@ namespace CardGame2
         public TextBox Slot23;
         public TextBox Slot24;
         public TextBox Slot25;
+        /// <summary>The connection-sounds choice (LoginOptionsPanel calls Slot25 Box).</summary>
+        public TextBox Box { get => Slot25; set => Slot25 = value; }
         public TextBox Slot26;
         /// <summary>
         /// Slot27 and Slot31 have a different declared type from the other slots. They are created

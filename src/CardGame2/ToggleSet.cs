@@ -20,6 +20,17 @@ namespace CardGame2 {
         public sbyte Option18;
         public sbyte Option19;
         public sbyte Option20;
+        // The names the online screens read the first eight options by: aOd the setup screen's
+        // log level, aOE..aOG the table options sent to joining players, aOg the game messages'
+        // log level, aOH the launch's log level.
+        public sbyte aOd => Option01;
+        public sbyte aOE => Option02;
+        public sbyte aOe => Option03;
+        public sbyte aOF => Option04;
+        public sbyte aOf => Option05;
+        public sbyte aOG => Option06;
+        public sbyte aOg => Option07;
+        public sbyte aOH => Option08;
         /// <summary>
         /// The parameter is ignored; it only exists so this constructor can set the preset values,
         /// since default(ToggleSet) leaves every option at 0.

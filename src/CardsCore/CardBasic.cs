@@ -17,6 +17,38 @@ namespace CardsCore
         [ProtoMember(2)]
         public Cards.Rank Rank;
 
+        /// <summary>
+        /// The face of a drawn card; a null card gives an empty slot (reported).
+        /// </summary>
+        public CardBasic(CardBasic card)
+        {
+            Suit = card.Suit;
+            Rank = card.Rank;
+        }
+
+        public CardBasic(Card card)
+        {
+            Suit = Cards.Suit.Unset;
+            Rank = Cards.Rank.Unset;
+            CopyFrom(card);
+        }
+
+        /// <summary>
+        /// Takes the face of a drawn card; false (reported) for a null card.
+        /// </summary>
+        public bool CopyFrom(Card card)
+        {
+            if (card == null)
+            {
+                Logger.ReportNull(null);
+                return false;
+            }
+            Suit = card.Suit;
+            Rank = card.Rank;
+            return true;
+        }
+        public bool A(Card card) => CopyFrom(card);
+
         public bool IsValid()
         {
             return Suit >= Cards.Suit.Hearts && Suit <= Cards.Suit.Clubs && Rank >= Cards.Rank.AceLow && Rank <= Cards.Rank.AceHigh;
@@ -154,6 +186,11 @@ namespace CardsCore
         }
 
         public bool Contains(in CardBasic card) => IndexOf(card) >= 0;
+
+        /// <summary>
+        /// Adds the face of a drawn card (not unique).
+        /// </summary>
+        public bool AddCard(Card card) => Add(new CardBasic(card), false);
 
         /// <summary>
         /// With unique set, a card the group already holds is refused. A full group refuses the

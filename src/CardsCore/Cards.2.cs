@@ -471,7 +471,7 @@ namespace CardsCore
 					CardSprite magicDeal_MoveInfo2 = cardsLocals.Sprites[i];
 					if (magicDeal_MoveInfo2.Group != null)
 					{
-						magicDeal_MoveInfo2.Group.GetCard(magicDeal_MoveInfo2.FrameIndex, true);
+						magicDeal_MoveInfo2.Group.RemoveAt(magicDeal_MoveInfo2.FrameIndex, true);
 					}
 				}
 				// Mode 1 keeps the sprite order. Any other mode takes the style of the sprite from
@@ -664,7 +664,7 @@ namespace CardsCore
 					CardGroup cg2 = cardsLocalsMagicdeal.Sprites[0].Group;
 					if (cg2 != null)
 					{
-						cg2.Arrange(0, cardsLocalsMagicdeal.Left, cardsLocalsMagicdeal.Top,
+						cg2.Arrange(0, true, cardsLocalsMagicdeal.Left, cardsLocalsMagicdeal.Top,
 						      cardsLocalsMagicdeal.Right, cardsLocalsMagicdeal.Bottom, false);
 					}
 				}
@@ -728,8 +728,8 @@ namespace CardsCore
 						{
 							this.UpdateCardPosition(playerNum, i);
 							Card card4 = card;
-							Vector3? tempNullV1 = new Vector3?(magicDeal_MoveInfo.Min);
-							Vector3? tempNullV2 = new Vector3?(magicDeal_MoveInfo.Max);
+							tempNullV1 = new Vector3?(magicDeal_MoveInfo.Min);
+							tempNullV2 = new Vector3?(magicDeal_MoveInfo.Max);
 							card4.SetTransform(tempNullV1, tempNullV2);
 						}
 						else
@@ -836,7 +836,7 @@ namespace CardsCore
 						cg3.AddCard(magicDeal_MoveInfo.Card, false, false,
 						      false);
 						Card magicX_SomeCard = cg3.GetCard(cg3.CardCount() - 1, true);
-						this.CopyCardFields(magicX_SomeCard, magicDeal_MoveInfo.SourceCard);
+						CopyCardFields(magicX_SomeCard, magicDeal_MoveInfo.SourceCard);
 						if (i == 0)
 						{
 							this.NotifyMove(magicDeal_MoveInfo.Count, Cards.DeckStyle.Style4, magicDeal_MoveInfo, false);

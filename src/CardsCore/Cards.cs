@@ -1336,7 +1336,7 @@ namespace CardsCore
             return true;
         }
 
-        public bool UpdateCardPosition(int index, int count)
+        public bool SetNotifySlots(int index, int count)
         {
             if (!Lanes[ActiveSlot].Active)
             {

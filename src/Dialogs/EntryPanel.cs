@@ -84,7 +84,7 @@ namespace Dialogs
                 float[] DocWidths = new float[] { 250, 250, 250, 280, 250 };
 
                 // Table width fits two section buttons plus a 20 gap, e.g. 250 * 2 + 20 = 520.
-                var DocTable = pRoot.A(0, 0, 1, 3, LayoutBuilder.A(DocWidths[bYG.A(DeviceProfile.Layout.Unset)] * 2 + 20));
+                var DocTable = pRoot.A(0, 0, 1, 3, LayoutBuilder.A(DocWidths[(int)bYG.A(DeviceProfile.Layout.Unset)] * 2 + 20));
 
                 DocTable.A(StringTable.ayT(), null, false, new Engine.Margin(0F, 0F));
 
@@ -99,7 +99,7 @@ namespace Dialogs
                 SectionRows.b(5F);
                 for (int i = 0; i < Rows; i++) SectionRows.B(i, 25F + SectionRows.aLa.COk);
 
-                var Widths = LayoutBuilder.A(DocWidths[bYG.A(DeviceProfile.Layout.Unset)]);
+                var Widths = LayoutBuilder.A(DocWidths[(int)bYG.A(DeviceProfile.Layout.Unset)]);
                 lastButton = null;
 
                 int x = 0;
@@ -157,7 +157,7 @@ namespace Dialogs
             if (ListUtil.B(sections) / 2 * 2 != ListUtil.B(sections))
                 {
                 float[] DocBackWidths = new float[] { 100, 150, 150, 160, 120 };
-                lastButton.e(DocBackWidths[bYG.A(DeviceProfile.Layout.Unset)]);
+                lastButton.e(DocBackWidths[(int)bYG.A(DeviceProfile.Layout.Unset)]);
                 lastButton.Cs();
                 }
         }

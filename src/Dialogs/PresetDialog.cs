@@ -249,14 +249,14 @@ namespace Dialogs
 			UpdatePresetIndex();
 			FooterLabel?.Hide();
 			if (table.GetMainMenu().UserSettings.UseWideButtons && AppEnvironment.IsDesktop()) {
-				MainMenuScreen.LayoutMetrics metrics = MainMenuScreen.GetLayout(Layout);
+				App.Display.MainMenuScreen.LayoutMetrics metrics = App.Display.MainMenuScreen.GetLayout(Layout);
 				WideLabel.SetSize(metrics.ButtonWidth, metrics.ButtonHeight);
 				WideCaption.SetSize(metrics.ButtonWidth, metrics.ButtonHeight);
 				WideCaption.Show();
 				WideCaption.Focus();
 				// In draft or review mode the wide reset control stays hidden even when the left
 				// button would have been visible.
-				if (!(ActivePanel.GetLeftButton()?.IsVisible() ?? false) || draftMode == true || reviewMode == true) {
+				if (!(ActivePanel.GetLeftButton()?.IsVisible ?? false) || draftMode == true || reviewMode == true) {
 					WideLabel.Hide();
 					WideCaption.Collapse();
 				}

@@ -115,6 +115,8 @@ namespace Layouts
         public double yl => TotalSeconds;
         public double ElapsedSeconds => TotalSeconds;
         public float Yv => FrameSeconds;
+        /// <summary>The frame's seconds as the factor that speeds given per second are scaled by (the card view's moves).</summary>
+        public float SpeedFactor => FrameSeconds;
         public RuleSet Settings => YO;
         public RuleSet Options => YO;
         public RuleSet DevModeLayout => YO;

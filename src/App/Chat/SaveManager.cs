@@ -11,15 +11,22 @@ namespace App.Chat
     /// </summary>
     public class SaveManager
     {
+        [ProtoBuf.ProtoContract]
         public class SaveEntry
         {
+            [ProtoBuf.ProtoMember(1)]
             public string Id;
+            [ProtoBuf.ProtoMember(2)]
             public int Count;
+            [ProtoBuf.ProtoMember(3)]
             public DateTime Date;
         }
 
+        /// <summary>The cabinet's entries; also the Profile block of an exported match history (MatchHistory.SaveData, protobuf).</summary>
+        [ProtoBuf.ProtoContract]
         public class SaveData
         {
+            [ProtoBuf.ProtoMember(1)]
             public List<SaveEntry> Entries = new List<SaveEntry>();
 
             public SaveData()

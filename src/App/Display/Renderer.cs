@@ -87,6 +87,13 @@ namespace App.Display
             return true;
         }
         public bool f(bool clearDepth) => BeginCanvas(clearDepth);
+        /// <summary>Draws what the open batch holds so far, so that what follows lands on top of it.</summary>
+        public void Flush()
+        {
+            if (Suspend())
+                Resume();
+        }
+        public void k() => Flush();
         public void EndCanvas() => End();
         public void aL() => EndCanvas();
 
@@ -139,6 +146,45 @@ namespace App.Display
         {
             if (active)
                 batch.Draw(white, ToPixels(in area), colour);
+        }
+
+        /// <summary>The camera of the table's 3D drawing (the card view sets it each frame).</summary>
+        public Matrix View = Matrix.Identity, Projection = Matrix.Identity;
+        /// <summary>The whole back buffer as a viewport (pixels).</summary>
+        public Viewport GetViewport() => device.Viewport;
+
+        /// <summary>A table point seen by the camera through area (pixels; null: the back buffer), in canvas units; null behind the camera.</summary>
+        public Vector2? Project(in Viewport? area, Vector3 world)
+        {
+            Viewport vp = area ?? device.Viewport;
+            Vector4 clip = Vector4.Transform(new Vector4(world, 1f), View * Projection);
+            if (clip.W <= 0f)
+                return null;
+            Vector2 pixel = new Vector2(vp.X + (clip.X / clip.W + 1f) * 0.5f * vp.Width, vp.Y + (1f - clip.Y / clip.W) * 0.5f * vp.Height);
+            return pixel / view.GetScale();
+        }
+
+        /// <summary>Where the camera's ray through pixel (window pixels, in area; null: the back buffer) meets the plane Z = z; false when it runs parallel to it.</summary>
+        public bool Unproject(in Viewport? area, in Vector2 pixel, float z, ref Vector3 world)
+        {
+            Viewport vp = area ?? device.Viewport;
+            Vector3 near = vp.Unproject(new Vector3(pixel, 0f), Projection, View, Matrix.Identity);
+            Vector3 ray = vp.Unproject(new Vector3(pixel, 1f), Projection, View, Matrix.Identity) - near;
+            if (vp.Width <= 0 || vp.Height <= 0 || Math.Abs(ray.Z) < 1e-6f)
+                return false;
+            world = near + ray * ((z - near.Z) / ray.Z);
+            return true;
+        }
+        public bool A(in Viewport? area, in Vector2 pixel, float z, ref Vector3 world) => Unproject(in area, in pixel, z, ref world);
+
+        /// <summary>Draws texture stretched to size (canvas units) around centre, turned by rotation radians.</summary>
+        public void DrawTexture(Texture2D texture, Vector2 centre, Vector2 size, float rotation, Color colour)
+        {
+            if (!active || texture == null)
+                return;
+            Vector2 texels = new Vector2(texture.Width, texture.Height);
+            float s = view.GetScale();
+            batch.Draw(texture, centre * s, null, colour, rotation, texels / 2f, size * s / texels, SpriteEffects.None, 0f);
         }
 
         public void Dispose()

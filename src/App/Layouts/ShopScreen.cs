@@ -15,6 +15,7 @@ namespace App.Layouts
         /// is bound, and BuildPanel reads it.
         /// </summary>
         public global::Layouts.DeviceProfile Profile;
+        public global::Layouts.DeviceProfile Buy => Profile;
         /// <summary>
         /// Page produced by the latest CreateView call. It is null until a build succeeds, and it
         /// is reset to null at the start of every CreateView call.

@@ -902,6 +902,16 @@ namespace App.Layouts2
             }
         }
 
+        /// <summary>
+        /// The session is released (SessionController.Release): the backup is dropped and the
+        /// control references cleared.
+        /// </summary>
+        public void Deinit()
+        {
+            m_Backup = null;
+            ClearControls();
+        }
+
         public override void OnUpdate()
         {
             Presenter presenter = m_GetPresenter?.Invoke();

@@ -12,6 +12,7 @@ using Layouts;
 using StringResources;
 using TextBox = CardGame.TextBox;
 using LayoutBuilder = CardGame.LayoutBuilder;
+using CardRules = CardGame2.CardRules;
 
 namespace App.Layouts2
 {
@@ -586,9 +587,9 @@ namespace App.Layouts2
             for (sbyte i = 0; i < state.Layout.Players.Length; i++)
             {
                 PlayerSeat player = state.Layout.Players[i];
-                if (CardUtil.AreEqual(player.Name, owner.GetProfile().GetName(true)))
+                if (CardUtil.AreEqual(player.Name, owner.GetSaveSlot().GetResolvedName(true)))
                 {
-                    if (player.UserId == owner.GetProfile().GetId() || player.UserId == FallbackUserId)
+                    if (player.UserId == owner.GetSaveSlot().GetUserId() || player.UserId == FallbackUserId)
                     {
                         if (seat >= 0)
                         {
@@ -817,7 +818,7 @@ namespace App.Layouts2
                 {
                     if (gDir.TryProgress())
                     {
-                        string gameNameFindString = owner.GetProfile().GetSavePrefix();
+                        string gameNameFindString = owner.GetSaveSlot().GetFileName();
                         saveGameList = new List<GameEntry>();
                         string curPath;
                         // Only file names with the profile's save prefix and the save extension
@@ -928,7 +929,7 @@ namespace App.Layouts2
                 return null;
             }
 
-            TableLayout ghead = pack.Layout;
+            Tableau ghead = pack.Layout;
             if (!ghead.Validate(false, null, false))
             {
                 return null;

@@ -879,20 +879,20 @@ namespace App.Layouts2
 			table.GetScorekeeper().ResetState();
 			if (b == 0)
 			{
-				table.GetScorekeeper().TrySetGameType(GameType.Local);
+				table.GetScorekeeper().TrySetGameType(GameType.Comp);
 			}
 			else if (b == 1)
 			{
-				table.GetScorekeeper().TrySetGameType(GameType.OnlinePublic);
+				table.GetScorekeeper().TrySetGameType(GameType.MpCasual);
 			}
 			else if (b == 2)
 			{
-				table.GetScorekeeper().TrySetGameType(GameType.OnlinePrivate);
+				table.GetScorekeeper().TrySetGameType(GameType.MpPrivate);
 			}
 			else
 			{
 				Logger.M();
-				table.GetScorekeeper().TrySetGameType(GameType.None);
+				table.GetScorekeeper().TrySetGameType(GameType.Unset);
 			}
 			currentGameType = b;
 			table.GetRoundData(true).btY.btC = b;

@@ -28,11 +28,13 @@ namespace App.Packing
 			return withoutDot && !string.IsNullOrEmpty(extension) ? extension.Substring(1) : extension;
 		}
 		public static string GetFileName(string path) => Path.GetFileName(path);
+		/// <summary>The file's name without its folder and extension (a profile's name from one of its files).</summary>
+		public static string GetNameWithoutExtension(string path) => Path.GetFileNameWithoutExtension(path);
 
 		public static string B(string path) => Normalize(path);
 		public static string a(string folder, string name, bool normalize, bool trailingSeparator) => Combine(folder, name, normalize, trailingSeparator);
 		public static string B(string path, bool trailingSeparator) => GetDirectory(path, trailingSeparator);
-		public static string c(string path) => GetDirectory(path, false);
+		public static string c(string path) => GetNameWithoutExtension(path);
 		public static string a(string path, bool withoutDot) => GetExtension(path, withoutDot);
 	}
 }

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 
 namespace App.Packing
 {
@@ -17,5 +19,16 @@ namespace App.Packing
             return ok;
         }
         public static bool A(string path, bool mustExist, bool isFolder, bool allowEmpty, bool log) => IsValidPath(path, mustExist, isFolder, allowEmpty, log);
+
+        /// <summary>
+        /// The names of an enum's values in value order (the labels of a choice that lists the enum);
+        /// with splitWords a space goes before each inner capital ("HeadShape" gives "Head Shape").
+        /// </summary>
+        public static string[] EnumNames(Type enumType, bool splitWords = true)
+        {
+            return Enum.GetValues(enumType).Cast<object>().Select(v => Enum.GetName(enumType, v))
+                .Select(n => splitWords ? string.Concat(n.Select((c, i) => i > 0 && char.IsUpper(c) && !char.IsUpper(n[i - 1]) ? " " + c : c.ToString())) : n).ToArray();
+        }
+        public static string[] A(Type enumType, bool splitWords = true) => EnumNames(enumType, splitWords);
     }
 }

@@ -10,5 +10,6 @@ namespace App.Packing
         /// <summary>The nearest whole number.</summary>
         public static int Round(double value) => (int)Math.Round(value);
         public static int a(double value) => Round(value);
+        public static void A(ref sbyte value, int min, int max) => ValueUtil.Clamp(ref value, (sbyte)min, (sbyte)max);
     }
 }

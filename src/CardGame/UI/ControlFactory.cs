@@ -29,6 +29,9 @@ namespace CardGame
         public TextBox CreateTextBox(string name, TextBox.Slot slot, string style, string text, Dimension bounds)
             => Add(new TextBox(Panel, name, slot, style, text, bounds));
         public TextBox A(string name, TextBox.Slot slot, string style, string text, Dimension bounds) => CreateTextBox(name, slot, style, text, bounds);
+        /// <summary>An editable text box (Dialogs.MainMenuScreen's name editor).</summary>
+        public TextBox CreateEditBox(string name, string text, Dimension bounds, string style) => CreateTextBox(name, TextBox.EditSlot, style, text, bounds);
+        public TextBox A(string name, string text, Dimension bounds, string style) => CreateEditBox(name, text, bounds, style);
         public TextBox CreateTextBox(string name, TextBox.Slot slot, string style, string text, float x, float y, float w, float h)
             => CreateTextBox(name, slot, style, text, new Dimension(x, y, w, h));
         public TextBox A(string name, TextBox.Slot slot, string style, string text, float x, float y, float w, float h) => CreateTextBox(name, slot, style, text, x, y, w, h);
@@ -64,6 +67,11 @@ namespace CardGame
         public ImageItem CreateImage(string name, string style, float x, float y, float w, float h)
             => Add(new ImageItem(Panel, name, style, new Dimension(x, y, w, h)));
         public ImageItem AddImage(string name, string style, float x, float y, float w, float h) => CreateImage(name, style, x, y, w, h);
+
+        /// <summary>A chart (the statistics page's).</summary>
+        public App.Layouts2.DV CreateChart(string name, string style, Dimension bounds)
+            => Add(new App.Layouts2.DV(Panel, name, style, bounds));
+        public App.Layouts2.DV a(string name, string style, Dimension bounds) => CreateChart(name, style, bounds);
 
         /// <summary>Takes a control off the panel.</summary>
         public void Remove(TextBox control) => aJI.Remove(control);

@@ -94,8 +94,12 @@ namespace CardGame
                     Panel?.Controls().Remove(cell.Control);
             }
             cells.Clear();
+            if (Title != null)
+                Panel?.Controls().Remove(Title.Control);
+            Title = null;
         }
         public void Clear() => Reset();
+        public void E() => Reset();
 
         /// <summary>Makes every column and row share the space equally again.</summary>
         public void ResetSizes()
@@ -113,7 +117,13 @@ namespace CardGame
                 track.Weight = 1f;
         }
 
-        private static Track At(List<Track> tracks, int index) => index >= 0 && index < tracks.Count ? tracks[index] : null;
+        /// <summary>The track at index; the grid grows to an index past its end (the new tracks fit their content).</summary>
+        private static Track At(List<Track> tracks, int index)
+        {
+            while (index >= tracks.Count)
+                tracks.Add(new Track { Fit = true });
+            return index >= 0 ? tracks[index] : null;
+        }
 
         /// <summary>The column takes this share (against the other weighted columns) of the space left.</summary>
         public void SetColumnWeight(int column, float weight)
@@ -148,6 +158,7 @@ namespace CardGame
             if (track == null)
                 return;
             track.Size = -1f;
+            track.Fit = false;
             track.Weight = weight;
         }
         public void SetRow(int row, float weight) => SetRowWeight(row, weight);
@@ -246,6 +257,117 @@ namespace CardGame
         /// <summary>The button the Confirm action presses, if one was marked.</summary>
         public TextBox DefaultButton;
 
+        /// <summary>The height the controls and grids of a one-row cell in row need (a fitted row's height).</summary>
+        private float GetRowContentHeight(int row)
+        {
+            float tallest = 0f;
+            foreach (Cell c in cells)
+                if (c.Row == row && c.Rows == 1)
+                    tallest = Math.Max(tallest, (c.Options?.Height ?? c.Grid?.GetNaturalHeight() ?? c.Control?.Bounds.H ?? 0f) + 2f * (c.Options?.Margin ?? 0f) + CellOffset.Top + CellOffset.Bottom);
+            return tallest;
+        }
+
+        /// <summary>The height the grid needs: its title, its sized rows and the content of the others.</summary>
+        public float GetNaturalHeight()
+        {
+            float height = Title == null ? 0f : Title.Options?.Height ?? DefaultTitleHeight;
+            for (int i = 0; i < rows.Count; i++)
+                height += rows[i].Size >= 0f ? rows[i].Size : GetRowContentHeight(i);
+            return height;
+        }
+
+        /// <summary>Space kept free inside every cell, on each side.</summary>
+        public Margin CellOffset;
+        /// <summary>The standard space inside every cell (SetAllCellOffset).</summary>
+        public const float DefaultCellOffset = 2f;
+        public const float DefaultTitleHeight = 20f;
+
+        public void SetCellOffset(float left, float top, float right, float bottom) => CellOffset = new Margin { Left = left, Top = top, Right = right, Bottom = bottom };
+        public void a(float left, float top, float right, float bottom) => SetCellOffset(left, top, right, bottom);
+        /// <summary>Every cell keeps the standard space on each side.</summary>
+        public void SetAllCellOffset() => SetCellOffset(DefaultCellOffset, DefaultCellOffset, DefaultCellOffset, DefaultCellOffset);
+        public void F() => SetAllCellOffset();
+
+        /// <summary>A heading over the grid: it takes the top of the area (options.Height high, else DefaultTitleHeight), the cells share the rest.</summary>
+        public Cell Title;
+        public Cell SetTitle(string text, string style = null, bool leftAligned = false, ElementOptions options = null)
+        {
+            if (Panel == null)
+                return null;
+            if (Title != null)
+                Panel.Controls().Remove(Title.Control);
+            Title = new Cell { Options = options, Control = Panel.Controls().CreateTextBox(null, TextBox.Slot.Slot1, style, text, new Dimension()) };
+            Title.Control.SetPalette(leftAligned ? Font.Palette.Left : Font.Palette.Center);
+            return Title;
+        }
+        public Cell A(string text) => SetTitle(text);
+
+        /// <summary>
+        /// A choice in the cell at (column, row) that steps through items; value picks the item shown
+        /// (an index, enum or bool); validated runs with the control when the user picks another item,
+        /// then changed. wrap: stepping past the last item comes back to the first.
+        /// </summary>
+        public Cell AddComboBox<T>(int column, int row, string[] items, T value, TextBox.ValidatedHandler validated, string style, string font, string textStyle, ColourRGBA? colour, TextBox.ChangedHandler changed, ElementOptions options, bool wrap = false)
+        {
+            Cell cell = AddComboBox(column, row, items, null, validated, -1, style, font, textStyle, colour, changed, options);
+            cell?.Control.BindValue(value, validated, false);
+            cell?.Control.SetNavigation(true, wrap);
+            return cell;
+        }
+        public Cell A<T>(int column, int row, string[] items, T value, TextBox.ValidatedHandler validated, string style, string font, string textStyle, ColourRGBA? colour, TextBox.ChangedHandler changed, ElementOptions options)
+            => AddComboBox(column, row, items, value, validated, style, font, textStyle, colour, changed, options);
+
+        /// <summary>A choice whose items are the labels, or labelled by the function, with item selected picked (-1: none).</summary>
+        public Cell AddComboBox(int column, int row, string[] items, PageRequest.ddl labels, TextBox.ValidatedHandler validated, int selected, string style, string font, string textStyle, ColourRGBA? colour, TextBox.ChangedHandler changed, ElementOptions options = null)
+        {
+            Cell cell = AddLabel(column, row, null, style, font, textStyle, null, colour, options);
+            if (cell == null)
+                return null;
+            TextBox box = cell.Control;
+            box.SetInteractive(true);
+            if (labels != null)
+                box.SetItems(items?.Length ?? 0, labels);
+            else if (items != null)
+                box.SetItems(items.Length, items);
+            box.BindValue(selected, validated, false);
+            box.SetChangedHandler(changed);
+            return cell;
+        }
+        public Cell A(int column, int row, string[] items, PageRequest.ddl labels, TextBox.ValidatedHandler validated, int selected, string style, string font, string textStyle, ColourRGBA? colour, TextBox.ChangedHandler changed)
+            => AddComboBox(column, row, items, labels, validated, selected, style, font, textStyle, colour, changed);
+
+        /// <summary>
+        /// A table (HoverInfo) in the cell at (column, row): header (a first row that can't be picked),
+        /// column widths in percent, column alignments and row sizing as given; changed runs when the
+        /// picked row changes.
+        /// </summary>
+        public Cell AddHoverList(int column, int row, string[] header, int[] widths, Font.Palette[] alignments, App.Layouts.HoverInfo.RowSizing? sizing, string style, string font, string textStyle, ColourRGBA? colour, TextBox.ChangedHandler changed, ElementOptions options = null)
+        {
+            if (Panel == null || At(columns, column) == null || At(rows, row) == null)
+                return null;
+            Cell cell = Place(column, row, 1, 1, options);
+            App.Layouts.HoverInfo table = Panel.Controls().CreateHover(textStyle, style, 0f, 0f, 0f, 0f);
+            cell.Control = table;
+            table.SetFont(font);
+            if (colour.HasValue)
+                table.SetColor(colour.Value.Red, colour.Value.Green, colour.Value.Blue, colour.Value.Alpha);
+            if (header != null)
+            {
+                table.SetColumnCount(header.Length);
+                table.AddRow(header, false);
+                table.FirstSelectableRow = 1;
+            }
+            table.SetColumnWidths(widths);
+            for (int n = 0; alignments != null && n < alignments.Length; n++)
+                table.SetColumnAlignment(n, alignments[n]);
+            if (sizing.HasValue)
+                table.SetRowHeight(sizing.Value, null, 0f);
+            table.SetChangedHandler(changed);
+            return cell;
+        }
+        public Cell A(int column, int row, string[] header, int[] widths, Font.Palette[] alignments, App.Layouts.HoverInfo.RowSizing? sizing, string style, string font, string textStyle, ColourRGBA? colour, TextBox.ChangedHandler changed)
+            => AddHoverList(column, row, header, widths, alignments, sizing, style, font, textStyle, colour, changed);
+
         private static void Measure(List<Track> tracks, float total, Func<Track, int, float> fit)
         {
             float used = 0f;
@@ -267,6 +389,13 @@ namespace CardGame
         /// <summary>Sets the bounds of every control and nested grid from the column and row sizes.</summary>
         public void Arrange()
         {
+            Dimension whole = Area;
+            if (Title != null)
+            {
+                float height = Math.Min(Area.H, Title.Options?.Height ?? DefaultTitleHeight);
+                Title.Control.SetBounds(new Dimension(Area.X, Area.Y, Area.W, height));
+                Area = new Dimension(Area.X, Area.Y + height, Area.W, Area.H - height);
+            }
             Measure(columns, Area.W, (t, i) =>
             {
                 float widest = 0f;
@@ -275,7 +404,7 @@ namespace CardGame
                         widest = Math.Max(widest, c.Options?.Width ?? Math.Max(c.Control.MinWidth, c.Control.Bounds.W));
                 return widest;
             });
-            Measure(rows, Area.H, (t, i) => 0f);
+            Measure(rows, Area.H, (t, i) => GetRowContentHeight(i));
             float x = Area.X;
             foreach (Track t in columns)
             {
@@ -295,7 +424,7 @@ namespace CardGame
                 Track r0 = rows[Math.Min(cell.Row, rows.Count - 1)];
                 Track r1 = rows[Math.Min(cell.Row + cell.Rows - 1, rows.Count - 1)];
                 float m = cell.Options?.Margin ?? 0f;
-                Dimension box = new Dimension(c0.Start + m, r0.Start + m, Math.Max(0f, c1.Start + c1.Extent - c0.Start - 2f * m), Math.Max(0f, r1.Start + r1.Extent - r0.Start - 2f * m));
+                Dimension box = new Dimension(c0.Start + m + CellOffset.Left, r0.Start + m + CellOffset.Top, Math.Max(0f, c1.Start + c1.Extent - c0.Start - 2f * m - CellOffset.Left - CellOffset.Right), Math.Max(0f, r1.Start + r1.Extent - r0.Start - 2f * m - CellOffset.Top - CellOffset.Bottom));
                 float w = Math.Min(box.W, cell.Options?.Width ?? box.W);
                 float h = Math.Min(box.H, cell.Options?.Height ?? box.H);
                 switch (c0.Align)
@@ -314,6 +443,7 @@ namespace CardGame
                 if (cell.Control != null)
                     cell.Control.SetBounds(box);
             }
+            Area = whole;
         }
     }
 }

@@ -14,6 +14,14 @@ namespace CardGame
         public DeviceProfile.Layout Layout;
         public readonly List<Panel> Panels = new List<Panel>();
 
+        public delegate void dbv();
+
+        /// <summary>Runs when the page is closed because its panels are all gone (PageFactory.CloseEmptyPages).</summary>
+        public dbv OnClosed;
+        public void SetClosedHandler(dbv handler) => OnClosed = handler;
+        public void A(dbv handler) => SetClosedHandler(handler);
+        public string aHP => Name;
+
         public Page(PageFactory factory, string name)
         {
             Factory = factory;
@@ -70,6 +78,18 @@ namespace CardGame
                         panels.Add(panel);
             return panels;
         }
+        /// <summary>Takes the page of that name away (its closed handler does not run).</summary>
+        public bool RemovePage(string name) => name != null && Pages.Remove(name);
+        public bool a(string name) => RemovePage(name);
+
+        /// <summary>Closes the pages left without panels: each goes, then its closed handler runs.</summary>
+        public void CloseEmptyPages()
+        {
+            foreach (Page page in new List<Page>(Pages.Values))
+                if (page.Panels.Count == 0 && Pages.Remove(page.Name))
+                    page.OnClosed?.Invoke();
+        }
+        public void E() => CloseEmptyPages();
         public Page Create(string name) => CreatePage(name);
         public Page findComponent(string name) => CreatePage(name);
     }

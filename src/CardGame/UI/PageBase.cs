@@ -27,6 +27,7 @@ namespace CardGame
         public PageRequest app { get => aJR; set => aJR = value; }
         public PageRequest BoundEngine { get => aJR; set => aJR = value; }
         public PageRequest Scene { get => aJR; set => aJR = value; }
+        public PageRequest PopupHost { get => aJR; set => aJR = value; }
 
         /// <summary>Binds the page to a host context.</summary>
         public void Attach(HostContext host)
@@ -34,6 +35,8 @@ namespace CardGame
             aJr = host;
         }
         public void A(HostContext host) => Attach(host);
+        /// <summary>Hands the page data (Dialogs.MainMenuScreen: `((PageBase)page).A((object)data)`).</summary>
+        public void A(object data) => OnDataChanged(data);
         public void BindContext(HostContext host) => Attach(host);
         public void SetHost(HostContext host) => Attach(host);
         public void Bind(HostContext host) => Attach(host);

@@ -56,6 +56,7 @@ namespace CardGame
         public class LayoutMetrics
         {
             public float bLn;
+            public float TextScale => bLn;
             public Vector2 bLo;
             public Vector2 bLU;
             public float bLQ, bLq, bLu, bLV, bLv, bLw, bLX, bLx, bLY, bLy, bLZ, bLz, blA, bla, blB, blb;
@@ -169,6 +170,17 @@ namespace CardGame
         /// <summary>The key of the page the host shows, or null.</summary>
         public ActionArgs? GetShownKey() => Host?.CurrentKey;
         public ActionArgs? J() => GetShownKey();
+        public HostContext GetHost() => Host;
+        public HostContext I() => GetHost();
+        /// <summary>The session can show pages and popups: it has its host and device.</summary>
+        public bool IsReady() => Host != null && aHW != null;
+        public bool p() => IsReady();
+        /// <summary>A page is shown (LoginOptionsPanel, TableController).</summary>
+        public bool IsPageShown() => Host != null && Host.IsShowing();
+        public bool i() => IsPageShown();
+        /// <summary>Closes the shown page (LoginOptionsPanel closing itself).</summary>
+        public void CloseShownPage() => Host?.Close();
+        public void A() => CloseShownPage();
 
         /// <summary>Has the host show the page under the key, handing it the data.</summary>
         public bool ShowPage(ActionArgs key, object data) => Host != null && Host.Open(key, data);
@@ -188,13 +200,31 @@ namespace CardGame
         public bool IsPopupOpen() => Popup != null;
         public bool aN() => IsPopupOpen();
 
-        /// <summary>The captions of the next prompt's two buttons.</summary>
-        public void SetAnswers(string first, string second)
+        /// <summary>The captions of the next prompt's buttons; a third (cancel) button answers None.</summary>
+        public void SetAnswers(string first, string second, string third = null)
         {
             firstAnswer = first;
             secondAnswer = second;
+            thirdAnswer = third;
         }
         public void a(string first, string second) => SetAnswers(first, second);
+        public void a(string first, string second, string third) => SetAnswers(first, second, third);
+        public void SetButtonTexts(string first, string second, string third) => SetAnswers(first, second, third);
+        private string thirdAnswer;
+
+        /// <summary>Whether no popup prompt is waiting for an answer.</summary>
+        public bool IsIdle(bool log) => !IsPopupOpen();
+
+        /// <summary>A message with no answer to wait for (shown until dismissed; seconds and the flag are the callers' display hints).</summary>
+        public void ShowInfo(string text) => Ask(null, text, null);
+        public void ShowWarning(string text) => Ask(null, text, null);
+        public void ShowMessage(string title, string text, double seconds, bool modal) => Ask(title, text, null);
+        /// <summary>A question: its answer goes to callback.</summary>
+        public void ShowQuestion(string title, string text, PopupCallback callback) => Ask(title, text, callback);
+        public void Confirm(string title, string text, PopupCallback callback) => Ask(title, text, callback);
+
+        /// <summary>The layout metrics of the session's layout (TextScale: the height of a line of menu text).</summary>
+        public LayoutMetrics GetWindowLayout() => GetMetrics();
 
         /// <summary>
         /// Opens a popup prompt over the page: a title, a text and two buttons (First also answers
@@ -210,9 +240,11 @@ namespace CardGame
             ControlFactory controls = Popup.Controls();
             controls.CreateTextBox(null, TextBox.Slot.Slot1, null, title, 10f, 5f, 380f, 30f);
             controls.CreateTextBox(null, TextBox.Slot.Slot1, null, text, 10f, 40f, 380f, 70f).SetWordWrap(true);
-            AddAnswer(controls, firstAnswer, 40f, PopupResult.First);
-            AddAnswer(controls, secondAnswer, 220f, PopupResult.Second);
-            firstAnswer = secondAnswer = null;
+            AddAnswer(controls, firstAnswer, thirdAnswer == null ? 40f : 10f, PopupResult.First);
+            AddAnswer(controls, secondAnswer, thirdAnswer == null ? 220f : 130f, PopupResult.Second);
+            if (thirdAnswer != null)
+                AddAnswer(controls, thirdAnswer, 250f, PopupResult.None);
+            firstAnswer = secondAnswer = thirdAnswer = null;
         }
         public void A(string title, string text, PopupCallback callback) => Ask(title, text, callback);
         public void B(string title, string text, PopupCallback callback) => Ask(title, text, callback);
@@ -230,6 +262,53 @@ namespace CardGame
             button.SetInteractive(true);
             button.SetClickHandler(_ => Answer(result), false);
         }
+
+        /// <summary>
+        /// A text in a popup of width by height (EntryPanel's documentation sections): its title,
+        /// the text, and one button with closeCaption. The second argument is not used (null).
+        /// </summary>
+        public void ShowText(string title, string unused, string text, string closeCaption, float width, float height)
+        {
+            SetAnswers(closeCaption, null);
+            Ask(title, text, null);
+            ResizePopup(width, height);
+        }
+        public void A(string title, string unused, string text, string closeCaption, float width, float height) => ShowText(title, unused, text, closeCaption, width, height);
+        /// <summary>The open popup's text control.</summary>
+        public TextBox GetTextControl() => Popup?.Items[1];
+        public TextBox aL() => GetTextControl();
+
+        /// <summary>
+        /// A prompt like Ask's in a popup of width by height with the answers first and second and,
+        /// with inputs above 0, an input field under the text (read and bound through GetInputField).
+        /// The last three but one arguments are passed by the only caller as (0, false) and are not used.
+        /// </summary>
+        public void Open(string title, string first, string second, string text, float width, float height, int inputs, int unused, bool unused2, PopupCallback callback)
+        {
+            SetAnswers(first, second);
+            Ask(title, text, callback);
+            ResizePopup(width, height);
+            inputField = inputs > 0 ? Popup.Controls().CreateTextBox(null, TextBox.Slot.Slot9, null, null, 10f, height - 85f, width - 20f, 30f) : null;
+        }
+        private TextBox inputField;
+        /// <summary>The open popup's input field (Open with inputs), or null.</summary>
+        public TextBox GetInputField() => Popup == null ? null : inputField;
+
+        /// <summary>Gives the open popup the size width by height, centred, its text and buttons following.</summary>
+        private void ResizePopup(float width, float height)
+        {
+            Popup.Options.X = (DeviceProfile.CanvasWidth - width) / 2f;
+            Popup.Options.Y = (DeviceProfile.CanvasHeight - height) / 2f;
+            Popup.Options.Width = width;
+            Popup.Options.Height = height;
+            Popup.Items[0].Bounds.W = Popup.Items[1].Bounds.W = width - 20f;
+            Popup.Items[1].Bounds.H = height - 90f;
+            for (int i = 2; i < Popup.Items.Count; i++)
+                Popup.Items[i].Bounds.Y = height - 45f;
+        }
+
+        /// <summary>Closes the shown page (a dialog that is done, PresetDialog.Confirm).</summary>
+        public void Close() => CloseShownPage();
 
         /// <summary>Closes the open prompt unanswered (None).</summary>
         public void ClosePopup() => Answer(PopupResult.None);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using App.Display;
 
@@ -60,6 +61,18 @@ namespace CardGame
             public string Tag;
 
             /// <summary>The right edge, X + Width; setting it keeps X and changes the width.</summary>
+            /// <summary>Sets the styles, the title and the size (Dialogs.MainMenuScreen's name-entry panel).</summary>
+            public void Set(string background, string border, string title, float width, float height, string font)
+            {
+                BackgroundStyle = background;
+                BorderStyle = border;
+                Title = title;
+                Width = width;
+                Height = height;
+                FontName = font;
+            }
+            public void A(string background, string border, string title, float width, float height, string font) => Set(background, border, title, width, height, font);
+
             public float Right { get => X + Width; set => Width = value - X; }
             /// <summary>The bottom edge, Y + Height; setting it keeps Y and changes the height.</summary>
             public float Bottom { get => Y + Height; set => Height = value - Y; }
@@ -169,6 +182,13 @@ namespace CardGame
             controls = new ControlFactory(this);
         }
 
+        /// <summary>A panel of its own (not in a page's list) on page, or on a new page of the session, built for layout.</summary>
+        public Panel(PageRequest session, string name, Page page, Layouts.DeviceProfile.Layout layout, in PanelOptions options)
+            : this(page ?? session?.GetFactory().CreatePage(name), name, in options)
+        {
+            Page?.SetLayout(layout);
+        }
+
         /// <summary>The controls of the panel, in creation order (drawn in that order).</summary>
         public List<TextBox> Items => controls.aJI;
 
@@ -265,7 +285,10 @@ namespace CardGame
             if (skin == null)
                 return;
             Engine.Dimension area = GetScreenArea();
-            skin.DrawElement(skin.Find(Options.BackgroundStyle), HudRenderer.State.Normal, in area, Colour);
+            float shown = GetFadeProgress();
+            if (dimBehind)
+                skin.DrawRectangle(Page?.Factory?.Session?.aHW?.GetScreenArea() ?? area, new Engine.ColourRGBA(0f, 0f, 0f, 0.5f * shown));
+            skin.DrawElement(skin.Find(Options.BackgroundStyle), HudRenderer.State.Normal, in area, new Engine.ColourRGBA(Colour.Red, Colour.Green, Colour.Blue, Colour.Alpha * shown));
             foreach (TextBox control in Items.ToArray())
                 control.Draw(skin, area.X, area.Y);
             if (!DebugBounds)
@@ -315,6 +338,10 @@ namespace CardGame
             TextBox control = FindControl(x, y);
             SetFocus(control);
             control?.PressAt(x, y);
+            if (control != null && control == GetCancelButton())
+                closeHandler?.Invoke(this);
+            else if (control?.Name != null && control.Name == Options.HintText)
+                helpHandler?.Invoke(this);
             return true;
         }
 
@@ -326,6 +353,91 @@ namespace CardGame
             foreach (TextBox control in Items)
                 control.SetHovered(control == hovered);
         }
+
+        /// <summary>The control named after the panel's PrimaryAction: its close (cancel) button, or null.</summary>
+        public TextBox GetCancelButton() => Options.PrimaryAction == null ? null : Items.Find(c => c.Name == Options.PrimaryAction);
+        public TextBox F() => GetCancelButton();
+        public TextBox GetLeftButton() => GetCancelButton();
+        /// <summary>The control named after the panel's SecondaryAction: its accept button, or null.</summary>
+        public TextBox GetAcceptButton() => Options.SecondaryAction == null ? null : Items.Find(c => c.Name == Options.SecondaryAction);
+        public TextBox H() => GetAcceptButton();
+        public TextBox GetRightButton() => GetAcceptButton();
+
+        /// <summary>The panel is shown on its own (not as a section of another page): its close button shows.</summary>
+        public void ShowCancelButton() => GetCancelButton()?.SetVisible(true);
+        public void aX() => ShowCancelButton();
+
+        public void SetTitle(string title) => Options.Title = title;
+
+        /// <summary>Lays every control's text out again (after values or sizes changed).</summary>
+        public void RefreshLayout()
+        {
+            foreach (TextBox control in Items)
+                control.RefreshLayout();
+        }
+        public void Arrange() => RefreshLayout();
+        public void Invalidate() => RefreshLayout();
+        public void PerformLayout() => RefreshLayout();
+        public void OnUpdateWindow() => RefreshLayout();
+
+        private TextBox.ElementHandler helpHandler, closeHandler;
+        /// <summary>Runs when the control named after the panel's HintText (its help button) is pressed.</summary>
+        public void SetHelpHandler(TextBox.ElementHandler handler) => helpHandler = handler;
+        public void a(TextBox.ElementHandler handler) => SetHelpHandler(handler);
+        /// <summary>Runs when the panel's close button (GetCancelButton) is pressed.</summary>
+        public void SetCloseHandler(TextBox.ElementHandler handler) => closeHandler = handler;
+        public void A(TextBox.ElementHandler handler) => SetCloseHandler(handler);
+
+        /// <summary>The panel's box in layout units (its options' place plus the offset, unscaled size).</summary>
+        public Engine.Dimension GetArea() => new Engine.Dimension(Options.X + OffsetX, Options.Y + OffsetY, Options.Width, Options.Height);
+        public Engine.Dimension aC() => GetArea();
+        /// <summary>Puts the panel at area (layout units); with clearOffset the offset goes back to none.</summary>
+        public void SetArea(in Engine.Dimension area, bool clearOffset)
+        {
+            if (clearOffset)
+                OffsetX = OffsetY = 0f;
+            Options.X = area.X - OffsetX;
+            Options.Y = area.Y - OffsetY;
+            Options.Width = area.W;
+            Options.Height = area.H;
+        }
+        public void A(in Engine.Dimension area, bool clearOffset) => SetArea(in area, clearOffset);
+        /// <summary>The height of the panel's title row (none without a title).</summary>
+        public float GetTitleHeight() => Options.Title == null ? 0f : LayoutBuilder.DefaultTitleHeight;
+        public float aP() => GetTitleHeight();
+        public void d(string title) => SetTitle(title);
+        public void BQ() => RefreshLayout();
+
+        /// <summary>No control has the focus any more.</summary>
+        public void ClearFocus() => SetFocus(null);
+        public void Y() => ClearFocus();
+
+        private double fadeStart, fadeSeconds;
+        private bool dimBehind;
+        private double Now => Page?.Factory?.Session?.aHW?.TotalSeconds ?? 0.0;
+
+        /// <summary>
+        /// Fades the panel in over seconds; with dim the page behind it is darkened as well. The last
+        /// three arguments are passed by every caller as (false, n, false) and change nothing here.
+        /// </summary>
+        public void FadeIn(bool dim, double seconds, bool unused1, float unused2, bool unused3)
+        {
+            dimBehind = dim;
+            fadeStart = Now;
+            fadeSeconds = seconds;
+        }
+        public void A(bool dim, double seconds, bool unused1, float unused2 = 1f, bool unused3 = false) => FadeIn(dim, seconds, unused1, unused2, unused3);
+        public void StartFade(bool dim, double seconds, bool unused1, float unused2, bool unused3) => FadeIn(dim, seconds, unused1, unused2, unused3);
+        public void Fade(bool dim, double seconds, bool unused1, float unused2, bool unused3) => FadeIn(dim, seconds, unused1, unused2, unused3);
+
+        /// <summary>How far the fade-in has come, 0 to 1 (1 when there is none).</summary>
+        public float GetFadeProgress() => fadeSeconds <= 0.0 ? 1f : (float)Math.Clamp((Now - fadeStart) / fadeSeconds, 0.0, 1.0);
+        /// <summary>A fade-in is still running.</summary>
+        public bool IsFading() => GetFadeProgress() < 1f;
+        public bool z() => IsFading();
+        /// <summary>Ends a running fade-in at once (the panel shows fully).</summary>
+        public void StopFade() => fadeSeconds = 0.0;
+        public void Z() => StopFade();
 
         /// <summary>The page that handles this panel's control events.</summary>
         public void SetOwner(PageBase owner) => Owner = owner;

@@ -12,6 +12,8 @@ namespace CardGame
         protected readonly TableController bYg;
         /// <summary>The table's device.</summary>
         protected readonly DeviceProfile bYG;
+        /// <summary>The session the dialog is shown in (its popups).</summary>
+        protected PageRequest bYh => aJR;
 
         protected PanelBase(TableController table, HostContext flow, ActionArgs key) : base(flow, key)
         {
@@ -29,6 +31,9 @@ namespace CardGame
             Exit();
             ResetState();
         }
+
+        /// <summary>The dialog's back button: the dialog closes.</summary>
+        protected void H() => aJr?.Close();
 
         /// <summary>The number of rows of the dialog's grid.</summary>
         internal virtual int GetRowCount() => 1;

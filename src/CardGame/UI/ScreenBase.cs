@@ -80,6 +80,30 @@ namespace CardGame
             return panel;
         }
         public Panel A(bool create) => GetPanel(create);
+        public Panel GetBaseWindow(bool create) => GetPanel(create);
+
+        /// <summary>The session's popups and messages (PageRequest) for this screen.</summary>
+        public PageRequest GetWindowManager() => GetSession();
+
+        /// <summary>Closes the screen when it is the one shown.</summary>
+        public void Close()
+        {
+            if (aJr?.CurrentPage == this)
+                aJr.Close();
+        }
+
+        /// <summary>Has the host show the page under key, handing it data.</summary>
+        public bool Navigate(ActionArgs key, object data) => aJr != null && aJr.Open(key, data);
+        public bool A(ActionArgs key) => Navigate(key, null);
+        /// <summary>Leaves the screen: the page under next is shown, or with null the screen closes.</summary>
+        public void Leave(ActionArgs? next)
+        {
+            if (next.HasValue)
+                Navigate(next.Value, null);
+            else
+                Close();
+        }
+        public void a(ActionArgs? next) => Leave(next);
 
         /// <summary>Arranges the controls again (after a resize or a change of content).</summary>
         public void RequestLayout() => Relayout();
