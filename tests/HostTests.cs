@@ -31,6 +31,26 @@ public class HostTests
     }
 
     [Fact]
+    public void BubbleSitsInItsSlotAndRaisedSlotsFollowTheBoxHeight()
+    {
+        var device = new DeviceProfile(false, null, null, null, false, null, null);
+        var bubbles = new App.Packing.BubbleRenderer(device);
+        var box = new CardGame.TextBox(null, "bubble", CardGame.TextBox.EditSlot, "style", "", new Engine.Dimension(0, 0, 100, 30));
+
+        bubbles.PlaceBubble(box, default(App.Display.bh.TexCoordId), App.Packing.BubbleRenderer.BubbleSlot.Right, 0.5f);
+        Assert.Equal(new Microsoft.Xna.Framework.Vector2(94, 50), box.TextAnchor);
+        Assert.Equal(0.5f, box.Glyph.Opacity);
+
+        bubbles.PlaceBubble(box, default(App.Display.bh.TexCoordId), App.Packing.BubbleRenderer.BubbleSlot.LeftRaised, 1f);
+        Assert.Equal(new Microsoft.Xna.Framework.Vector2(6, 24), box.TextAnchor);
+
+        var tall = new CardGame.TextBox(null, "tall", CardGame.TextBox.EditSlot, "style", "", new Engine.Dimension(0, 0, 100, 80));
+        bubbles.PlaceBubble(tall, default(App.Display.bh.TexCoordId), App.Packing.BubbleRenderer.BubbleSlot.LeftRaised, 1f);
+        Assert.Equal(new Microsoft.Xna.Framework.Vector2(6, 0), tall.TextAnchor);
+        Assert.Equal(App.Display.Font.Alignment.ByI, tall.Glyph.Effect);
+    }
+
+    [Fact]
     public void EachLayoutHasItsOwnName()
     {
         var layouts = new[] { DeviceProfile.Layout.Desktop, DeviceProfile.Layout.PhonePortrait, DeviceProfile.Layout.PhoneLandscape, DeviceProfile.Layout.TabletPortrait, DeviceProfile.Layout.TabletLandscape };

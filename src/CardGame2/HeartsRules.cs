@@ -28,7 +28,9 @@ namespace CardGame2
     /// the input, the computer seats through the AI. Seats talk to the host only in messages,
     /// queued both ways and delivered in Update, so the host never runs inside a seat's call. The
     /// table shows the host's state: CardPassingController runs the pass, RoundController the
-    /// tricks and the end of a hand, RoundHud the scores.
+    /// tricks and the end of a hand, RoundHud the scores. Online, the hosting copy sends a remote
+    /// seat's messages over the match board; a joining copy has no host: its seat is a client
+    /// (MatchController) that keeps the host's state from the host's messages.
     /// </summary>
     public class HeartsRules
     {
@@ -303,7 +305,7 @@ namespace CardGame2
             public bool Send<T>(CardGroupCodes.GroupKind kind, T msg)
             {
                 Serializer2.Destination packet = Serializer2.Serialize(msg, (byte)kind, Serializer2.FastFieldMode.AllPublicFields);
-                return packet != null && owner.ReceiveFromSeat(seat, kind, packet.Payload);
+                return packet != null && (owner.host != null ? owner.ReceiveFromSeat(seat, kind, packet.Payload) : owner.aQp.TryMoveTo(packet));
             }
 
             public bool Send(CardGroupCodes.GroupKind kind) => Send<object>(kind, null);
@@ -417,6 +419,7 @@ namespace CardGame2
         private readonly List<QueuedPacket> toSeats = new List<QueuedPacket>();
         private static CardRules.GameState noGame = NewState();
         private GameController host;
+        private MatchController client;
         private Mode mode = Mode.Single;
         private bool active;
         private bool dealReadyPending;
@@ -469,6 +472,14 @@ namespace CardGame2
         public TableController GetTable() => table;
         public TableController A() => GetTable();
 
+        /// <summary>
+        /// The host of the game when this copy hosts it (null on a joining copy).
+        /// </summary>
+        public GameController GetHost() => host;
+        public GameController C() => GetHost();
+        public GameController aqC => host;
+        public PresetTable B() => aQO;
+
         public MainVars GetSession() => session;
         public MainVars b() => GetSession();
 
@@ -484,7 +495,7 @@ namespace CardGame2
         {
             if (host == null)
             {
-                return ref noGame;
+                return ref client != null ? ref client.GetState() : ref noGame;
             }
             return ref host.GetStateRef();
         }
@@ -496,7 +507,7 @@ namespace CardGame2
 
         public bool HasGame(bool log)
         {
-            if (host == null || !host.IsStateValid())
+            if ((host == null || !host.IsStateValid()) && client?.HasState() != true)
             {
                 if (log)
                 {
@@ -512,7 +523,7 @@ namespace CardGame2
         /// <summary>
         /// A game is on and not over.
         /// </summary>
-        public bool IsGameActive() => host != null && !session.GameOver;
+        public bool IsGameActive() => (host != null || client != null) && !session.GameOver;
         public bool D() => IsGameActive();
         public bool J() => session.GameOver;
 
@@ -564,7 +575,7 @@ namespace CardGame2
 
         /// <summary>
         /// The table opens in this mode: the game in memory goes on, else the saved one, else a
-        /// new game starts. An online table waits for its host.
+        /// new game starts. An online table starts the match of the board: see StartOnlineGame.
         /// </summary>
         public void Enter(Mode value)
         {
@@ -572,6 +583,7 @@ namespace CardGame2
             active = true;
             if (mode == Mode.Online)
             {
+                StartOnlineGame();
                 return;
             }
             if (host != null && !session.GameOver)
@@ -591,23 +603,59 @@ namespace CardGame2
         /// <summary>
         /// A new game: the player in seat 0 and computer players in the others.
         /// </summary>
-        public bool StartNewGame()
+        public bool StartNewGame() => StartGame(null);
+
+        /// <summary>
+        /// The match of the board (the pending action's): the hosting copy starts the game with
+        /// the board's seats; a joining copy plays its seat as a client of the host, which asks
+        /// the host for the game and waits for it.
+        /// </summary>
+        public bool StartOnlineGame()
+        {
+            Board board = aQp.pending?.GetUnit();
+            if (board == null || board.D() < 0)
+            {
+                aqG.InvalidCall();
+                return false;
+            }
+            if (board.b())
+            {
+                return StartGame(board);
+            }
+            DropGame();
+            LocalPlayerIndex = board.D();
+            client = new MatchController(table.GetGame(), LocalPlayerIndex, (elapsed, allowed) => aqG.Warning(null), seat => { }, OnClientState, OnPassStarted,
+                OnRoundUpdate, seat => { ReportReadyForDeal(seat); return false; }, (sbyte seat, in CardGroupCodes.Link msg) => { if (session.State == GameState.Passing) aQm.ApplyPassMessage(msg); },
+                (sbyte seat, in CardGroupCodes.Route msg) => { if (session.State == GameState.Playing) aQo.HandleCardPlayed(msg); }, seat => channels[seat].Send(CardGroupCodes.GroupKind.Group13),
+                seat => aQo.SendMoonChoice(seat), (seat, packet) => aQp.TryMoveTo(packet), OnClientSeat, null, aQv.Level, aQv.SyncLevel, aQv.Level, aQv.Level);
+            session.State = GameState.Loading;
+            ResetTable();
+            client.BeginTurn();
+            return true;
+        }
+
+        /// <summary>
+        /// A new game: the player's seat, remote players where the board has seated them, computer
+        /// players in the other seats.
+        /// </summary>
+        private bool StartGame(Board board)
         {
             DropGame();
             if (table.GetRoundData(false) != null)
             {
                 table.GetRoundData(false).btU = aQO.GetRules(false);
             }
-            sbyte seats = 4;
+            sbyte seats = board?.c() ?? 4;
             host = NewHost();
-            LocalPlayerIndex = 0;
+            LocalPlayerIndex = board?.D() ?? 0;
             host.StartRound(seats, seats, LocalPlayerIndex);
             SaveSlot slot = table.GetSaveSlot();
             for (sbyte p = 0; p < seats; p++)
             {
-                string name = p == LocalPlayerIndex ? slot?.GetResolvedName(true) : null;
-                ushort id = p == LocalPlayerIndex && slot != null ? slot.GetUserId() : (ushort)0;
-                if (!host.PlayCard(p, false, name, id, (sbyte)Cards.ShuffleMethod.Random, 0, null))
+                bool remote = board != null && p != LocalPlayerIndex && board.b(p) && !board.H(p);
+                string name = p == LocalPlayerIndex ? slot?.GetResolvedName(true) : remote ? board.a(p).BfS : null;
+                ushort id = p == LocalPlayerIndex && slot != null ? slot.GetUserId() : remote ? board.A(p).UserId : (ushort)0;
+                if (!host.PlayCard(p, remote, name, id, (sbyte)Cards.ShuffleMethod.Random, 0, null))
                 {
                     DropGame();
                     return false;
@@ -633,6 +681,7 @@ namespace CardGame2
         private void DropGame()
         {
             host = null;
+            client = null;
             toHost.Clear();
             toSeats.Clear();
             dealReadyPending = false;
@@ -741,12 +790,17 @@ namespace CardGame2
         public void Update()
         {
             aQp.ProcessPending();
-            if (!active || host == null)
+            if (!active || (host == null && client == null))
             {
                 return;
             }
-            host.Update();
+            host?.Update();
             PumpMessages();
+            // A client waiting for the host's state leaves the table as it is.
+            if (client != null && client.ProcessQueue() == 0)
+            {
+                return;
+            }
             aQP.Update();
             if (statusText != null && statusUntil > 0 && Now() >= statusUntil)
             {
@@ -802,6 +856,8 @@ namespace CardGame2
             session.State = GameState.Playing;
             ApplyLayout();
             aQo.BeginRound(false);
+            // A client asks for the hands as the pass left them.
+            RequestState(CardRules.CardRank.Rank4);
         }
 
         /// <summary>
@@ -818,7 +874,8 @@ namespace CardGame2
             }
             session.State = GameState.Waiting;
             ResetTable();
-            host.TryStartRound(false);
+            host?.TryStartRound(false);
+            client?.ResetResolveTime();
             SaveGame(false, null);
         }
 
@@ -851,6 +908,10 @@ namespace CardGame2
             {
                 return false;
             }
+            if (!IsLocallyControlled(seat))
+            {
+                return aQp.TryAssignTarget(seat, packet);
+            }
             toSeats.Add(new QueuedPacket { Seat = seat, Kind = CardGroupCodes.FromRecord(packet), Body = packet.Payload });
             return true;
         }
@@ -878,10 +939,16 @@ namespace CardGame2
         }
 
         /// <summary>
-        /// A message of the host to a seat of this machine.
+        /// A message of the host to a seat of this machine. A client's controller takes it in
+        /// turn and calls back the handlers below.
         /// </summary>
         private void OnSeatMessage(sbyte seat, CardGroupCodes.GroupKind kind, byte[] body)
         {
+            if (client != null)
+            {
+                client.Dispatch(kind, body);
+                return;
+            }
             if (host == null || !IsLocallyControlled(seat))
             {
                 return;
@@ -891,14 +958,7 @@ namespace CardGame2
             {
                 case CardGroupCodes.GroupKind.Group2:
                 case CardGroupCodes.GroupKind.Group3:
-                    if (state.Trump == CardRules.CardRank.Rank1)
-                    {
-                        ReportReadyForDeal(seat);
-                    }
-                    if (kind == CardGroupCodes.GroupKind.Group3 && seat == LocalPlayerIndex)
-                    {
-                        ResyncFromState();
-                    }
+                    OnClientState(seat, kind);
                     break;
                 case CardGroupCodes.GroupKind.Group5:
                     if (seat == LocalPlayerIndex)
@@ -935,6 +995,79 @@ namespace CardGame2
                 case CardGroupCodes.GroupKind.Group22:
                     aQo.SendMoonChoice(seat);
                     break;
+            }
+        }
+
+        /// <summary>
+        /// The game's state came for the seat: before the deal the seat reports ready; a client
+        /// deals the hands it asked for; a reset state lays the table out again.
+        /// </summary>
+        private void OnClientState(sbyte seat, CardGroupCodes.GroupKind kind)
+        {
+            ref CardRules.GameState state = ref d();
+            if (state.Trump == CardRules.CardRank.Rank1)
+            {
+                ReportReadyForDeal(seat);
+            }
+            if (kind == CardGroupCodes.GroupKind.Group3 && seat == LocalPlayerIndex)
+            {
+                ResyncFromState();
+            }
+            else if (client != null && state.Trump == CardRules.CardRank.Rank2 && session.State < GameState.Passing && IsDeckReady())
+            {
+                StartDeal();
+            }
+        }
+
+        /// <summary>
+        /// A client: the host has dealt; the seat asks for the hands.
+        /// </summary>
+        private bool OnPassStarted(sbyte seat)
+        {
+            RequestState(CardRules.CardRank.Rank2);
+            return true;
+        }
+
+        /// <summary>
+        /// A client asks the host for its state once the host is at the phase (the answer is taken
+        /// even when a state came shortly before).
+        /// </summary>
+        private void RequestState(CardRules.CardRank phase)
+        {
+            client?.ResetResolveTime();
+            client?.RequestPhase(phase, false, 0);
+        }
+
+        /// <summary>
+        /// A client: the trick as the host has it. The cards played leave the hands of the
+        /// client's state, so its hands stay those the host has.
+        /// </summary>
+        private bool OnRoundUpdate(sbyte seat, in CardGroupCodes.Range msg)
+        {
+            ref CardRules.GameState state = ref d();
+            for (int p = 0; p < state.SeatCount; p++)
+            {
+                CardRules.BidEntry entry = msg.Start.Entries[p];
+                if (entry.IsWinner && entry.Card.IsValid() && state.Hands[p].FirstSet.Group.Contains(entry.Card))
+                {
+                    state.Hands[p].FirstSet.Group.Remove(entry.Card, false);
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A client sees the seats from its own: its seat is the player's, the host's a remote one.
+        /// </summary>
+        private void OnClientSeat(sbyte seat, ref CardRules.PlayerState player)
+        {
+            if (seat == LocalPlayerIndex)
+            {
+                player.Kind = CardRules.GroupKind.None;
+            }
+            else if (player.Kind == CardRules.GroupKind.None)
+            {
+                player.Kind = CardRules.GroupKind.Second;
             }
         }
 
@@ -1402,7 +1535,7 @@ namespace CardGame2
                 case CardRules.CardRank.Rank5:
                     ResetTable();
                     session.State = GameState.Waiting;
-                    host.TryStartRound(false);
+                    host?.TryStartRound(false);
                     break;
                 default:
                     session.GameOver = true;

@@ -100,7 +100,7 @@ namespace CardGame2
             }
             session = new Dialogs.GameScreen.SessionState(table.G().j().b());
             // Indexed by seat count, so a seat count at or beyond the table length throws here.
-            slotLimit = session.Primary.CbO[slotCount];
+            slotLimit = session.Primary.Samples[slotCount];
         }
         public bool IsConfirmed()
         {

@@ -4,7 +4,8 @@ namespace CardGame2
 {
     /// <summary>
     /// Converts saved match history from the older edition into the current MatchHistory records,
-    /// rejecting files whose version differs from RequiredVersion.
+    /// rejecting files whose version differs from RequiredVersion. The older file is read like the
+    /// current one (ViewHandle: inflated protobuf); its members are numbered in declaration order.
     /// </summary>
     static class SaveLoader
     {
@@ -56,13 +57,18 @@ namespace CardGame2
 
         #region Read
 
+        [ProtoBuf.ProtoContract]
         public class SaveFile
         {
+            [ProtoBuf.ProtoMember(1)]
             public float Version;
 
+            [ProtoBuf.ProtoMember(2)]
             public SavedGame[] SGames;
+            [ProtoBuf.ProtoMember(3)]
             public string User;
 
+            [ProtoBuf.ProtoMember(4)]
             public App.Chat.SaveManager.SaveData CabinetFileData;
 
             /// <summary>
@@ -102,14 +108,22 @@ namespace CardGame2
             }
         }
 
+        [ProtoBuf.ProtoContract]
         public class SavedGame
         {
+            [ProtoBuf.ProtoMember(1)]
             public int Date;
+            [ProtoBuf.ProtoMember(2)]
             public int GameType;
+            [ProtoBuf.ProtoMember(3)]
             public int PlayerCount;
+            [ProtoBuf.ProtoMember(4)]
             public int Flags;
+            [ProtoBuf.ProtoMember(5)]
             public int HandsPlayed;
+            [ProtoBuf.ProtoMember(6)]
             public string GroupCode;
+            [ProtoBuf.ProtoMember(7)]
             public SavedPlayer[] Players;
 
             /// <summary>
@@ -177,13 +191,20 @@ namespace CardGame2
             }
         }
 
+        [ProtoBuf.ProtoContract]
         public class SavedPlayer
         {
+            [ProtoBuf.ProtoMember(1)]
             public int Position;
+            [ProtoBuf.ProtoMember(2)]
             public int AiLevel;
+            [ProtoBuf.ProtoMember(3)]
             public string UserName;
+            [ProtoBuf.ProtoMember(4)]
             public int UID; // user id
+            [ProtoBuf.ProtoMember(5)]
             public int Score;
+            [ProtoBuf.ProtoMember(6)]
             public int ShootMoon;
 
             /// <summary>

@@ -190,9 +190,10 @@ namespace App.Chat
 
         /// <summary>
         /// Draws the avatar over area (canvas units; the renderer's batch must be open): the body in
-        /// the clothes colour, the head in the skin colour with hair, eyes and (unless compact) the
-        /// face and hair pictures of the atlas. compact adds a backdrop (a thumbnail in a list);
-        /// turning narrows the head as it is turned; portrait shows the head larger, over the body.
+        /// the clothes colour, the head in the skin colour with hair, eyes, brows, a beard (beard
+        /// choice above 0) and (unless compact) the face and hair pictures of the atlas. compact adds
+        /// a backdrop (a thumbnail in a list); turning narrows the head as it is turned; portrait
+        /// shows the head larger, over the body.
         /// </summary>
         public void Draw(in Dimension area, bool compact, bool withBody, bool turning, bool portrait)
         {
@@ -215,6 +216,9 @@ namespace App.Chat
                 float eye = face.W * 0.12f;
                 renderer.DrawRectangle(new Dimension(face.X + face.W * 0.25f, face.Y + face.H * 0.4f, eye, eye), ColourConverter.ToXna(Eyes));
                 renderer.DrawRectangle(new Dimension(face.X + face.W * 0.63f, face.Y + face.H * 0.4f, eye, eye), ColourConverter.ToXna(Eyes));
+                renderer.DrawRectangle(new Dimension(face.X + face.W * 0.2f, face.Y + face.H * 0.33f, face.W * 0.6f, eye * 0.4f), ColourConverter.ToXna(Brows));
+                if (Mi.mj > 0)
+                    renderer.DrawRectangle(new Dimension(face.X, face.Y + face.H * 0.7f, face.W, face.H * 0.3f), ColourConverter.ToXna(Beard));
                 if (!compact)
                     atlas?.DrawCounter(Mi.mi + 1, face);
             }

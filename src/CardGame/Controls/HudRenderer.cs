@@ -192,6 +192,25 @@ namespace CardGame
 			Device?.Yo?.DrawRectangle(in area, new Color(colour.Red, colour.Green, colour.Blue, colour.Alpha));
 		}
 
+		/// <summary>Loads every registered sheet now (rather than when first drawn); false when one could not be.</summary>
+		public bool LoadSheets()
+		{
+			bool all = true;
+			foreach (string key in sheets.Keys)
+				all &= GetSheetTexture(key) != null;
+			return all;
+		}
+
+		/// <summary>Lets the sheets' textures go; they load again when next drawn.</summary>
+		public void ReleaseSheets()
+		{
+			foreach (Sheet sheet in sheets.Values)
+			{
+				sheet.Texture?.Release();
+				sheet.Texture = null;
+			}
+		}
+
 		private Texture2D GetSheetTexture(string key)
 		{
 			Sheet sheet = FindSheet(key);

@@ -105,14 +105,29 @@ namespace CardGame
         }
 
         /// <summary>One frame: the shown page's OnUpdate.</summary>
-        public void Update() => CurrentPage?.OnUpdate();
+        public virtual void Update() => CurrentPage?.OnUpdate();
 
-        /// <summary>Draws the shown page's panels through the session's skin (inside the renderer's batch).</summary>
+        /// <summary>Draws the shown page's panels through the session's skin (inside the renderer's batch); the popup is drawn apart (PageRequest.DrawPopup).</summary>
         public void Draw()
         {
             foreach (Panel panel in ShownPanels())
-                panel.Draw(session.ahI);
+                if (panel != session.Popup)
+                    panel.Draw(session.ahI);
         }
+
+        /// <summary>The control of the shown page (or popup) the pointer is over, or null.</summary>
+        public TextBox GetHoveredControl()
+        {
+            foreach (Panel panel in ShownPanels())
+                foreach (TextBox control in panel.Items)
+                    if (control.IsVisible && control.Paint.IsHovered)
+                        return control;
+            return null;
+        }
+
+        /// <summary>Whether the host plays music (FlowController does).</summary>
+        public virtual bool IsMusicPlaying() => false;
+        public bool K() => IsMusicPlaying();
 
         /// <summary>
         /// Hands an input event of the host to the shown page: a pointer press goes to the topmost

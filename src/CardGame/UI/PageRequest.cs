@@ -8,7 +8,7 @@ namespace CardGame
     /// The UI session of one device: the device profile, the layout pages are built for, the page
     /// factory, the skin registries SkinBuilder fills (ahI, ahi, ahF) and the popup prompt.
     /// </summary>
-    public class PageRequest
+    public partial class PageRequest
     {
         /// <summary>Abstract input actions (keys, pad buttons) handed to controls.</summary>
         public enum InputAction
