@@ -77,6 +77,7 @@ namespace CardGame
         public MainMenuScreen GetMenuScreen() { return menuScreen; }
         public MainMenuScreen a() => GetMenuScreen();
         public MainMenuScreen GetMainMenu() => GetMenuScreen();
+        public MainMenuScreen MainMenu => GetMenuScreen();
         public SoundInfo GetSettings(bool az = true) { if (menuScreen?.Module == null) { if (az) { Logger.L(null); } return null; } return menuScreen.Module; }
         public ref SoundInfo.ResolutionSettings GetResolutionSettings() { Reporter.B(menuScreen != null && menuScreen.Module != null, StringTable.GetString17()); return ref menuScreen.Module.Tn; }
         public ref SoundInfo.ResolutionSettings B() => ref GetResolutionSettings();
@@ -106,7 +107,11 @@ namespace CardGame
         public StatsScreen h() => GetStatsScreen();
         public SaveManager GetTricks() { return saveManager; }
         public AiController GetAiPlayer() { if (aiController == null) { Logger.L(null); } return aiController; }
+        public AiController GetController() => GetAiPlayer();
+        /// <summary>The page of the table in play (the competition setup goes there when it is done).</summary>
+        public static readonly ActionArgs PlayScreenId = FlowController.bsR;
         public bool IsReady() { return true; }
+        public bool IsConfigured() => HasActiveSave();
         public InputController GetInteractions() { return interactions; }
         public ActionSequencer GetSequencer() { return sequencer; }
         public Cards GetDeck() { return cards; }
@@ -174,11 +179,11 @@ namespace CardGame
             flow.j().C();
         }
 
-        public dN GetLoadedSaves() { return GetFlow().l().a(false); }
+        public GameListPanel GetLoadedSaves() { return GetFlow().l().a(false); }
         public dJ GetHistory() { return GetFlow().n().a(false); }
         public dU GetPlayerStats() { return GetFlow().N().a(); }
         public di GetGameLog() { return GetFlow().n().A(false); }
-        public dQ GetPlayerList() { return GetFlow().l().C(false); }
+        public StatsPage GetPlayerList() { return GetFlow().l().C(false); }
         public du GetStatistics() { return GetFlow().N().A(); }
 
         internal void ResetTable()

@@ -45,6 +45,7 @@ namespace CardGame
 
         /// <summary>The hands of the match, oldest first (Games).</summary>
         public List<GameState> States => Games;
+        public List<GameState> aMD => Games;
 
         /// <summary>A save's record is complete when it has its header and a seat for each player.</summary>
         internal bool IsComplete() => Header != null && Players != null && PlayerCount > 0 && Players.Length == PlayerCount;

@@ -449,6 +449,8 @@ namespace CardGame
 
 		/// <summary>The colour the box is drawn with at rest.</summary>
 		public void SetColor(float r, float g, float b, float a) => Colour = new Engine.ColourRGBA(r, g, b, a);
+		public void SetColor(Engine.ColourRGBA colour) => Colour = colour;
+		public void A(Engine.ColourRGBA colour) => SetColor(colour);
 		public void B(float r, float g, float b, float a) => SetColor(r, g, b, a);
 		public void SetBackColor(float r, float g, float b, float a) => SetColor(r, g, b, a);
 		public void setClr(float r, float g, float b, float a) => SetColor(r, g, b, a);
@@ -612,6 +614,7 @@ namespace CardGame
 				EndEdit(0);
 		}
 		public void at() => Hide();
+		public void Bx() => Hide();
 		public void Br() => Hide();
 		public void K() => Hide();
 
@@ -661,6 +664,9 @@ namespace CardGame
 		#region Geometry
 
 		public Engine.Dimension GetBounds() => Bounds;
+		public Engine.Dimension aGr => Bounds;
+		public void SetBounds(float x, float y, float w, float h) => SetBounds(new Engine.Dimension(x, y, w, h));
+		public void A(float x, float y, float w, float h) => SetBounds(x, y, w, h);
 		public Engine.Dimension x() => GetBounds();
 		/// <summary>The box itself, for callers that take it by reference.</summary>
 		public ref Engine.Dimension aGS => ref Bounds;

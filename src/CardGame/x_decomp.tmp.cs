@@ -758,6 +758,14 @@ namespace CardGame
             return this.statsTable.d();
         }
 
+        public bool e() => this.ShowTable();
+
+        public bool b() => this.ShowTable();
+
+        public void B() => this.ApplyQuality();
+
+        public void E() => this.ExportStats();
+
         public bool ShowTableAsync()
         {
             string fileName = this.screen.A(StringTable.GetString50(), this.table.b().B() + StatsFileName, true);

@@ -484,6 +484,7 @@ namespace CardGame2
                     sound_id[SoundID], true);
             }
         }
+        public void A(int SoundID) => PlayCue(SoundID);
 
         /// <summary>
         /// Stops one of the three slots from CueHit to CueHit+2, assuming bD.a(3) returns a value
@@ -494,6 +495,7 @@ namespace CardGame2
             this.StopCue(
                 CueHit + global::App.Packing.bD.a(3));
         }
+        public void d() => StopRandomCue();
 
         /// <summary>
         /// Unloads the mixer and clears the loaded flag, so Play will load the cues again. When

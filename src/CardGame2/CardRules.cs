@@ -145,6 +145,8 @@ namespace CardGame2
 
 			public CardsCore.CardBasicGroup bZn => this.Group;
 
+			public CardsCore.CardBasicGroup Cards => this.Group;
+
 			public override string ToString()
 			{
 				if (this.Group == null)
@@ -182,6 +184,8 @@ namespace CardGame2
 			}
 
 			public sbyte A() => this.Count();
+
+			public CardsCore.CardBasicGroup Cards => this.Group;
 
 			public override string ToString()
 			{
@@ -397,6 +401,16 @@ namespace CardGame2
 				return global::App.Packing.CoreHelpers.ReadCString(this.NameBytes);
 			}
 
+			public string A() => this.GetName();
+
+			public CardRules.GroupKind bZr => this.Kind;
+
+			public ushort bZu => this.Rank;
+
+			public short bZv => this.Weight;
+
+			public short[] bZW => this.Counters;
+
 			public void SetName(string name)
 			{
 				this.NameBytes = global::App.Packing.CoreHelpers.ToUtf8BytesFixed(name, 20, true);
@@ -445,6 +459,8 @@ namespace CardGame2
 				this.Wins = 0;
 				this.Losses = 0;
 			}
+
+			public void B() => this.Clear();
 
 			/// <summary>
 			/// Compares by serialising both states with protobuf and comparing the bytes, so every
@@ -586,6 +602,8 @@ namespace CardGame2
 			}
 
 			public void A(in CardRules.TrickSet other) => this.CopyFrom(other);
+
+			public CardRules.CardSuit Direction => this.Leader;
 
 			public bool IsEqualTo(in CardRules.TrickSet other)
 			{
@@ -746,6 +764,8 @@ namespace CardGame2
 			}
 
 			public void A(in CardRules.RoundState other) => this.CopyFrom(other);
+
+			public void A() => this.Init();
 
 			public sbyte indexPlayerTurn => this.Dealer;
 

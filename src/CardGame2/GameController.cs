@@ -3627,7 +3627,7 @@ namespace CardGame2
          {
             vars.Match.CAA   = Serializer2.A(vars.Match.CAA);
             vars.Match.CAa   = Serializer2.A(vars.Match.CAa);
-            vars.Match.CAB.Date.Year = Serializer2.A(vars.Match.CAB.Date.Year);
+            vars.Match.Date.Date.Year = Serializer2.A(vars.Match.Date.Date.Year);
 
             vars.Score = Serializer2.A(vars.Score);
             vars.Limit = Serializer2.A(vars.Limit);
@@ -3649,7 +3649,7 @@ namespace CardGame2
          {
             vars.Match.CAA = Serializer2.a(vars.Match.CAA);
             vars.Match.CAa = Serializer2.a(vars.Match.CAa);
-            vars.Match.CAB.Date.Year = Serializer2.a(vars.Match.CAB.Date.Year);
+            vars.Match.Date.Date.Year = Serializer2.a(vars.Match.Date.Date.Year);
 
             vars.Score = Serializer2.a(vars.Score);
             vars.Limit = Serializer2.a(vars.Limit);

@@ -1181,6 +1181,13 @@ namespace CardGame2
         }
         public bool b(sbyte seat) => IsLocallyControlled(seat);
 
+        /// <summary>
+        /// The host's game has a player of another copy in the seat: the computer may take it over.
+        /// </summary>
+        public bool IsRemoteSeat(sbyte seat) => host != null && seat >= 0 && seat < d().SeatCount && d().Players[seat].Kind == CardRules.GroupKind.Second;
+        public bool a(sbyte seat) => IsRemoteSeat(seat);
+        public bool A(int seat) => IsRemoteSeat((sbyte)seat);
+
         public SeatChannel GetChannel(sbyte seat) => IsLocallyControlled(seat) ? channels[seat] : null;
         public SeatChannel C(sbyte seat) => GetChannel(seat);
 

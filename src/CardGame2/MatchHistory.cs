@@ -986,6 +986,8 @@ namespace CardGame2
             public short Score;
             [ProtoMember(6)]
             public byte Hits;
+            /// <summary>The times the player shot the moon (StatsScreen sums them per game type).</summary>
+            public byte bUM => Hits;
 
             internal bool? IsLocal = null;
 

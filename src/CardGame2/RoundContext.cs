@@ -146,6 +146,8 @@ namespace CardGame2
             public IdleTracker.Options bty = new IdleTracker.Options();
             public RecordSet.State2 btZ = new RecordSet.State2();
             public SaveListSettings settings = new SaveListSettings();
+            /// <summary>The rules the player edited (PresetDialog's draft), as protobuf bytes.</summary>
+            public byte[] CustomRules;
 
             public did()
             {
@@ -172,6 +174,7 @@ namespace CardGame2
 
         public did GetData() => data;
         public did A() => GetData();
+        public did GetSettings() => GetData();
 
         /// <summary>
         /// Reads the profile's settings; fresh (or no readable file) starts from the defaults,
@@ -228,6 +231,16 @@ namespace CardGame2
             return data != null && Save(GetPath(), data);
         }
         public bool c() => Save();
+        public bool Save(bool log)
+        {
+            bool saved = Save();
+            if (!saved && log)
+                Logger.h(GetPath());
+            return saved;
+        }
+
+        /// <summary>Reads the profile's settings from its file again (dropping the changes since).</summary>
+        public void Reload() => Load(false, false);
 
         private string GetPath() => slot?.ResolvePath(GetFileName(D.btz));
 

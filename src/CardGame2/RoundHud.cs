@@ -148,6 +148,8 @@ namespace CardGame2
         {
             panelTop = top;
         }
+        public void A(float? top) => SetPanelTop(top);
+        public void a() => Layout();
 
         /// <summary>
         /// Rebuilds the per-seat text and recomputes every rectangle and column position. It does
@@ -506,6 +508,21 @@ namespace CardGame2
         {
             return statusFadeDirection > 0 || statusAlpha > 0;
         }
+
+        /// <summary>
+        /// Hides the scoreboard when it is showing, else lays out and shows it.
+        /// </summary>
+        public void ToggleScoreboard()
+        {
+            if (IsSweeping())
+            {
+                EndSweep();
+                return;
+            }
+            Layout();
+            StartSweep();
+        }
+        public void C() => ToggleScoreboard();
 
         /// <summary>
         /// Advances every fade by the frame delta device.Yv. The result panel fades in at 5 per

@@ -53,6 +53,30 @@ namespace CardsCore
         {
             return Suit >= Cards.Suit.Hearts && Suit <= Cards.Suit.Clubs && Rank >= Cards.Rank.AceLow && Rank <= Cards.Rank.AceHigh;
         }
+        public bool a() => IsValid();
+
+        /// <summary>
+        /// Checks the suit and/or the rank; with log, a failed check is logged.
+        /// </summary>
+        public bool IsValid(bool checkSuit, bool checkRank, bool log)
+        {
+            bool valid = (!checkSuit || (Suit >= Cards.Suit.Hearts && Suit <= Cards.Suit.Clubs)) && (!checkRank || (Rank >= Cards.Rank.AceLow && Rank <= Cards.Rank.AceHigh));
+            if (!valid && log)
+            {
+                Logger.Error(ToString());
+            }
+            return valid;
+        }
+        public bool A(bool checkSuit, bool checkRank, bool log) => IsValid(checkSuit, checkRank, log);
+
+        /// <summary>
+        /// True for an empty slot (rank Unset).
+        /// </summary>
+        public bool IsEmpty()
+        {
+            return Rank == Cards.Rank.Unset;
+        }
+        public bool B() => IsEmpty();
 
         public bool IsSuit(Cards.Suit suit)
         {
@@ -70,6 +94,26 @@ namespace CardsCore
             return Suit == other.Suit && Rank == other.Rank;
         }
         public bool a(in CardBasic other) => SameAs(other);
+
+        /// <summary>
+        /// SameAs; with log, a difference is logged.
+        /// </summary>
+        public bool IsSameAs(in CardBasic other, bool log)
+        {
+            bool same = SameAs(other);
+            if (!same && log)
+            {
+                Logger.Error(ToString() + ' ' + other);
+            }
+            return same;
+        }
+
+        public void Assign(in CardBasic other)
+        {
+            Suit = other.Suit;
+            Rank = other.Rank;
+        }
+        public void A(in CardBasic other) => Assign(other);
 
         /// <summary>
         /// Makes the card an empty slot.
@@ -148,6 +192,31 @@ namespace CardsCore
             this.growable = growable ?? source.growable;
         }
 
+        /// <summary>
+        /// The first count cards of an array (all when null) in a group of the given capacity
+        /// (count when null).
+        /// </summary>
+        public CardBasicGroup(CardBasic[] cards, int? count, int? capacity, string name, bool growable)
+        {
+            int n = count ?? (cards == null ? 0 : cards.Length);
+            slots = new CardBasic[capacity ?? n];
+            Name = name;
+            this.growable = growable;
+            for (int i = 0; i < n; i++)
+            {
+                Add(cards[i], false);
+            }
+        }
+
+        /// <summary>
+        /// True when the group has its slots and a count that fits them.
+        /// </summary>
+        public bool IsValid()
+        {
+            return slots != null && count >= 0 && count <= slots.Length;
+        }
+        public bool A() => IsValid();
+
         public CardBasic Get(int index)
         {
             return slots[index];
@@ -186,6 +255,8 @@ namespace CardsCore
         }
 
         public bool Contains(in CardBasic card) => IndexOf(card) >= 0;
+        public bool A(CardBasic card) => Contains(card);
+        public bool A(Card card) => Contains(new CardBasic(card));
 
         /// <summary>
         /// Adds the face of a drawn card (not unique).
@@ -215,6 +286,21 @@ namespace CardsCore
             slots[count++] = card;
             return true;
         }
+        public bool A(in CardBasic card, bool unique) => Add(card, unique);
+
+        /// <summary>
+        /// Adds the cards of another group (not unique); false when one did not fit.
+        /// </summary>
+        public bool AddRange(CardBasicGroup other)
+        {
+            bool added = true;
+            for (int i = 0; i < other.count; i++)
+            {
+                added &= Add(other.slots[i], false);
+            }
+            return added;
+        }
+        public bool A(CardBasicGroup other) => AddRange(other);
 
         /// <summary>
         /// Takes the card out and closes the gap; false (logged when asked) when it is not held.
@@ -223,6 +309,7 @@ namespace CardsCore
         {
             return RemoveAt(IndexOf(card), log);
         }
+        public bool A(CardBasic card, bool log) => Remove(card, log);
 
         public bool RemoveAt(int index, bool log)
         {
@@ -239,6 +326,9 @@ namespace CardsCore
             return true;
         }
 
+        public bool RemoveLast(bool log) => RemoveAt(count - 1, log);
+        public bool a(bool log) => RemoveLast(log);
+
         /// <summary>
         /// Empties the group; wipe also blanks the slots.
         /// </summary>
@@ -250,6 +340,7 @@ namespace CardsCore
             }
             count = 0;
         }
+        public void B(bool wipe) => Clear(wipe);
 
         /// <summary>
         /// Changes the capacity, dropping the cards that no longer fit.
@@ -361,6 +452,7 @@ namespace CardsCore
         {
             return string.Join(" ", AllCards);
         }
+        public string E() => Describe();
 
         /// <summary>
         /// The held cards with no separator.

@@ -79,6 +79,10 @@ namespace Dialogs
         {
             return this.state;
         }
+        public SessionState b() => GetState();
+        public void A(Board board) => BindBoard(board);
+        public void H() => Advance();
+        public void g() => Release();
 
         public void RefreshTurn()
         {
@@ -1607,13 +1611,13 @@ namespace Dialogs
             }
 
             // After launching, a valid replay cursor is snapshotted and stored as replay state.
-            if (this.rules?.aqC?.b()?.Validate(true) == true)
+            if (this.rules?.aqC?.GetObserver()?.Validate(true) == true)
             {
-                ReplayCursor.SavedState saved = this.rules.aqC.b().Snapshot();
+                ReplayCursor.SavedState saved = this.rules.aqC.GetObserver().Snapshot();
                 if (saved != null)
                 {
                     saved.Unprotect();
-                    this.rules.aqC.A<ReplayCursor.SavedState>(CardGroupCodes.GroupKind.ReplayState, saved);
+                    this.rules.aqC.Broadcast<ReplayCursor.SavedState>(CardGroupCodes.GroupKind.Group24, saved);
                 }
             }
         }

@@ -185,6 +185,14 @@ namespace Layouts
         public void SetColour(float r, float g, float b, float alpha) => colour = new Color(r, g, b, alpha);
         public void A(float r, float g, float b, float alpha) => SetColour(r, g, b, alpha);
 
+        /// <summary>Back to the whole texture in plain white.</summary>
+        public void ResetSettings()
+        {
+            region = new TexCoords(0f, 0f, 1f, 1f);
+            colour = Color.White;
+        }
+        public void I() => ResetSettings();
+
         /// <summary>Draws the region over the bounds with the tint.</summary>
         public void Draw() => device?.Yo?.DrawTexture(texture, in bounds, in region, colour);
         public void H() => Draw();

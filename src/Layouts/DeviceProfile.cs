@@ -124,6 +124,8 @@ namespace Layouts
         /// <summary>The MonoGame Game (null outside Run).</summary>
         protected Game yc => game;
         public GraphicsDevice GraphicsDevice => game?.GraphicsDevice;
+        /// <summary>Whether the window has the focus.</summary>
+        public bool IsActive => game?.IsActive ?? false;
 
         #region Hooks
         /// <summary>After the graphics device is made; false ends the game.</summary>
@@ -223,6 +225,7 @@ namespace Layouts
             GraphicsDeviceManager g = game.Graphics;
             ScreenMode mode = (toggled ? startup.ToggleMode ?? ScreenMode.Fullscreen : startup.Mode) ?? ScreenMode.Windowed;
             g.IsFullScreen = mode != ScreenMode.Windowed;
+            YO.aCl = g.IsFullScreen;
             g.HardwareModeSwitch = mode == ScreenMode.Fullscreen;
             g.SynchronizeWithVerticalRetrace = YO.VSync;
             g.SupportedOrientations = (DisplayOrientation)orientation;

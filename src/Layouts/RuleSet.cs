@@ -20,6 +20,9 @@ namespace Layouts
         public bool VSync = true;
         public bool FixedTimeStep = true;
         public bool Resizable;
+        /// <summary>The window fills the screen (the host keeps it up to date).</summary>
+        public bool aCl;
+        public bool IsFullScreen { get => aCl; set => aCl = value; }
         int pixelWidth = 960;
         int pixelHeight = 720;
         event cxa ViewChanged;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using Layouts;
 
 namespace App.Chat
@@ -87,6 +89,48 @@ namespace App.Chat
             public System.Collections.Generic.Dictionary<ushort, int> Counts = new System.Collections.Generic.Dictionary<ushort, int>();
         }
 
+        /// <summary>
+        /// The end of an online game as reported to the online service: the games it counts for,
+        /// whether the player won (took the fewest points; null when not known), whether every
+        /// seat had a player, and the match code and ranks submitted for it.
+        /// </summary>
+        public class Result
+        {
+            public float Games;
+            public bool? Won;
+            public bool Rated;
+            public string Code;
+            public short[] Ranks;
+        }
+
+        /// <summary>
+        /// The chat lines of the match board shown over the game's HUD.
+        /// </summary>
+        public class Overlay
+        {
+            private readonly IdleTracker owner;
+
+            public Overlay(IdleTracker owner)
+            {
+                this.owner = owner;
+            }
+
+            /// <summary>
+            /// Shows the lines on the panel (none: kept for the board only) at the options' chat
+            /// size and alpha unless given.
+            /// </summary>
+            public void Show(CardGame.Panel panel, string style, float? scale, float? alpha, bool visible)
+            {
+                Options options = owner.board?.GetOptions();
+                owner.board?.SetResponses(new Board.chc(owner.board.GetChat(), panel, visible, scale ?? (options?.ListsChatTextsSize_100 ?? 100) / 100f,
+                    alpha ?? (options?.ListsChatTextsAlpha_100 ?? 100) / 100f, false, null, style));
+            }
+            public void A(CardGame.Panel panel, string style, float? scale, float? alpha, bool visible) => Show(panel, style, scale, alpha, visible);
+
+            public void Close() => owner.board?.SetResponses(null);
+            public void e() => Close();
+        }
+
         public const double IdleSeconds = 20.0;
         public const double AwaySeconds = 50.0;
 
@@ -106,6 +150,14 @@ namespace App.Chat
         private double lastInput;
         private bool chatFocused;
         private bool localTurn;
+        private readonly Overlay overlay;
+        private readonly List<Result> results = new List<Result>();
+        private int shownPage = -1;
+
+        /// <summary>
+        /// Opens a page of the program (the table's navigation, set by the online session).
+        /// </summary>
+        public GameInterfaceModel.cgt Navigate;
 
         public IdleTracker(DeviceProfile device, Board board, PlayerPanel panel, Serializer2.GameType gameType)
         {
@@ -114,6 +166,7 @@ namespace App.Chat
             this.panel = panel;
             this.gameType = gameType;
             lastInput = device.TotalSeconds;
+            overlay = new Overlay(this);
         }
 
         public static bool IsSignedIn() => SignedIn;
@@ -137,6 +190,68 @@ namespace App.Chat
 
         public Serializer2.GameType GetGameType() => gameType;
         public Serializer2.GameType b() => GetGameType();
+
+        public Overlay GetOverlay() => overlay;
+        public Overlay h() => GetOverlay();
+
+        /// <summary>
+        /// The help of the menus (asked for on a page of the online games).
+        /// </summary>
+        public void ShowHelp() => Navigate?.Invoke(ScreenHost.HelpKind);
+
+        public IReadOnlyList<Result> GetResults() => results;
+
+        /// <summary>
+        /// A finished online game counts in the player's record.
+        /// </summary>
+        public void ReportGame(float games, bool? won) => results.Add(new Result { Games = games, Won = won });
+        public void A(float games, bool? won) => ReportGame(games, won);
+
+        /// <summary>
+        /// The last game reported was a rated one.
+        /// </summary>
+        public void ReportRated(bool? won)
+        {
+            if (results.Count > 0)
+            {
+                results[results.Count - 1].Rated = true;
+                results[results.Count - 1].Won = won;
+            }
+        }
+        public void A(bool? won) => ReportRated(won);
+
+        /// <summary>
+        /// Submits the match code and the seats' ranks of the last game reported; true once the
+        /// lobby session (logged in) has them.
+        /// </summary>
+        public Task<bool> SubmitResult(string code, short[] ranks, string note, object extra, bool rated)
+        {
+            if (results.Count == 0 || panel?.IsOnline() != true)
+            {
+                return Task.FromResult(false);
+            }
+            results[results.Count - 1].Code = code;
+            results[results.Count - 1].Ranks = ranks;
+            return Task.FromResult(true);
+        }
+        public Task<bool> A(string code, short[] ranks, string note, object extra, bool rated) => SubmitResult(code, ranks, note, extra, rated);
+
+        /// <summary>
+        /// Shows a page of the online overlay (the lobby's pages by number); false without a
+        /// lobby session.
+        /// </summary>
+        public bool ShowPage(int page)
+        {
+            if (panel == null)
+            {
+                return false;
+            }
+            shownPage = page;
+            panel.Refresh();
+            return true;
+        }
+        public bool A(int page) => ShowPage(page);
+        public int GetShownPage() => shownPage;
 
         /// <summary>
         /// Every input event counts as activity; none is used up here.

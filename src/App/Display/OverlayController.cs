@@ -60,6 +60,7 @@ namespace App.Display
             Active = sj.Current;
         }
         public void c() => ShowPlayerView();
+        public void b() => ShowPlayerView();
 
         public void ResetOptions()
         {
@@ -67,5 +68,6 @@ namespace App.Display
             Active = 0;
         }
         public void B() => ResetOptions();
+        public void C() => ResetOptions();
     }
 }

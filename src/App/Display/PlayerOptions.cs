@@ -55,12 +55,33 @@ namespace App.Display
 
         Account account;
         Keys keys;
+        DeviceProfile device;
+        Presenter avatar;
         string profile;
         UserFileManager files;
 
-        /// <summary>A store without an account; Load reads a profile's. (The device and menu aren't needed by the store itself.)</summary>
+        /// <summary>A store without an account; Load reads a profile's. (The device draws the avatar; the menu isn't needed.)</summary>
         public PlayerOptions(DeviceProfile device, MainMenuScreen menu)
         {
+            this.device = device;
+        }
+
+        /// <summary>The profile's avatar, with the look saved in the account's extra data (the default look without one); made when first asked for.</summary>
+        public Presenter GetAvatar() => avatar ??= MakeAvatar();
+        public Presenter J() => GetAvatar();
+
+        /// <summary>Makes the avatar again from the account's saved look.</summary>
+        public void ReloadAvatar() => avatar = MakeAvatar();
+        public void L() => ReloadAvatar();
+
+        /// <summary>Lets the avatar go (the profile's game closed).</summary>
+        public void ReleaseAvatar() => avatar = null;
+        public void k() => ReleaseAvatar();
+
+        Presenter MakeAvatar()
+        {
+            Presenter.Look look = new Presenter.Look();
+            return new Presenter(device, CardUtil.a(account?.Extra) && look.Load(account.Extra) ? look : null, null);
         }
 
         /// <summary>Accounts are the platform's own (a console's): no sign-up in the game.</summary>

@@ -15,7 +15,7 @@ namespace App.Display
     /// The renderer (DeviceProfile.Yo): one SpriteBatch that the host opens around each frame's
     /// drawing, and plain texture and rectangle drawing on it in canvas units.
     /// </summary>
-    public class aZ : IDisposable
+    public partial class aZ : IDisposable
     {
         readonly GraphicsDevice device;
         readonly RuleSet view;

@@ -54,6 +54,8 @@ namespace App.Display
             /// <summary>When a newer version was last asked for (MinValue: ask at the next start).</summary>
             [ProtoMember(13)] public DateTimeHolder LastVersionCheckDate;
             [ProtoMember(14)] public DateTime LastPlayed;
+            /// <summary>The quality of the table's background textures (ZoomController.SetQuality).</summary>
+            [ProtoMember(15)] public int BoardTexQuality;
         }
 
         public ResolutionSettings Tn;

@@ -174,8 +174,9 @@ namespace App.Layouts2
 			Dimension plot = new Dimension(Bounds.X + originX, Bounds.Y + originY, Bounds.W, Bounds.H);
 			skin.DrawRectangle(in plot, background.ToFade(alpha));
 			float slot = plot.W / pointCount;
-			foreach (Series s in filling ? new List<Series>() : series)
+			for (int index = 0; !filling && index < series.Count; index++)
 			{
+				Series s = series[index];
 				float? lastX = null, lastY = null;
 				for (int point = 0; point < s.Values.Length; point++)
 				{

@@ -589,6 +589,8 @@ namespace App.Layouts2
 			return true;
 		}
 
+		public bool E() => ApplyBindings();
+
 		public ActionCooldown GetPrimarySoundBank()
 		{
 			return primarySound;
@@ -667,6 +669,8 @@ namespace App.Layouts2
 		/// Stops both sound and animation pairs. Call this before ApplyBindings when the language
 		/// changes, so the localized sounds are picked up again.
 		/// </summary>
+		public void f() => Menu();
+
 		public void Menu()
 		{
 			primarySound.E();

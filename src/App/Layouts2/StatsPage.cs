@@ -603,7 +603,7 @@ namespace App.Layouts2
 			// Loads the data through the game-type path, so opening the page always ends in
 			// RebuildStats.
 			OnGameTypeChanged();
-			base.A(true).A(table.a().Td.Bpn, 0.1, false);
+			base.A(true).A(table.a().UserSettings.Bpn, 0.1, false);
 		}
 
 		public override void Relayout()
@@ -1060,7 +1060,7 @@ namespace App.Layouts2
 					});
 					if (group.IsSelf())
 					{
-						rankingTable.a(num3, at.Vj);
+						rankingTable.a(num3, Colours.GreenGlow);
 					}
 					// The first self row is remembered and selected after the table is filled.
 					if (group.IsSelf() && !num.HasValue)

@@ -1505,4 +1505,13 @@ namespace App.Packing
 			public static char Substitute = (char)26;
 		}
 	}
+
+	/// <summary>
+	/// The shared random draws under the names the game calls them by.
+	/// </summary>
+	public static class bD
+	{
+		public static int B() => CoreHelpers.RandomInt();
+		public static int a(int maxValue) => CoreHelpers.RandomBelow(maxValue);
+	}
 }

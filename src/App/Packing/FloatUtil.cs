@@ -22,6 +22,7 @@ namespace App.Packing
 			return min + (float)random.NextDouble() * (max - min);
 		}
 		public static float A(float min, float max, bool inclusive) { return RandomRange(min, max, inclusive); }
+		public static float A(double max, bool inclusive) { return RandomRange(0f, (float)max, inclusive); }
 
 		/// <summary>
 		/// True once in every count draws.

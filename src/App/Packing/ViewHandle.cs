@@ -17,6 +17,10 @@ namespace App.Packing
             this.keyed = keyed;
         }
 
+        /// <summary>Whether the store can be used: a keyed store needs its key.</summary>
+        public bool IsAvailable() => !keyed || !string.IsNullOrEmpty(key);
+        public bool A() => IsAvailable();
+
         /// <summary>The stored form of data.</summary>
         public byte[] Seal(byte[] data) => keyed ? PayloadCodec.OpenSignedBytes(key, data) : PayloadCodec.CompressBytes(data);
         /// <summary>The data in a stored form; null when it can't be read.</summary>

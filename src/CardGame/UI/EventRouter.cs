@@ -27,6 +27,9 @@ namespace CardGame
 
         public delegate bool RouteHandler(RouteEvent routeEvent);
 
+        /// <summary>Asks whether a menu is open (IsOpen of the router asked).</summary>
+        public delegate bool dfy();
+
         private class Item
         {
             public string Label;

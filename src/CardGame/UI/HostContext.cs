@@ -202,6 +202,7 @@ namespace CardGame
         /// <summary>Builds the shown page again (after a change of layout, orientation or content); false when none is shown.</summary>
         public bool Rebuild() => current.HasValue && Open(current.Value, shownData);
         public bool g() => Rebuild();
+        public bool G() => Rebuild();
         public bool H() => Rebuild();
 
         /// <summary>Closes the shown page: it clears its controls and no page is shown.</summary>

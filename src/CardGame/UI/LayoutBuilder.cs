@@ -78,13 +78,14 @@ namespace CardGame
                 rows.Add(new Track());
         }
 
-        public Dimension aLa => Area;
+        /// <summary>The space kept inside every cell (CellOffset); rows and columns sized by hand add it.</summary>
+        public Margin aLa => CellOffset;
 
         public int ColumnCount => columns.Count;
         public int A() => ColumnCount;
         public int RowCount => rows.Count;
 
-        /// <summary>Removes every element (and its controls from the panel).</summary>
+        /// <summary>Removes every element (and its controls from the panel); the title stays.</summary>
         public void Reset()
         {
             foreach (Cell cell in cells)
@@ -94,9 +95,6 @@ namespace CardGame
                     Panel?.Controls().Remove(cell.Control);
             }
             cells.Clear();
-            if (Title != null)
-                Panel?.Controls().Remove(Title.Control);
-            Title = null;
         }
         public void Clear() => Reset();
         public void E() => Reset();
@@ -139,14 +137,14 @@ namespace CardGame
         public void SetRelativeColumn(int column, float weight) => SetColumnWeight(column, weight);
         public void a(int column, float weight) => SetColumnWeight(column, weight);
 
-        /// <summary>The column is size units wide.</summary>
+        /// <summary>The column is size units wide (a negative size gives 0).</summary>
         public void SetColumnSize(int column, float size)
         {
             Track track = At(columns, column);
             if (track == null)
                 return;
             track.Fit = false;
-            track.Size = size;
+            track.Size = Math.Max(0f, size);
         }
         public void SetFixedColumn(int column, float size) => SetColumnSize(column, size);
         public void A(int column, float size) => SetColumnSize(column, size);
@@ -164,12 +162,12 @@ namespace CardGame
         public void SetRow(int row, float weight) => SetRowWeight(row, weight);
         public void b(int row, float weight) => SetRowWeight(row, weight);
 
-        /// <summary>The row is size units high.</summary>
+        /// <summary>The row is size units high (a negative size gives 0).</summary>
         public void SetRowSize(int row, float size)
         {
             Track track = At(rows, row);
             if (track != null)
-                track.Size = size;
+                track.Size = Math.Max(0f, size);
         }
         public void B(int row, float size) => SetRowSize(row, size);
 
@@ -270,7 +268,7 @@ namespace CardGame
         /// <summary>The height the grid needs: its title, its sized rows and the content of the others.</summary>
         public float GetNaturalHeight()
         {
-            float height = Title == null ? 0f : Title.Options?.Height ?? DefaultTitleHeight;
+            float height = Title == null ? 0f : (Title.Options?.Height ?? DefaultTitleHeight) + TitleMargin.Top + TitleMargin.Bottom;
             for (int i = 0; i < rows.Count; i++)
                 height += rows[i].Size >= 0f ? rows[i].Size : GetRowContentHeight(i);
             return height;
@@ -287,6 +285,18 @@ namespace CardGame
         /// <summary>Every cell keeps the standard space on each side.</summary>
         public void SetAllCellOffset() => SetCellOffset(DefaultCellOffset, DefaultCellOffset, DefaultCellOffset, DefaultCellOffset);
         public void F() => SetAllCellOffset();
+        public void b(float offset) => SetCellOffset(offset, offset, offset, offset);
+
+        /// <summary>The row is as high as its content.</summary>
+        public void FitRow(int row)
+        {
+            Track track = At(rows, row);
+            if (track == null)
+                return;
+            track.Size = -1f;
+            track.Fit = true;
+        }
+        public void B(int row) => FitRow(row);
 
         /// <summary>A heading over the grid: it takes the top of the area (options.Height high, else DefaultTitleHeight), the cells share the rest.</summary>
         public Cell Title;
@@ -301,6 +311,29 @@ namespace CardGame
             return Title;
         }
         public Cell A(string text) => SetTitle(text);
+        /// <summary>A title kept margin away from the grid's edges and from the cells below it.</summary>
+        public Cell SetTitle(string text, string style, bool leftAligned, Margin margin)
+        {
+            TitleMargin = margin;
+            return SetTitle(text, style, leftAligned);
+        }
+        public Cell A(string text, string style, bool leftAligned, Margin margin) => SetTitle(text, style, leftAligned, margin);
+        public Margin TitleMargin;
+
+        /// <summary>A picture-and-text item (ImageItem: the documentation text view) in the cell at (column, row).</summary>
+        public Cell AddImageItem(int column, int row, string text, string style, string font, string textStyle, ColourRGBA? colour)
+        {
+            if (Panel == null || At(columns, column) == null || At(rows, row) == null)
+                return null;
+            Cell cell = Place(column, row, 1, 1, null);
+            cell.Control = Panel.Controls().CreateImage(textStyle, style, 0f, 0f, 0f, 0f);
+            cell.Control.SetText(text ?? string.Empty);
+            cell.Control.SetFont(font);
+            if (colour.HasValue)
+                cell.Control.SetColor(colour.Value.Red, colour.Value.Green, colour.Value.Blue, colour.Value.Alpha);
+            return cell;
+        }
+        public Cell A(int column, int row, string text, string style, string font, string textStyle, ColourRGBA? colour) => AddImageItem(column, row, text, style, font, textStyle, colour);
 
         /// <summary>
         /// A choice in the cell at (column, row) that steps through items; value picks the item shown
@@ -316,6 +349,8 @@ namespace CardGame
         }
         public Cell A<T>(int column, int row, string[] items, T value, TextBox.ValidatedHandler validated, string style, string font, string textStyle, ColourRGBA? colour, TextBox.ChangedHandler changed, ElementOptions options)
             => AddComboBox(column, row, items, value, validated, style, font, textStyle, colour, changed, options);
+        public Cell AddSelector<T>(int column, int row, string[] items, T value, TextBox.ValidatedHandler validated, string style, string font, string textStyle, ColourRGBA? colour, TextBox.ChangedHandler changed, ElementOptions options, bool wrap)
+            => AddComboBox(column, row, items, value, validated, style, font, textStyle, colour, changed, options, wrap);
 
         /// <summary>A choice whose items are the labels, or labelled by the function, with item selected picked (-1: none).</summary>
         public Cell AddComboBox(int column, int row, string[] items, PageRequest.ddl labels, TextBox.ValidatedHandler validated, int selected, string style, string font, string textStyle, ColourRGBA? colour, TextBox.ChangedHandler changed, ElementOptions options = null)
@@ -393,7 +428,8 @@ namespace CardGame
             if (Title != null)
             {
                 float height = Math.Min(Area.H, Title.Options?.Height ?? DefaultTitleHeight);
-                Title.Control.SetBounds(new Dimension(Area.X, Area.Y, Area.W, height));
+                Title.Control.SetBounds(new Dimension(Area.X + TitleMargin.Left, Area.Y + TitleMargin.Top, Area.W - TitleMargin.Left - TitleMargin.Right, height));
+                height += TitleMargin.Top + TitleMargin.Bottom;
                 Area = new Dimension(Area.X, Area.Y + height, Area.W, Area.H - height);
             }
             Measure(columns, Area.W, (t, i) =>

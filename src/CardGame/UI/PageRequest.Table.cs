@@ -27,6 +27,18 @@ namespace CardGame
         public bool SwallowInput(in az.InputEvent e) => inputLocked;
         public bool A(in az.InputEvent e) => SwallowInput(in e);
 
+        /// <summary>The session's skin (HudRenderer), which the table's own drawing uses too.</summary>
+        public HudRenderer GetSkin() => ahI;
+        public HudRenderer O() => GetSkin();
+
+        /// <summary>The x at which a box width wide stays on the canvas (x moved in when the box would run off it).</summary>
+        public float KeepOnScreen(float x, float width)
+        {
+            float canvas = aHW?.YO.GetScreenSize().W ?? DeviceProfile.CanvasWidth;
+            return Math.Max(0f, Math.Min(x, canvas - width));
+        }
+        public float A(float x, float width) => KeepOnScreen(x, width);
+
         /// <summary>Whether a prompt can be shown now: the session is ready and no other prompt is open.</summary>
         public bool CanAsk(bool log)
         {

@@ -287,7 +287,7 @@ namespace CardGame
             Engine.Dimension area = GetScreenArea();
             float shown = GetFadeProgress();
             if (dimBehind)
-                skin.DrawRectangle(Page?.Factory?.Session?.aHW?.GetScreenArea() ?? area, new Engine.ColourRGBA(0f, 0f, 0f, 0.5f * shown));
+                skin.DrawRectangle(Page?.Factory?.Session?.aHW?.GetScreenArea() ?? area, new Engine.ColourRGBA(0f, 0f, 0f, DimAlpha * shown));
             skin.DrawElement(skin.Find(Options.BackgroundStyle), HudRenderer.State.Normal, in area, new Engine.ColourRGBA(Colour.Red, Colour.Green, Colour.Blue, Colour.Alpha * shown));
             foreach (TextBox control in Items.ToArray())
                 control.Draw(skin, area.X, area.Y);
@@ -438,6 +438,41 @@ namespace CardGame
         /// <summary>Ends a running fade-in at once (the panel shows fully).</summary>
         public void StopFade() => fadeSeconds = 0.0;
         public void Z() => StopFade();
+        public void A(bool dim, double seconds) => FadeIn(dim, seconds, false, 1f, false);
+
+        /// <summary>How dark the page behind a dimming panel gets (0 to 1).</summary>
+        public float DimAlpha = 0.5f;
+        public void SetDimAlpha(float alpha) => DimAlpha = alpha;
+        public void I(float alpha) => SetDimAlpha(alpha);
+
+        /// <summary>How opaque the panel is drawn (its colour's alpha).</summary>
+        public void SetAlpha(float alpha) => Colour.Alpha = alpha;
+        public void B(float alpha) => SetAlpha(alpha);
+
+        /// <summary>Moves the controls together so that the box around them is centred across the panel (across) and down it (down), then by offset.</summary>
+        public void CenterControls(IList<TextBox> list, bool across, bool down, float? offset)
+        {
+            if (list.Count == 0)
+                return;
+            float left = float.MaxValue, top = float.MaxValue, right = float.MinValue, bottom = float.MinValue;
+            foreach (TextBox control in list)
+            {
+                left = Math.Min(left, control.Bounds.X);
+                top = Math.Min(top, control.Bounds.Y);
+                right = Math.Max(right, control.Bounds.X + control.Bounds.W);
+                bottom = Math.Max(bottom, control.Bounds.Y + control.Bounds.H);
+            }
+            float shift = offset ?? 0f;
+            float dx = across ? (Options.Width - (right - left)) / 2f - left + shift : 0f;
+            float dy = down ? (Options.Height - (bottom - top)) / 2f - top + shift : 0f;
+            foreach (TextBox control in list)
+            {
+                control.Bounds.X += dx;
+                control.Bounds.Y += dy;
+            }
+        }
+        public void A(List<TextBox> list, bool across, bool down, float? offset) => CenterControls(list, across, down, offset);
+        public void A(TextBox[] list, bool across, bool down) => CenterControls(list, across, down, null);
 
         /// <summary>The page that handles this panel's control events.</summary>
         public void SetOwner(PageBase owner) => Owner = owner;

@@ -47,6 +47,9 @@ namespace CardGame
             public MenuModeInfo bottomStatusMenuMode { get => BottomStatusMenuMode; set => BottomStatusMenuMode = value; }
         }
 
+        public const float ActionButtonWidth = 160f;
+        public const float ActionButtonHeight = 25f;
+
         /// <summary>The key the screen is registered under.</summary>
         public readonly ActionArgs Key;
         /// <summary>The device the screen is shown on (set by the screens that need it).</summary>
@@ -85,16 +88,18 @@ namespace CardGame
         /// <summary>The session's popups and messages (PageRequest) for this screen.</summary>
         public PageRequest GetWindowManager() => GetSession();
 
-        /// <summary>Closes the screen when it is the one shown.</summary>
+        /// <summary>Closes the screen when it is the one shown (its back button and its panel's close button).</summary>
         public void Close()
         {
             if (aJr?.CurrentPage == this)
                 aJr.Close();
         }
+        public void M() => Close();
 
         /// <summary>Has the host show the page under key, handing it data.</summary>
         public bool Navigate(ActionArgs key, object data) => aJr != null && aJr.Open(key, data);
         public bool A(ActionArgs key) => Navigate(key, null);
+        public bool A(ActionArgs key, object data) => Navigate(key, data);
         /// <summary>Leaves the screen: the page under next is shown, or with null the screen closes.</summary>
         public void Leave(ActionArgs? next)
         {
@@ -104,10 +109,6 @@ namespace CardGame
                 Close();
         }
         public void a(ActionArgs? next) => Leave(next);
-
-        /// <summary>Arranges the controls again (after a resize or a change of content).</summary>
-        public void RequestLayout() => Relayout();
-        public void M() => RequestLayout();
 
         /// <summary>Builds the screen: options, panel, grid, controls, then their arrangement.</summary>
         public override bool TryBuildPage(PageRequest request)
@@ -123,6 +124,14 @@ namespace CardGame
             if (!Build(builder))
                 return false;
             builder.Arrange();
+            // The screen's action (ActionText, Action): a button at the bottom right of the panel.
+            if (Options.ActionText != null && Options.Action != null)
+            {
+                Action action = Options.Action;
+                TextBox button = target.Controls().CreateTextBox(null, TextBox.Slot.Slot1, Options.Style, Options.ActionText, target.Options.Width - ActionButtonWidth - 5f, target.Options.Height - ActionButtonHeight - 2f, ActionButtonWidth, ActionButtonHeight);
+                button.SetInteractive(true);
+                button.SetClickHandler(_ => action(), false);
+            }
             Relayout();
             return true;
         }
