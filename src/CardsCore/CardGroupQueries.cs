@@ -60,9 +60,9 @@ namespace App.Chat
         }
 
         /// <summary>
-        /// Shuffles the deck when shuffle is set: between minPasses and maxPasses random passes, then
-        /// cuts cuts at random places; with seeded set the order comes from seed. Random is the only
-        /// method there is, so it is the one used.
+        /// Shuffles the deck when shuffle is set: between minPasses and maxPasses random passes (cuts
+        /// would change nothing after a random order); with seeded set the order comes from seed.
+        /// Random is the only method there is, so it is the one used.
         /// </summary>
         public static void Shuffle(CardBasicGroup deck, Cards.ShuffleMethod method, out Cards.ShuffleMethod used, bool shuffle, int minPasses, int maxPasses, int cuts, bool seeded, uint seed, bool log)
         {
@@ -79,15 +79,6 @@ namespace App.Chat
                 {
                     int j = random.Next(i + 1);
                     (deck[i], deck[j]) = (deck[j], deck[i]);
-                }
-            }
-            for (int c = 0; c < cuts && n > 1; c++)
-            {
-                CardBasic[] cards = deck.AllCards.ToArray();
-                int at = random.Next(1, n);
-                for (int i = 0; i < n; i++)
-                {
-                    deck[i] = cards[(i + at) % n];
                 }
             }
             if (log)

@@ -460,6 +460,7 @@ namespace Dialogs
 			PopupHost.Open(StringTable.PanelTitle(), null, null, StringTable.PanelText(), 300f, 210f, 1, 0, false, null);
 			BindSlots(PopupHost.GetInputField());
 		}
+		public void d() => OpenPanel();
 
 		/// <summary>
 		/// summaryText is only held while the summary is being built, and is cleared after it is

@@ -55,24 +55,4 @@ namespace App.Display
         }
         public static void a() => Unload();
     }
-
-    /// <summary>The size of the table's tiles (BoardLayout): 60 canvas units on the 640 by 480 canvas, growing with the canvas.</summary>
-    public static class f
-    {
-        public const float BaseTile = 60f;
-
-        /// <summary>The tile size for the device's canvas (the view and background don't change it); square keeps width and height equal.</summary>
-        public static void GetTileSize(DeviceProfile device, OverlayController views, App.Chat.ZoomController backgrounds, DeviceProfile.Layout layout, out float width, out float height, bool square)
-        {
-            Engine.Size canvas = device.YO.GetScreenSize();
-            float scaleX = canvas.W / DeviceProfile.CanvasWidth;
-            float scaleY = canvas.H / DeviceProfile.CanvasHeight;
-            if (square)
-                scaleX = scaleY = System.Math.Min(scaleX, scaleY);
-            width = BaseTile * scaleX;
-            height = BaseTile * scaleY;
-        }
-        public static void A(DeviceProfile device, OverlayController views, App.Chat.ZoomController backgrounds, DeviceProfile.Layout layout, out float width, out float height, bool square)
-            => GetTileSize(device, views, backgrounds, layout, out width, out height, square);
-    }
 }

@@ -1,9 +1,12 @@
+using System;
 using System.Linq;
 using App.Chat;
 using App.Display;
 using App.Layouts2;
 using CardGame;
+using CardGame2;
 using Dialogs;
+using Engine;
 using Layouts;
 
 namespace App.Layouts
@@ -102,7 +105,7 @@ namespace App.Layouts
 
         /// <summary>The dice of the table's menu and the online game.</summary>
         public EC GetDice() => dice;
-        public EC G() => GetDice();
+        public new EC G() => GetDice();
 
         /// <summary>The page after a game (bsS) and the page after a round (bss).</summary>
         public de GetGameOver() => gameOver;
@@ -256,5 +259,256 @@ namespace App.Layouts
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// Starts a game at the table: Start readies the rules for a mode (a new game or the saved one),
+    /// Run has the game begin on the next frame (the table plays in that mode and the in-game bar is
+    /// shown), then the starter's callback runs; Complete ends the start.
+    /// </summary>
+    public class Transition
+    {
+        private readonly TableController table;
+        private readonly FlowController flow;
+        private HeartsRules.Mode mode;
+        private Action done;
+        private bool due;
+
+        public Transition(TableController table, FlowController flow)
+        {
+            this.table = table;
+            this.flow = flow;
+        }
+
+        /// <summary>Readies a game in mode: newGame drops the saved one (savePath, or the profile's); done runs once it has begun.</summary>
+        public void Start(HeartsRules.Mode mode, bool newGame, string savePath, Action done)
+        {
+            this.mode = mode;
+            this.done = done;
+            due = false;
+            table.GetHeartsRules().Prepare(newGame, savePath, false, mode == HeartsRules.Mode.Online);
+        }
+        public void A(HeartsRules.Mode mode, bool newGame, string savePath, Action done) => Start(mode, newGame, savePath, done);
+
+        /// <summary>The game readied begins on the next frame.</summary>
+        public void Run() => due = true;
+        public void G() => Run();
+        public void Continue() => Run();
+
+        /// <summary>Once a frame: a game that is due begins.</summary>
+        public void Update()
+        {
+            if (!due)
+                return;
+            due = false;
+            table.GetInteractions().SetPhase(mode);
+            ((HostContext)flow).Open(FlowController.bsR, null);
+            done?.Invoke();
+        }
+        public void f() => Update();
+
+        /// <summary>The start is over: its callback is dropped.</summary>
+        public void Complete()
+        {
+            done = null;
+            due = false;
+        }
+        public void H() => Complete();
+
+        /// <summary>A game readied but not begun doesn't begin.</summary>
+        public void Cancel() => due = false;
+        public void K() => Cancel();
+
+        /// <summary>The table starts its game over in its mode (newGame: a new one rather than the saved one).</summary>
+        public void Restart(bool newGame)
+        {
+            Start(table.GetHeartsPhase(), newGame, null, null);
+            Run();
+        }
+        public void B(bool newGame) => Restart(newGame);
+
+        /// <summary>Whether the table's game is an online one.</summary>
+        public bool IsOnline(bool log) => table.GetHeartsPhase() == HeartsRules.Mode.Online;
+        public bool A(bool log) => IsOnline(log);
+    }
+
+    /// <summary>The profile's table options the in-game bar and the table read.</summary>
+    public class TableOptions
+    {
+        private readonly TableController table;
+
+        public TableOptions(TableController table)
+        {
+            this.table = table;
+        }
+
+        /// <summary>How opaque the in-game bar is drawn (0 to 1; 1 without a profile).</summary>
+        public float GetHudOpacity() => System.Math.Clamp(table.GetRoundData(false)?.btx.bTn ?? 1f, 0f, 1f);
+        public float C() => GetHudOpacity();
+
+        /// <summary>Brings the table in line with the profile's options (record: the one changed, null for all); save writes them.</summary>
+        public void Apply(CardGame.TextBox.EditRecord record, bool save)
+        {
+            table.GetStatsScreen().ApplyQuality();
+            if (save)
+                table.GetRoundContext()?.Save();
+        }
+        public void A(CardGame.TextBox.EditRecord record, bool save) => Apply(record, save);
+    }
+
+    /// <summary>The player asked to leave the series of games; the end of the round starts the table over (InputController.CompleteRound).</summary>
+    public class EndRequest
+    {
+        private bool requested;
+
+        public void Set() => requested = true;
+        public bool IsSet() => requested;
+        public bool i() => IsSet();
+        public void Clear() => requested = false;
+        public void J() => Clear();
+    }
+
+    /// <summary>The table's pop-up menu (the game interface asks whether it is open).</summary>
+    public class PopupMenus
+    {
+        private readonly EventRouter menu = new EventRouter();
+
+        public EventRouter GetMenu() => menu;
+        public EventRouter i() => GetMenu();
+        public void Close() => menu.Close();
+        public void f() => Close();
+    }
+
+    /// <summary>The online pages: the options pages opened at a section, and the account name they show.</summary>
+    public class OnlinePages
+    {
+        private readonly FlowController flow;
+        private readonly CardGame.TextBox accountName = new CardGame.TextBox(null, null, CardGame.TextBox.Slot.Slot1, null, null, default(Dimension));
+
+        public OnlinePages(FlowController flow)
+        {
+            this.flow = flow;
+        }
+
+        /// <summary>Opens the options pages (PortState.To) at the section (null: the first one).</summary>
+        public bool Open(ActionArgs? section) => ((HostContext)flow).Open(PortState.To, section);
+        public bool A(ActionArgs? section) => Open(section);
+
+        /// <summary>The account name the online pages show (the saved sign-in's name is put there).</summary>
+        public CardGame.TextBox GetAccountName() => accountName;
+        public CardGame.TextBox A() => GetAccountName();
+    }
+
+    /// <summary>The saved games list and the players' statistics.</summary>
+    public class SavePages
+    {
+        /// <summary>The keys the two pages are registered under.</summary>
+        public static readonly ActionArgs SavedGames = new ActionArgs(nameof(SavedGames));
+        public static readonly ActionArgs Statistics = new ActionArgs(nameof(Statistics));
+
+        private readonly GameListPanel savedGames;
+        private readonly StatsPage statistics;
+
+        public SavePages(TableController table, FlowController flow)
+        {
+            savedGames = new GameListPanel(table, flow, SavedGames);
+            statistics = new StatsPage(table, flow, Statistics);
+        }
+
+        public GameListPanel GetSavedGames(bool log) => savedGames;
+        public GameListPanel a(bool log) => GetSavedGames(log);
+        public StatsPage GetStatistics(bool log) => statistics;
+        public StatsPage C(bool log) => GetStatistics(log);
+    }
+
+    /// <summary>The history pages: the games played and the log of the game in play.</summary>
+    public class HistoryPages
+    {
+        private readonly dJ games;
+        private readonly di gameLog;
+
+        public HistoryPages(PageRequest view, FlowController flow, TableController table)
+        {
+            games = new dJ(view, flow, table);
+            gameLog = new di(view, flow, table);
+        }
+
+        public dJ GetGames(bool log) => games;
+        public dJ a(bool log) => GetGames(log);
+        public di GetGameLog(bool log) => gameLog;
+        public di A(bool log) => GetGameLog(log);
+    }
+
+    /// <summary>The score pages: the players' scores and the statistics of the game in play.</summary>
+    public class StatsPages
+    {
+        private readonly dU scores;
+        private readonly du gameStats;
+
+        public StatsPages(PageRequest view, FlowController flow, TableController table)
+        {
+            scores = new dU(view, flow, table);
+            gameStats = new du(view, flow, table);
+        }
+
+        public dU GetScores() => scores;
+        public dU a() => GetScores();
+        public du GetGameStats() => gameStats;
+        public du A() => GetGameStats();
+    }
+}
+
+namespace App.Display
+{
+    /// <summary>The size of the table's tiles (BoardLayout): 60 canvas units on the 640 by 480 canvas, growing with the canvas.</summary>
+    public static class f
+    {
+        public const float BaseTile = 60f;
+
+        /// <summary>The tile size for the device's canvas (the view and background don't change it); square keeps width and height equal.</summary>
+        public static void GetTileSize(DeviceProfile device, OverlayController views, App.Chat.ZoomController backgrounds, DeviceProfile.Layout layout, out float width, out float height, bool square)
+        {
+            Engine.Size canvas = device.YO.GetScreenSize();
+            float scaleX = canvas.W / DeviceProfile.CanvasWidth;
+            float scaleY = canvas.H / DeviceProfile.CanvasHeight;
+            if (square)
+                scaleX = scaleY = System.Math.Min(scaleX, scaleY);
+            width = BaseTile * scaleX;
+            height = BaseTile * scaleY;
+        }
+        public static void A(DeviceProfile device, OverlayController views, App.Chat.ZoomController backgrounds, DeviceProfile.Layout layout, out float width, out float height, bool square)
+            => GetTileSize(device, views, backgrounds, layout, out width, out height, square);
+    }
+}
+
+namespace App.Chat
+{
+    /// <summary>Which pages are the online ones (the table lets the player act on them outside a game).</summary>
+    public static class E
+    {
+        public static bool IsOnlinePage(ActionArgs? key) => key == AppState.cb || key == AppState.cc || key == AppState.cC || key == AppState.cD || key == PortState.To;
+        public static bool A(ActionArgs? key) => IsOnlinePage(key);
+    }
+
+    /// <summary>The chat's sounds: the bank they play from, on or off, and the profile's online options they follow.</summary>
+    public class LayoutOptions
+    {
+        private readonly DeviceProfile device;
+        private readonly IdleTracker.OptionsCallback getOptions;
+        private SoundBank sounds;
+        private bool on;
+
+        public LayoutOptions(DeviceProfile device, App.Display.MainMenuScreen menu, IdleTracker.OptionsCallback getOptions)
+        {
+            this.device = device;
+            this.getOptions = getOptions;
+        }
+
+        public void SetSounds(SoundBank bank, bool on)
+        {
+            sounds = bank;
+            this.on = on;
+        }
+        public void A(SoundBank bank, bool on) => SetSounds(bank, on);
     }
 }

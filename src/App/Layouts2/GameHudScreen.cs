@@ -280,7 +280,7 @@ public class GameHudScreen : ScreenBase {
 				this.secondaryLabel?.a(colourRGB);
 				this.table.GetPlayerPanel()?.C()?.A(colourRGB);
 			} else {
-				this.table.GetPlayerPanel()?.C()?.A(null);
+				this.table.GetPlayerPanel()?.C()?.A((ColourRGB?)null);
 			}
 		}
 		return true;
@@ -994,7 +994,7 @@ public class GameHudScreen : ScreenBase {
 		this.viewport = this.mainScreen.Yo.d(0, 0, 640, 480);
 		this.table.GetDeck().D();
 		if (AppEnvironment.V()) {
-			this.table.GetPlayerPanel()?.C()?.A(null);
+			this.table.GetPlayerPanel()?.C()?.A((ColourRGB?)null);
 		}
 		this.table.GetHud()?.h()?.e();
 		this.OnShown();

@@ -192,4 +192,164 @@ namespace App.Layouts2
 			return button;
 		}
 	}
+
+	/// <summary>A page of the table's flow: built by the menu pages' helper, rebuilt by Refresh while it is shown.</summary>
+	public abstract class TablePage : cV
+	{
+		protected readonly TableController table;
+		public readonly ActionArgs Key;
+
+		protected TablePage(PageRequest view, HostContext host, TableController table, ActionArgs key) : base(view, host)
+		{
+			this.table = table;
+			Key = key;
+			host?.Register(key, this);
+		}
+
+		/// <summary>Builds the page again when it is the one shown, so it shows the table's values of now.</summary>
+		public void Refresh()
+		{
+			if (aJr != null && aJr.IsShown(Key))
+				aJr.Rebuild();
+		}
+	}
+
+	/// <summary>
+	/// The page after a game (FlowController.bsS) or a round (bss): play on (the next round or a
+	/// new game) or quit the series to the table's menu.
+	/// </summary>
+	public class de : TablePage
+	{
+		public de(PageRequest view, HostContext host, TableController table, ActionArgs key) : base(view, host, table, key)
+		{
+		}
+
+		public override bool TryBuildPage(PageRequest request)
+		{
+			if (!base.TryBuildPage(request))
+				return false;
+			ControlFactory controls = MenuPanels.Create(this);
+			MenuPanels.AddButton(controls, StringTable.bmm(), 340f, () => Continue(true));
+			MenuPanels.AddButton(controls, StringTable.bbu(), 390f, Quit);
+			return true;
+		}
+
+		/// <summary>Plays on: newGame starts a new game, otherwise the saved one goes on.</summary>
+		public void Continue(bool newGame) => table.GetFlow().GetTransition().Restart(newGame);
+		public void A(bool newGame) => Continue(newGame);
+
+		public void j() => Refresh();
+
+		/// <summary>Leaves the series: the end of the round starts the table over, and the table's menu shows.</summary>
+		public void Quit()
+		{
+			table.GetFlow().GetEndRequest().Set();
+			aJr?.Open(App.Layouts.FlowController.bsr, null);
+		}
+		public void g() => Quit();
+	}
+
+	/// <summary>The games played (FlowController.n().a).</summary>
+	public class dJ : TablePage
+	{
+		public static readonly ActionArgs PageKey = new ActionArgs(nameof(dJ));
+
+		public dJ(PageRequest view, HostContext host, TableController table) : base(view, host, table, PageKey)
+		{
+		}
+	}
+
+	/// <summary>The log of the game in play (FlowController.n().A): refreshed after a profile loads and when the background changes.</summary>
+	public class di : TablePage
+	{
+		public static readonly ActionArgs PageKey = new ActionArgs(nameof(di));
+
+		public di(PageRequest view, HostContext host, TableController table) : base(view, host, table, PageKey)
+		{
+		}
+
+		public void K() => Refresh();
+		public void L() => Refresh();
+	}
+
+	/// <summary>The players' scores (FlowController.N().a): refreshed when the table restarts.</summary>
+	public class dU : TablePage
+	{
+		public static readonly ActionArgs PageKey = new ActionArgs(nameof(dU));
+
+		public dU(PageRequest view, HostContext host, TableController table) : base(view, host, table, PageKey)
+		{
+		}
+
+		public void X() => Refresh();
+	}
+
+	/// <summary>The statistics of the game in play (FlowController.N().A): refreshed when a game ends.</summary>
+	public class du : TablePage
+	{
+		public static readonly ActionArgs PageKey = new ActionArgs(nameof(du));
+
+		public du(PageRequest view, HostContext host, TableController table) : base(view, host, table, PageKey)
+		{
+		}
+
+		public void r() => Refresh();
+	}
+
+	/// <summary>Where the menus go: play (the table's menu), and the online sign-in and back from it.</summary>
+	public static class NavigationRequest
+	{
+		/// <summary>Play: the table's menu.</summary>
+		public static readonly ActionArgs UX = App.Layouts.FlowController.bsr;
+		/// <summary>The online sign-in (a profile with an account).</summary>
+		public static readonly ActionArgs uA = AppState.cC;
+		/// <summary>Back from the online pages to the table's menu.</summary>
+		public static readonly ActionArgs ua = App.Layouts.FlowController.bsr;
+	}
+
+	/// <summary>The menus' say over the music: stopped, going on, or starting over (FlowController plays it).</summary>
+	public static class MusicController
+	{
+		private static bool stopped;
+		private static bool restart;
+
+		/// <summary>The music starts over from its beginning.</summary>
+		public static void Restart()
+		{
+			stopped = false;
+			restart = true;
+		}
+		public static void C() => Restart();
+
+		/// <summary>The music goes on.</summary>
+		public static void Resume() => stopped = false;
+		public static void b() => Resume();
+
+		/// <summary>No music.</summary>
+		public static void Stop() => stopped = true;
+		public static void c() => Stop();
+
+		public static bool IsStopped() => stopped;
+
+		/// <summary>Whether the music is to start over (asked once: the request is then dropped).</summary>
+		public static bool TakeRestart()
+		{
+			bool value = restart;
+			restart = false;
+			return value;
+		}
+	}
+
+	/// <summary>The pages the table's keys ask for: the decks (aP.tN) and the backgrounds (G.bB).</summary>
+	public static class aP
+	{
+		/// <summary>The deck of cards chosen for the table.</summary>
+		public static readonly ActionArgs tN = new ActionArgs(nameof(tN));
+	}
+
+	public static class G
+	{
+		/// <summary>The table backgrounds.</summary>
+		public static readonly ActionArgs bB = new ActionArgs(nameof(bB));
+	}
 }

@@ -47,6 +47,9 @@ namespace CardGame
             public TextBox Control;
             public LayoutBuilder Grid;
             public ElementOptions Options;
+            /// <summary>A background: its control covers the whole grid, inset by Inset (it takes no column or row).</summary>
+            public bool IsBackground;
+            public Margin Inset;
 
             public TextBox bQs => Control;
         }
@@ -268,7 +271,7 @@ namespace CardGame
         /// <summary>The height the grid needs: its title, its sized rows and the content of the others.</summary>
         public float GetNaturalHeight()
         {
-            float height = Title == null ? 0f : (Title.Options?.Height ?? DefaultTitleHeight) + TitleMargin.Top + TitleMargin.Bottom;
+            float height = Padding.COk + (Title == null ? 0f : (Title.Options?.Height ?? DefaultTitleHeight) + TitleMargin.Top + TitleMargin.Bottom);
             for (int i = 0; i < rows.Count; i++)
                 height += rows[i].Size >= 0f ? rows[i].Size : GetRowContentHeight(i);
             return height;
@@ -297,6 +300,42 @@ namespace CardGame
             track.Fit = true;
         }
         public void B(int row) => FitRow(row);
+
+        /// <summary>Space kept free around the cells, inside the grid's area (backgrounds still cover it).</summary>
+        public Margin Padding;
+        public void SetPadding(float horizontal, float vertical) => Padding = new Margin(horizontal, vertical);
+        public void A(float horizontal, float vertical) => SetPadding(horizontal, vertical);
+        public void B(float padding) => SetPadding(padding, padding);
+
+        /// <summary>
+        /// A box behind the grid's cells (a control created before them draws under them), in the skin
+        /// element style tinted by colour, covering the grid's area inset by inset; hidden until Show()
+        /// unless visible.
+        /// </summary>
+        public TextBox AddBackground(string style, ColourRGBA? colour, bool visible, Margin? inset)
+        {
+            if (Panel == null)
+                return null;
+            Cell cell = new Cell { Column = -1, Row = -1, IsBackground = true, Inset = inset ?? default, Control = Panel.Controls().CreateTextBox(null, TextBox.Slot.Slot1, style, null, new Dimension()) };
+            cells.Add(cell);
+            if (colour.HasValue)
+                cell.Control.SetColor(colour.Value);
+            cell.Control.SetVisible(visible);
+            return cell.Control;
+        }
+        public TextBox A(string style, ColourRGBA? colour, bool visible, Margin? inset) => AddBackground(style, colour, visible, inset);
+        /// <summary>A background showing the part uv of image (all of it when null); anchor is kept with the image.</summary>
+        public TextBox AddBackground(Layouts.ActionCooldown image, TexCoords? uv, Layouts.ActionCooldown.GlyphAnchor? anchor, ColourRGBA? colour, bool visible, Margin? inset)
+        {
+            TextBox box = AddBackground(null, colour, visible, inset);
+            if (box == null)
+                return null;
+            box.SetImage(image, 0);
+            box.SetImageCoords(uv ?? new TexCoords(0f, 0f, 1f, 1f));
+            box.Glyph.Anchor = anchor;
+            return box;
+        }
+        public TextBox A(Layouts.ActionCooldown image, TexCoords? uv, Layouts.ActionCooldown.GlyphAnchor? anchor, ColourRGBA? colour, bool visible, Margin? inset) => AddBackground(image, uv, anchor, colour, visible, inset);
 
         /// <summary>A heading over the grid: it takes the top of the area (options.Height high, else DefaultTitleHeight), the cells share the rest.</summary>
         public Cell Title;
@@ -425,6 +464,7 @@ namespace CardGame
         public void Arrange()
         {
             Dimension whole = Area;
+            Area = new Dimension(Area.X + Padding.Left, Area.Y + Padding.Top, Math.Max(0f, Area.W - Padding.COK), Math.Max(0f, Area.H - Padding.COk));
             if (Title != null)
             {
                 float height = Math.Min(Area.H, Title.Options?.Height ?? DefaultTitleHeight);
@@ -455,6 +495,11 @@ namespace CardGame
             }
             foreach (Cell cell in cells)
             {
+                if (cell.IsBackground)
+                {
+                    cell.Control.SetBounds(new Dimension(whole.X + cell.Inset.Left, whole.Y + cell.Inset.Top, Math.Max(0f, whole.W - cell.Inset.COK), Math.Max(0f, whole.H - cell.Inset.COk)));
+                    continue;
+                }
                 Track c0 = columns[Math.Min(cell.Column, columns.Count - 1)];
                 Track c1 = columns[Math.Min(cell.Column + cell.Columns - 1, columns.Count - 1)];
                 Track r0 = rows[Math.Min(cell.Row, rows.Count - 1)];
