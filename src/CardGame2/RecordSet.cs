@@ -311,6 +311,9 @@ namespace CardGame2
 			[ProtoMember(2)]
 			public SampleBuffer Buffer;
 
+			public Frame Cbo { get => Frame; set => Frame = value; }
+			public SampleBuffer CbP { get => Buffer; set => Buffer = value; }
+
 			public State2()
 			{
 				Frame = new Frame();

@@ -59,7 +59,7 @@ namespace Dialogs
             {
                 bYg.GetPlayerOptions()
                     ?.A(bYh,
-                        bYg.GetPendingSnapshot(true)?.Mi.A(null),
+                        bYg.GetPendingSnapshot(true)?.Mi.A(default(int?)),
                         this.UpdateLoginLabel);
             }
         }

@@ -7,12 +7,12 @@ using App.Layouts2;
 using App.Packing;
 using CardGame;
 using CardGame2;
-using EC;
 using Engine;
 using Layouts;
 using ProtoBuf;
 using StringResources;
 using TextBox = CardGame.TextBox;
+using CardRules = CardGame2.CardRules;
 
 
 namespace Dialogs
@@ -83,6 +83,11 @@ namespace Dialogs
         public void A(Board board) => BindBoard(board);
         public void H() => Advance();
         public void g() => Release();
+        public void C() => RefreshTurn();
+        public void j() => Reset();
+        public void B(bool ready) => SetReady(ready);
+        public void i() => Leave();
+        public void J() => RequestExit();
 
         public void RefreshTurn()
         {
@@ -324,7 +329,7 @@ namespace Dialogs
 
             Panel panel = label.T();
 
-            MainMenuScreen.LayoutMetrics metrics = MainMenuScreen.GetLayout(profile);
+            App.Display.MainMenuScreen.LayoutMetrics metrics = App.Display.MainMenuScreen.GetLayout(profile);
             float buttonWidth = Board.Hy[(int)(sbyte)profile.A(DeviceProfile.Layout.Unset)];
             float gap = Board.HZ[(int)(sbyte)profile.A(DeviceProfile.Layout.Unset)];
 

@@ -185,6 +185,16 @@ namespace App.Chat
         public void K() => Update();
         public void Control() => Update();
 
+        /// <summary>Which way a seated avatar looks: toward the next seat or the previous one.</summary>
+        public enum cmp { TowardNext, TowardPrevious, BjY = TowardNext, Bjy = TowardPrevious }
+        public void SetFacing(cmp facing) => targetAngle = facing == cmp.TowardNext ? TurnStep : -TurnStep;
+        public void A(cmp facing) => SetFacing(facing);
+
+        /// <summary>The size the avatar is drawn at, 1 being its plain size.</summary>
+        public float Scale = 1f;
+        public void SetScale(float scale) => Scale = scale;
+        public void B(float scale) => SetScale(scale);
+
         /// <summary>The picture stops turning and faces front.</summary>
         public void Stop() => angle = targetAngle = 0f;
 
@@ -203,7 +213,7 @@ namespace App.Chat
             if (compact)
                 renderer.DrawRectangle(in area, ColourConverter.ToXna(Colour.Gray4));
             float turn = turning ? (float)Math.Cos(angle * Math.PI / 180.0) : 1f;
-            float size = portrait ? 0.8f : 0.5f;
+            float size = (portrait ? 0.8f : 0.5f) * Scale;
             float width = area.W * size * Math.Max(0.3f, Math.Abs(turn)) * Mi.Mz;
             float centre = area.X + area.W / 2f;
             if (withBody)

@@ -133,6 +133,9 @@ namespace App.Chat
 				return null;
 			}
 
+			// The old edition's settings file, where there is one, becomes the new profile.
+			if (this.Factory != null && this.Factory(this.deviceProfile, this.menuScreen, this, this.PrimaryStorage, this.GetFilePath(name, this.ProfileName), this.GetFilePath(name, this.ProfileSuffix)) && this.TryLoadProfile(name, displayName, false, out _, out _, out _, out global::App.Chat.SaveSlot imported))
+				return imported;
 			// A new slot starts with a run counter of 0 and no extra data.
 			global::App.Chat.SaveSlot slot = new global::App.Chat.SaveSlot(this.deviceProfile, this.menuScreen, this, name, displayName, countryCode, 0, null);
 

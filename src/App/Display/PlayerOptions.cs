@@ -120,6 +120,15 @@ namespace App.Display
         public void A(ctl type, string name, string id, string firstKey, string secondKey, string countryCode, string extra, sbyte flags) => SetAccount(type, name, id, firstKey, secondKey, countryCode, extra, flags);
 
         /// <summary>The title shown with the account.</summary>
+        /// <summary>Keeps the avatar's look (its saved text) with the platform account, then calls done.</summary>
+        public void PublishLook(CardGame.PageRequest view, string look, System.Action done)
+        {
+            if (account != null)
+                account.Extra = look;
+            done?.Invoke();
+        }
+        public void A(CardGame.PageRequest view, string look, System.Action done) => PublishLook(view, look, done);
+
         public void SetTitle(string title)
         {
             if (account != null)

@@ -1421,7 +1421,7 @@ namespace App.Packing
 
 			try
 			{
-				if (CardUtil.AreEqual(typeof(DeviceProfile).Name, StringTable.DevelopmentTypeName()))
+				if (CardUtil.AreEqual(typeof(App.Layouts.MainScreen).Name, StringTable.DevelopmentTypeName()))
 				{
 					if (log)
 						Logger.LogInfo(StringTable.NotLiveMessage());

@@ -45,15 +45,16 @@ namespace App.Packing
         public T A<T>(string folder, string path, out bool loaded) where T : new() => Load<T>(folder, path, out loaded);
         public T Load<T>(string path) where T : new() => Load<T>(null, path, out _);
         public T B<T>(string path) where T : new() => Load<T>(path);
-        /// <summary>Reads the file at path into value; false (value unchanged) when it can't be.</summary>
-        public bool Load<T>(string path, ref T value) where T : new()
+        /// <summary>
+        /// Reads a fixed-layout file (the old edition's): a 16-byte header, then the struct's bytes.
+        /// False when the file can't be read or is too short.
+        /// </summary>
+        public bool LoadStruct<T>(string path, ref T value) where T : struct
         {
-            T read = Load<T>(null, path, out bool loaded);
-            if (loaded)
-                value = read;
-            return loaded;
+            byte[] data = ResourceBinder.LoadBytes(path);
+            return data != null && CoreHelpers.TryFillStruct(data, ref value, 16);
         }
-        public bool A<T>(string path, ref T value) where T : new() => Load(path, ref value);
+        public bool A<T>(string path, ref T value) where T : struct => LoadStruct(path, ref value);
 
         public bool Save<T>(string folder, string path, T value) where T : new()
         {

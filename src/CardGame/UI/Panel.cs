@@ -438,6 +438,25 @@ namespace CardGame
         /// <summary>Ends a running fade-in at once (the panel shows fully).</summary>
         public void StopFade() => fadeSeconds = 0.0;
         public void Z() => StopFade();
+
+        /// <summary>Shows the panel, fading it in or at once; dim darkens the page behind it.</summary>
+        public void Show(bool dim, bool animated)
+        {
+            if (animated)
+                FadeIn(dim, 0.25, false, 1f, false);
+            else
+            {
+                dimBehind = dim;
+                StopFade();
+            }
+        }
+        public void a(bool dim, bool unused) => Show(dim, true);
+        public void B(bool dim, bool unused) => Show(dim, false);
+
+        /// <summary>The panel's height in canvas units.</summary>
+        public float GetHeight() => Options.Height;
+        public float aE() => GetHeight();
+        public void aW() => RefreshLayout();
         public void A(bool dim, double seconds) => FadeIn(dim, seconds, false, 1f, false);
 
         /// <summary>How dark the page behind a dimming panel gets (0 to 1).</summary>

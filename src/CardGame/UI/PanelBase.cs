@@ -34,6 +34,8 @@ namespace CardGame
 
         /// <summary>The dialog's back button: the dialog closes.</summary>
         protected void H() => aJr?.Close();
+        /// <summary>The dialog's exit button: the series ends and the table's menu shows.</summary>
+        protected void g() => ((App.Layouts2.de)bYg.G().D()).Quit();
 
         /// <summary>The number of rows of the dialog's grid.</summary>
         internal virtual int GetRowCount() => 1;
