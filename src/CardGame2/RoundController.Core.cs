@@ -69,7 +69,9 @@ namespace CardGame2 {
             }
             ref CardRules.GameState state = ref this.context.d();
             if (!this.context.b(player)) {
-                CardRules.BidEntry entry = state.Current.Entries[(int)player];
+                // The host may have taken the trick already: its cards are then the previous trick's.
+                bool taken = state.Current.Trump > this.playingVars.LocalNumRounds && state.Previous.Trump == this.playingVars.LocalNumRounds;
+                CardRules.BidEntry entry = (taken ? state.Previous : state.Current).Entries[(int)player];
                 if (entry.IsWinner && entry.Card.IsValid()) {
                     this.playingVars.Players[(int)player].CardToPlay = entry.Card;
                     if (this.PlayHeldCard(player)) {

@@ -153,25 +153,25 @@ namespace App.Display
             public bool SkipStartup;
             public bool IsDirty;
             public bool IsCached;
-            public MainMenuScreen.ButtonState Bpc => ButtonState;
-            public bool BpD => IsVisible;
-            public bool BpE => IsEnabled;
-            public string Bpe => Title;
-            public Vector2 BpF => Offset;
-            public ColourRGBA Bpf => Tint;
-            public MainMenuScreen.ButtonState BpG => TextState;
-            public bool Bpg => IsFocused;
-            public bool Bph => IsLocked;
-            public bool BpJ => IsSelectable;
-            public float BpL => FadeSeconds;
-            public float Bpl => SlideSeconds;
-            public Dimension BpM => ContentBounds;
-            public bool BpN => IsDirty;
-            public bool UseWideButtons => IsDirty;
-            public bool Bpn => IsCached;
-            public bool DimBackground => IsCached;
-            public bool AnimationSpeed => IsCached;
-            public bool fadeTime => IsCached;
+            public MainMenuScreen.ButtonState Bpc { get => ButtonState; set => ButtonState = value; }
+            public bool BpD { get => IsVisible; set => IsVisible = value; }
+            public bool BpE { get => IsEnabled; set => IsEnabled = value; }
+            public string Bpe { get => Title; set => Title = value; }
+            public Vector2 BpF { get => Offset; set => Offset = value; }
+            public ColourRGBA Bpf { get => Tint; set => Tint = value; }
+            public MainMenuScreen.ButtonState BpG { get => TextState; set => TextState = value; }
+            public bool Bpg { get => IsFocused; set => IsFocused = value; }
+            public bool Bph { get => IsLocked; set => IsLocked = value; }
+            public bool BpJ { get => IsSelectable; set => IsSelectable = value; }
+            public float BpL { get => FadeSeconds; set => FadeSeconds = value; }
+            public float Bpl { get => SlideSeconds; set => SlideSeconds = value; }
+            public Dimension BpM { get => ContentBounds; set => ContentBounds = value; }
+            public bool BpN { get => IsDirty; set => IsDirty = value; }
+            public bool UseWideButtons { get => IsDirty; set => IsDirty = value; }
+            public bool Bpn { get => IsCached; set => IsCached = value; }
+            public bool DimBackground { get => IsCached; set => IsCached = value; }
+            public bool AnimationSpeed { get => IsCached; set => IsCached = value; }
+            public bool fadeTime { get => IsCached; set => IsCached = value; }
             public ModuleSettings()
             {
             }
