@@ -540,7 +540,6 @@ namespace CardGame
 
 		public void SetEnabled(bool enabled) => IsEnabled = enabled;
 		public void Disable() => SetEnabled(false);
-		public void d(bool enabled) => SetEnabled(enabled);
 		public void A(bool enabled) => SetEnabled(enabled);
 		public void a(bool disabled) => SetEnabled(!disabled);
 
@@ -792,6 +791,7 @@ namespace CardGame
 		/// <summary>The box is sized to its text (ApplySize) whenever the text is laid out.</summary>
 		public void SetAutoSize(bool value) => AutoSize = value;
 		public void setAutoXYWH(bool value) => SetAutoSize(value);
+		public void d(bool value) => SetAutoSize(value);
 
 		public void SetMinWidth(float width) => MinWidth = width;
 		public float GetMinWidth() => MinWidth;

@@ -1039,18 +1039,18 @@ namespace CardGame2
         }
 
         /// <summary>
-        /// A client: the trick as the host has it. The cards played leave the hands of the
-        /// client's state, so its hands stay those the host has.
+        /// A client: the trick as the host has it (and the one before). The cards played leave
+        /// the hands of the client's state, so its hands stay those the host has.
         /// </summary>
         private bool OnRoundUpdate(sbyte seat, in CardGroupCodes.Range msg)
         {
             ref CardRules.GameState state = ref d();
-            for (int p = 0; p < state.SeatCount; p++)
+            for (int p = 0; p < state.SeatCount * 2; p++)
             {
-                CardRules.BidEntry entry = msg.Start.Entries[p];
-                if (entry.IsWinner && entry.Card.IsValid() && state.Hands[p].FirstSet.Group.Contains(entry.Card))
+                CardRules.BidEntry entry = (p < state.SeatCount ? msg.Start : msg.End).Entries[p % state.SeatCount];
+                if (entry.IsWinner && entry.Card.IsValid())
                 {
-                    state.Hands[p].FirstSet.Group.Remove(entry.Card, false);
+                    state.Hands[p % state.SeatCount].FirstSet.Group.Remove(entry.Card, false);
                 }
             }
             return true;
@@ -2086,7 +2086,7 @@ namespace CardGame2
                 save.State.CopyFrom(in host.GetStateRef());
                 GameController.SwapStateBytes(ref save.State, true);
             }
-            bool saved = ResourceBinder.SaveProto(path, save);
+            bool saved = table.GetGame().PrimaryView().a(path, save);
             // The bookmarks are shared with the replay in progress, so they are put back.
             replay?.Unprotect();
             return saved;
@@ -2102,7 +2102,7 @@ namespace CardGame2
             {
                 return false;
             }
-            HeartsSavedGame save = ResourceBinder.LoadProto<HeartsSavedGame>(path);
+            HeartsSavedGame save = table.GetGame().PrimaryView().B<HeartsSavedGame>(path);
             if (save == null || save.State.PlayerCount == 0)
             {
                 return false;

@@ -69,6 +69,7 @@ namespace App.Layouts
             this.table = table;
             screens = new ScreenHost(game, menu, this, view, null, true);
             screens.InitializeScreens(true);
+            new PlayerNamePage(view, this, screens);
             hud = new GameHudScreen(table, this, bsR);
             tableMenu = new Dialogs.MainMenuScreen(table, this, bsr);
             onlineGame = new GameScreen(table, this);
@@ -148,14 +149,10 @@ namespace App.Layouts
         public new OverlayController h() => GetViews();
 
         /// <summary>
-        /// Hands a notification (before the view is drawn, after it, after the overlays) to every
-        /// page; pages that act only while shown check the shown key themselves.
+        /// Hands a notification (before the view is drawn, after it, after the overlays) to the
+        /// shown page (GameScreen's OnEvent warns when it has no board: it only runs while shown).
         /// </summary>
-        public void Notify(InputEvent message)
-        {
-            foreach (PageBase page in Pages.Values.Distinct().ToArray())
-                page.OnEvent(message);
-        }
+        public void Notify(InputEvent message) => CurrentPage?.OnEvent(message);
         public void A(InputEvent message) => Notify(message);
 
         public bool A(in az.InputEvent e) => HandleInput(in e);
@@ -280,12 +277,12 @@ namespace App.Layouts
             this.flow = flow;
         }
 
-        /// <summary>Readies a game in mode: newGame drops the saved one (savePath, or the profile's); done runs once it has begun.</summary>
+        /// <summary>Readies a game in mode, begun on the next frame (the table's menu calls only this): newGame drops the saved one (savePath, or the profile's); done runs once it has begun.</summary>
         public void Start(HeartsRules.Mode mode, bool newGame, string savePath, Action done)
         {
             this.mode = mode;
             this.done = done;
-            due = false;
+            due = true;
             table.GetHeartsRules().Prepare(newGame, savePath, false, mode == HeartsRules.Mode.Online);
         }
         public void A(HeartsRules.Mode mode, bool newGame, string savePath, Action done) => Start(mode, newGame, savePath, done);

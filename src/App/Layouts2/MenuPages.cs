@@ -296,11 +296,63 @@ namespace App.Layouts2
 		public void r() => Refresh();
 	}
 
-	/// <summary>Where the menus go: play (the table's menu), and the online sign-in and back from it.</summary>
+	/// <summary>
+	/// The player's name before play (NavigationRequest.UX: the menu's start hands it an empty name,
+	/// the online pages the profile's): OK loads the profile of that name, or makes it, and hands it
+	/// to the table (UserFileManager.OnSlotSaved, TableController.BeginGame), which then shows its menu.
+	/// </summary>
+	public class PlayerNamePage : cV
+	{
+		public static readonly ActionArgs PageKey = new ActionArgs(nameof(PlayerNamePage));
+
+		private readonly ScreenHost host;
+
+		private TextBox nameBox;
+
+		public PlayerNamePage(PageRequest view, HostContext context, ScreenHost host) : base(view, context)
+		{
+			this.host = host;
+			context.Register(PageKey, this);
+		}
+
+		public override bool TryBuildPage(PageRequest i)
+		{
+			if (!base.TryBuildPage(i))
+			{
+				return false;
+			}
+			ControlFactory controls = MenuPanels.Create(this);
+			nameBox = controls.CreateEditBox(null, null, new Dimension(170f, 200f, 300f, 35f), null);
+			MenuPanels.AddButton(controls, StringTable.GetStartText(), 300f, Confirm);
+			MenuPanels.AddButton(controls, StringTable.BackLabel(), 420f, () => aJR.A(ScreenHost.MainKind, null));
+			return true;
+		}
+
+		public override void OnDataChanged(object data) => nameBox?.SetText(data as string);
+
+		private void Confirm()
+		{
+			string name = nameBox?.GetText();
+			UserFileManager files = host.GetSession().Screen;
+			if (CardUtil.A(name) || files == null)
+			{
+				return;
+			}
+			SaveSlot slot = files.TryLoadProfile(name, name, false, out _, out _, out bool recreated, out SaveSlot loaded) ? loaded : files.CreateSlot(name, name, string.Empty);
+			if (slot != null)
+			{
+				host.TryInvokeHandler(slot, recreated, false);
+			}
+		}
+
+		public override void ClearControls() => nameBox = null;
+	}
+
+	/// <summary>Where the menus go: play (the player's name, then the table's menu), and the online sign-in and back from it.</summary>
 	public static class NavigationRequest
 	{
-		/// <summary>Play: the table's menu.</summary>
-		public static readonly ActionArgs UX = App.Layouts.FlowController.bsr;
+		/// <summary>Play: the player's name (a profile), then the table's menu.</summary>
+		public static readonly ActionArgs UX = PlayerNamePage.PageKey;
 		/// <summary>The online sign-in (a profile with an account).</summary>
 		public static readonly ActionArgs uA = AppState.cC;
 		/// <summary>Back from the online pages to the table's menu.</summary>

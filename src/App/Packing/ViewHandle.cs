@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 
 namespace App.Packing
@@ -27,12 +28,21 @@ namespace App.Packing
         public byte[] Open(byte[] stored) => stored == null ? null : keyed ? PayloadCodec.InflateVerified(key, stored) : PayloadCodec.InflateBytes(stored);
         public byte[] a(byte[] stored) => Open(stored);
 
-        public byte[] Encode<T>(T value) where T : new() => Seal(CoreHelpers.ProtoSerialize(value));
+        /// <summary>Types without a protobuf contract (the profile file, whose extra data is any object) are stored as JSON.</summary>
+        public byte[] Encode<T>(T value) where T : new() => Seal(Attribute.IsDefined(typeof(T), typeof(ProtoBuf.ProtoContractAttribute)) ? CoreHelpers.ProtoSerialize(value) : CoreHelpers.ToJsonBytes(value));
         public byte[] A<T>(T value) where T : new() => Encode(value);
         /// <summary>An object from its protobuf bytes (not a stored form).</summary>
         public static T Deserialize<T>(byte[] data, out bool ok) where T : new() => CoreHelpers.ProtoTryDeserialize<T>(data, out ok, false);
         public static T B<T>(byte[] data, out bool ok) where T : new() => Deserialize<T>(data, out ok);
-        public T Decode<T>(byte[] stored, out bool ok) where T : new() => Deserialize<T>(Open(stored), out ok);
+        public T Decode<T>(byte[] stored, out bool ok) where T : new()
+        {
+            if (Attribute.IsDefined(typeof(T), typeof(ProtoBuf.ProtoContractAttribute)))
+                return Deserialize<T>(Open(stored), out ok);
+            byte[] json = Open(stored);
+            T value = json == null ? default(T) : Newtonsoft.Json.JsonConvert.DeserializeObject<T>(CoreHelpers.FromUtf8Bytes(json));
+            ok = value != null;
+            return value;
+        }
         public T A<T>(byte[] stored, out bool ok) where T : new() => Decode<T>(stored, out ok);
 
         /// <summary>The object in the file at path (under folder, when given); loaded is false when there is none.</summary>

@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using App.Chat;
+using CardGame;
+using CardGame2;
+
+// The program without a window. Its data folder (XDG data home) and the desktop (HOME) point into
+// a temp folder before anything reads AppEnvironment; the folder goes when the run ends.
+static class Headless
+{
+    static readonly string Root = Path.Combine(Path.GetTempPath(), "hearts-tests-" + Environment.ProcessId);
+
+    [ModuleInitializer]
+    internal static void UseTempFolders()
+    {
+        Directory.CreateDirectory(Path.Combine(Root, "data"));
+        Directory.CreateDirectory(Path.Combine(Root, "Desktop"));
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "data"));
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+        Environment.SetEnvironmentVariable("HOME", Root);
+        AppDomain.CurrentDomain.ProcessExit += (_, _) => Directory.Delete(Root, true);
+    }
+
+    class Host : App.Layouts.MainScreen
+    {
+        public Host() : base(new string[0], true, null, null, null, true, null, null, false) { }
+        public TableController Start() => TryStart() ? (TableController)typeof(App.Layouts.MainScreen).GetField("instance", Private).GetValue(this) : null;
+    }
+    const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+    // The table as MainScreen.TryStart makes it once the device exists (MainScreen keeps it private).
+    public static TableController StartTable() => new Host().Start();
+
+    // A new profile and its settings become the table's, as the first lines of BeginGame do: the
+    // rest of BeginGame sets the lights and the cursor and clears the frame, which needs the renderer.
+    public static SaveSlot OpenProfile(TableController table, string name)
+    {
+        SaveSlot slot = table.GetMenuScreen().Screen.CreateSlot(name, name, "de");
+        var settings = new RoundContext(table, slot);
+        settings.A(false, false);
+        typeof(TableController).GetField("saveSlot", Private).SetValue(table, slot);
+        typeof(TableController).GetField("roundContext", Private).SetValue(table, settings);
+        return slot;
+    }
+
+    // A single game begun as the table's starter does, played frame by frame (the card view's
+    // step, then the rules') until the hands are dealt.
+    public static HeartsRules DealGame(TableController table)
+    {
+        HeartsRules rules = table.GetHeartsRules();
+        table.GetInteractions().SetPhase(HeartsRules.Mode.Single);
+        for (int frame = 0; frame < 400 && rules.d().Hands[0].FirstSet.Group.NumCards == 0; frame++)
+        {
+            table.GetGame().TotalSeconds += 0.05;
+            table.GetGame().FrameSeconds = 0.05f;
+            table.GetDeck().Update();
+            rules.Update();
+        }
+        return rules;
+    }
+}
