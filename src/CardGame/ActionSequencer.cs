@@ -8,6 +8,8 @@ namespace CardGame
     {
         private readonly TableController table;
         private bool drawing;
+        /// <summary>Whether BeginFrame opened the renderer's batch (the host's frame has it open already).</summary>
+        private bool opened;
         private double lastTick;
 
         public ActionSequencer(TableController table)
@@ -37,7 +39,7 @@ namespace CardGame
             {
                 return;
             }
-            table.GetGame().Yo?.Begin();
+            opened = table.GetGame().Yo?.BeginCanvas(clear) ?? false;
             drawing = true;
         }
         public void A(bool clear) => BeginFrame(clear);
@@ -51,8 +53,7 @@ namespace CardGame
             {
                 return;
             }
-            table.GetGame().Yo?.End();
-            table.GetGame().Yo?.Begin();
+            table.GetGame().Yo?.Flush();
         }
         public void B() => BeginHud();
 
@@ -62,7 +63,8 @@ namespace CardGame
             {
                 return;
             }
-            table.GetGame().Yo?.End();
+            if (opened)
+                table.GetGame().Yo?.EndCanvas();
             drawing = false;
         }
         public void a() => EndFrame();

@@ -732,6 +732,7 @@ namespace CardGame
         }
 
         internal Vector2 GetPointerWorld() { return pointerWorld; }
+        internal Vector2 GetPointerScreen() { return pointerScreen; }
 
         public void InitializeGame()
         {

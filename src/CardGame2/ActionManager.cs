@@ -140,6 +140,8 @@ namespace CardGame2
             }
             // Requests a player refresh that runs on the next ProcessPending call.
             MarkActionQueued();
+            // The table begins the online game of the board on the next frame.
+            table.G().c().A(GameContext.Mode.Online, false, null, null);
             table.G().c().G();
             return true;
         }

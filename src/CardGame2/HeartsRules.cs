@@ -1522,6 +1522,8 @@ namespace CardGame2
         private void ResyncFromState()
         {
             ref CardRules.GameState state = ref d();
+            // Cards still moving belong to the table before the reset.
+            table.GetDeck().ClearAllSlots();
             switch (state.Trump)
             {
                 case CardRules.CardRank.Rank0:
@@ -1723,7 +1725,9 @@ namespace CardGame2
             {
                 return -1;
             }
-            Vector3 pointer = Vector3.Transform(new Vector3(table.GetPointerWorld(), 0f), Matrix.Invert(group.GetWorldMatrix()));
+            // The pointer's window pixel seen on the hand's plane (the table's pointer point is in canvas units, for the HUD).
+            table.GetDeck().TryProjectToWorld(table.GetPointerScreen() * table.GetGame().YO.GetScale(), group.Info.Pos.Z, out Vector3 world);
+            Vector3 pointer = Vector3.Transform(world, Matrix.Invert(group.GetWorldMatrix()));
             float halfWidth = table.GetDeck().GetWidth() / 2f;
             float halfHeight = table.GetDeck().GetHeight() / 2f;
             for (int i = group.Info.NumCards - 1; i >= 0; i--)

@@ -443,7 +443,9 @@ namespace CardsCore
             }
             return true;
         }
-        public static bool A(CardBasicGroup group, int count) => IsComplete(group, count);
+        /// <summary>True when the group exists and holds at most max valid, different cards (a pass is told card by card: GroupState.IsValidFor).</summary>
+        public static bool HoldsAtMost(CardBasicGroup group, int max) => group != null && group.count <= max && IsComplete(group, group.count);
+        public static bool A(CardBasicGroup group, int max) => HoldsAtMost(group, max);
 
         /// <summary>
         /// The held cards separated by spaces.

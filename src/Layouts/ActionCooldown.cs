@@ -97,7 +97,7 @@ namespace Layouts
                 if (logMissing)
                     Logger.Warn("missing texture, blank used: " + path);
                 int w = 1, h = 1;
-                CreateBlank(ref w, ref h, false, Color.Transparent);
+                CreateBlank(ref w, ref h, false, Color.White);
                 return true;
             }
             try

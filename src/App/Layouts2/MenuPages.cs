@@ -334,11 +334,13 @@ namespace App.Layouts2
 		{
 			string name = nameBox?.GetText();
 			UserFileManager files = host.GetSession().Screen;
+			bool recreated = false;
 			if (CardUtil.A(name) || files == null)
 			{
 				return;
 			}
-			SaveSlot slot = files.TryLoadProfile(name, name, false, out _, out _, out bool recreated, out SaveSlot loaded) ? loaded : files.CreateSlot(name, name, string.Empty);
+			// DeleteProfile only tells whether the profile file exists.
+			SaveSlot slot = files.DeleteProfile(name) && files.TryLoadProfile(name, name, false, out _, out _, out recreated, out SaveSlot loaded) ? loaded : files.CreateSlot(name, name, System.Globalization.RegionInfo.CurrentRegion.TwoLetterISORegionName);
 			if (slot != null)
 			{
 				host.TryInvokeHandler(slot, recreated, false);

@@ -326,7 +326,8 @@ namespace CardGame
 
         /// <summary>
         /// A pointer press at a canvas point: the control under it gets the focus and the press; a
-        /// press beside every control takes the focus away. False when the point is off the panel.
+        /// press beside every control takes the focus away. False when the point is off the panel,
+        /// or beside every control of a panel that isn't modal.
         /// </summary>
         public bool PressAt(float canvasX, float canvasY)
         {
@@ -342,7 +343,8 @@ namespace CardGame
                 closeHandler?.Invoke(this);
             else if (control?.Name != null && control.Name == Options.HintText)
                 helpHandler?.Invoke(this);
-            return true;
+            // A press beside every control of a see-through panel (the in-game bar over the table) is left to the table.
+            return control != null || Options.IsModal;
         }
 
         /// <summary>Marks the control under a canvas point as hovered and every other one as not.</summary>
