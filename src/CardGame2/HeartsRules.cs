@@ -624,7 +624,7 @@ namespace CardGame2
             }
             DropGame();
             LocalPlayerIndex = board.D();
-            client = new MatchController(table.GetGame(), LocalPlayerIndex, (elapsed, allowed) => aqG.Warning(null), seat => { }, OnClientState, OnPassStarted,
+            client = new MatchController(table.GetGame(), LocalPlayerIndex, (elapsed, allowed) => aqG.Warning(null), seat => { }, OnSeatState, OnPassStarted,
                 OnRoundUpdate, seat => { ReportReadyForDeal(seat); return false; }, (sbyte seat, in CardGroupCodes.Link msg) => { if (session.State == GameState.Passing) aQm.ApplyPassMessage(msg); },
                 (sbyte seat, in CardGroupCodes.Route msg) => { if (session.State == GameState.Playing) aQo.HandleCardPlayed(msg); }, seat => channels[seat].Send(CardGroupCodes.GroupKind.Group13),
                 seat => aQo.SendMoonChoice(seat), (seat, packet) => aQp.TryMoveTo(packet), OnClientSeat, null, aQv.Level, aQv.SyncLevel, aQv.Level, aQv.Level);
@@ -958,7 +958,7 @@ namespace CardGame2
             {
                 case CardGroupCodes.GroupKind.Group2:
                 case CardGroupCodes.GroupKind.Group3:
-                    OnClientState(seat, kind);
+                    OnSeatState(seat, kind);
                     break;
                 case CardGroupCodes.GroupKind.Group5:
                     if (seat == LocalPlayerIndex)
@@ -1002,7 +1002,7 @@ namespace CardGame2
         /// The game's state came for the seat: before the deal the seat reports ready; a client
         /// deals the hands it asked for; a reset state lays the table out again.
         /// </summary>
-        private void OnClientState(sbyte seat, CardGroupCodes.GroupKind kind)
+        private void OnSeatState(sbyte seat, CardGroupCodes.GroupKind kind)
         {
             ref CardRules.GameState state = ref d();
             if (state.Trump == CardRules.CardRank.Rank1)

@@ -83,6 +83,7 @@ namespace App.Layouts
             options = new TableOptions(table);
             online = new OnlinePages(this);
             saves = new SavePages(table, this);
+            new ItemBrowser(table, this, aP.tN); // the decks pack: the table's deck key (InputController.SelectDeck) asks for aP.tN
             history = new HistoryPages(view, this, table);
             stats = new StatsPages(view, this, table);
             game.TextInput += OnTextInput;
@@ -399,8 +400,8 @@ namespace App.Layouts
     /// <summary>The saved games list and the players' statistics.</summary>
     public class SavePages
     {
-        /// <summary>The keys the two pages are registered under.</summary>
-        public static readonly ActionArgs SavedGames = new ActionArgs(nameof(SavedGames));
+        /// <summary>The keys the two pages are registered under: the saved games are what the table's menu asks for with bsU (Dialogs.MainMenuScreen.OnTextChanged: single games, then bsU; the list's back button sets single games again).</summary>
+        public static readonly ActionArgs SavedGames = FlowController.bsU;
         public static readonly ActionArgs Statistics = new ActionArgs(nameof(Statistics));
 
         private readonly GameListPanel savedGames;
