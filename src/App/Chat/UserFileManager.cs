@@ -461,6 +461,7 @@ namespace App.Chat
 
 			// Called only after a successful write.
 			slot.CanSave();
+			this.menuScreen.Module.SetLastUser(slot.GetFileName(), true, false);
 			return true;
 		}
 

@@ -74,6 +74,9 @@ namespace App.Layouts
             tableMenu = new Dialogs.MainMenuScreen(table, this, bsr);
             onlineGame = new GameScreen(table, this);
             Register(bsZ, onlineGame);
+            new ConnectionScreen(table, this, bsz); // the online menu: leaving an online game (GameScreen.RequestExit) asks for bsz
+            Register(AppState.cb, new LoginOptionsPanel(this, menu, new PortState(AppState.cD), () => table.GetPlayerPanel(), () => table.GetRoundData(false)?.bty)); // the online menu's login button when signed in (NavigationRequest.uA)
+            new SessionController(this, null, () => table.GetPendingSnapshot(), ended => Close()).Validate(); // the avatar editor (SessionController.DefaultKey): nothing in src asks for its key yet
             rules = new PresetDialog(table, this);
             Register(Setup, rules);
             dice = new EC(view, this);

@@ -355,8 +355,8 @@ namespace App.Layouts2
 	{
 		/// <summary>Play: the player's name (a profile), then the table's menu.</summary>
 		public static readonly ActionArgs UX = PlayerNamePage.PageKey;
-		/// <summary>The online sign-in (a profile with an account).</summary>
-		public static readonly ActionArgs uA = AppState.cC;
+		/// <summary>The login options, shown on their own (ConnectionScreen's login button once signed in).</summary>
+		public static readonly ActionArgs uA = AppState.cb;
 		/// <summary>Back from the online pages to the table's menu.</summary>
 		public static readonly ActionArgs ua = App.Layouts.FlowController.bsr;
 	}
