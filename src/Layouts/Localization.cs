@@ -174,9 +174,14 @@ namespace Layouts
         public static bool Has(string key) => Entries(key) != null;
         public static bool C(string key) => Has(key);
 
-        /// <summary>Entry index of key, or null when there is none.</summary>
+        /// <summary>
+        /// Entry index of key, or null when there is none. With no language texts loaded at all (the
+        /// language files are missing), every entry is a blank placeholder line, as missing art is.
+        /// </summary>
         public static TextLine Get(string key, int index)
         {
+            if (texts.Count == 0 && fallback.Count == 0)
+                return new TextLine(string.Empty);
             List<string> list = Entries(key);
             return list != null && index >= 0 && index < list.Count ? new TextLine(list[index]) : null;
         }
