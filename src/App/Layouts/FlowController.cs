@@ -173,6 +173,9 @@ namespace App.Layouts
             StopMusic();
         }
 
+        /// <summary>Back from a page: to the table's page (TableController.GetFlowState), and from that one to the menu's (ScreenHost.GetDefaultScreenKind), as TableController.ResumeGame does.</summary>
+        public override void Back() => Open(CurrentKey != table.GetFlowState() ? table.GetFlowState() : screens.GetDefaultScreenKind(), null);
+
         /// <summary>One frame: the shown page, a game start that is due, and the music.</summary>
         public override void Update()
         {

@@ -215,5 +215,8 @@ namespace CardGame
         }
         public void d() => Close();
         public void k() => Close();
+
+        /// <summary>A page's back button: here the page closes (FlowController opens the page to go back to).</summary>
+        public virtual void Back() => Close();
     }
 }

@@ -32,8 +32,8 @@ namespace CardGame
             ResetState();
         }
 
-        /// <summary>The dialog's back button: the dialog closes.</summary>
-        protected void H() => aJr?.Close();
+        /// <summary>The dialog's back button: the host goes back (HostContext.Back).</summary>
+        protected void H() => aJr?.Back();
         /// <summary>The dialog's exit button: the series ends and the table's menu shows.</summary>
         protected void g() => ((App.Layouts2.de)bYg.G().D()).Quit();
 

@@ -88,11 +88,11 @@ namespace CardGame
         /// <summary>The session's popups and messages (PageRequest) for this screen.</summary>
         public PageRequest GetWindowManager() => GetSession();
 
-        /// <summary>Closes the screen when it is the one shown (its back button and its panel's close button).</summary>
+        /// <summary>Leaves the screen when it is the one shown, the host going back (HostContext.Back: its back button and its panel's close button).</summary>
         public void Close()
         {
             if (aJr?.CurrentPage == this)
-                aJr.Close();
+                aJr.Back();
         }
         public void M() => Close();
 
