@@ -605,10 +605,10 @@ namespace App.Chat
                     while (true)
                     {
                         TcpClient client = listening.AcceptTcpClient();
-                        Link link = new Link(client, Enqueue);
+                        // Made and listed under the lock: a Hello handled at once still finds its link for the seat list.
                         lock (links)
                         {
-                            links.Add(link);
+                            links.Add(new Link(client, Enqueue));
                         }
                     }
                 }
