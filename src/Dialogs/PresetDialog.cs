@@ -485,6 +485,7 @@ namespace Dialogs
 			}
 			item.SetText(null);
 		}
+		public void A(ImageItem item) => Render(item);
 
 		/// <summary>
 		/// Reset is refused during auto-play or the playing phase. The player is asked to confirm
