@@ -14,7 +14,8 @@ namespace CardGame
         {
             Below,
             Above,
-            bPz = Below,
+            /// <summary>The in-game bar's menu button sits at the canvas's bottom edge (GameHudScreen.SubscribeEvents): its menu opens above it.</summary>
+            bPz = Above,
         }
 
         /// <summary>What an item's handler is told.</summary>
