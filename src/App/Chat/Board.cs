@@ -655,13 +655,19 @@ namespace App.Chat
 
         public bool IsConnected() => isHost ? listener != null : hostLink != null && !hostLink.IsClosed;
 
+        /// <summary>
+        /// The port the hosted match listens on (0 when not hosting).
+        /// </summary>
+        public ushort GetPort() => (ushort)((listener?.LocalEndpoint as IPEndPoint)?.Port ?? 0);
+
         private static Seat NewSeat(string name, ushort userId, ushort code1, ushort code2)
         {
             return new Seat
             {
                 Id = new Serializer2.PlayerId { UserId = userId, Name = name },
                 Info = new ciy { BfS = name, BfV = new Serializer2.Notice { Bdx = code1, BdY = code2 } },
-                Present = true
+                Present = true,
+                State = new cjn { Ready = true }
             };
         }
 
@@ -801,7 +807,8 @@ namespace App.Chat
         public bool H(sbyte seat) => IsComputer(seat);
 
         /// <summary>
-        /// The seat is ready; the computer's seats always are.
+        /// The seat is ready: a player seated is (until SetReady says otherwise), the computer's
+        /// seats are, and so is an open seat of the host's (the computer takes it at the start).
         /// </summary>
         public bool IsReady(sbyte seat, bool warn)
         {
@@ -810,7 +817,7 @@ namespace App.Chat
             {
                 Logger.Warn(null);
             }
-            return found != null && (found.State.Ready || found.State.Computer);
+            return found != null ? found.State.Ready || found.State.Computer : isHost && seat >= 0 && seat < seatCount;
         }
         public bool b(sbyte seat, bool warn) => IsReady(seat, warn);
 
@@ -874,11 +881,13 @@ namespace App.Chat
         }
 
         /// <summary>
-        /// The host tells every player the seats.
+        /// The host tells every player the seats, then the match settings (the screen's start shows
+        /// once they are made: GameScreen.RefreshControls).
         /// </summary>
         private void SendSeats()
         {
             Broadcast(hostSeat, (byte)cis.Seats, Serializer2.ToBytes(BuildSeatList()), null);
+            SendState();
             SeatsChanged();
         }
 
@@ -1108,7 +1117,6 @@ namespace App.Chat
                 }
             }
             started = true;
-            SendState();
             SendSeats();
             Broadcast(hostSeat, (byte)cis.Start, null, null);
             return onPrepareMatch?.Invoke(this) ?? true;

@@ -23,12 +23,15 @@ namespace App.Chat
         private readonly cgr getSaveSlot;
         private readonly IdleTracker.OptionsCallback getOptions;
         private readonly cgs onSessionChanged;
+        private readonly cgt navigate;
+        private readonly IdleTracker.cdf applyCommand;
         private PlayerPanel panel;
         private Board board;
         private IdleTracker tracker;
         private Serializer2.GameType gameType;
         private bool inMatch;
         private int maxSeats = Board.MaxSeats;
+        private bool wasOnline;
 
         /// <summary>
         /// The arguments the online session does not use here (menu, flow parts, view, chat font,
@@ -41,6 +44,8 @@ namespace App.Chat
             this.getSaveSlot = getSaveSlot;
             this.getOptions = getOptions;
             this.onSessionChanged = onSessionChanged;
+            this.navigate = navigate;
+            this.applyCommand = applyCommand;
         }
 
         /// <summary>
@@ -67,6 +72,8 @@ namespace App.Chat
             board = new Board(getOptions);
             tracker = new IdleTracker(device, board, panel, type);
             onSessionChanged?.Invoke(false);
+            // The match screen takes the board's handlers (TableController.ApplyCommand).
+            applyCommand?.Invoke(board);
             return true;
         }
         public bool A(Serializer2.GameType type, string name, bool quiet) => OpenSession(type, name, quiet);
@@ -84,6 +91,7 @@ namespace App.Chat
             {
                 return false;
             }
+            panel.SetPort(board.GetPort());
             panel.SetHosting(true);
             return true;
         }
@@ -98,12 +106,19 @@ namespace App.Chat
         }
 
         /// <summary>
-        /// Runs the lobby and the match (once a frame); the table goes on with its own update.
+        /// Runs the lobby and the match (once a frame); the table goes on with its own update. Once
+        /// logged in, the lobby's page shows (AppState.cc).
         /// </summary>
         public bool Update()
         {
             panel?.Update();
             board?.Update();
+            bool online = panel?.IsOnline() ?? false;
+            if (online && !wasOnline)
+            {
+                navigate?.Invoke(App.Layouts2.AppState.cc);
+            }
+            wasOnline = online;
             return false;
         }
         public bool E() => Update();

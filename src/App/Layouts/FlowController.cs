@@ -75,7 +75,10 @@ namespace App.Layouts
             onlineGame = new GameScreen(table, this);
             Register(bsZ, onlineGame);
             new ConnectionScreen(table, this, bsz); // the online menu: leaving an online game (GameScreen.RequestExit) asks for bsz
-            Register(AppState.cb, new LoginOptionsPanel(this, menu, new PortState(AppState.cD), () => table.GetPlayerPanel(), () => table.GetRoundData(false)?.bty)); // the online menu's login button when signed in (NavigationRequest.uA)
+            new LobbyPage(view, this, table); // the lobby: ConnectionScreen.ContinueOnline asks for AppState.cc (logged in) or cC, GameInterfaceModel once logged in
+            LoginOptionsPanel login = new LoginOptionsPanel(this, menu, new PortState(AppState.cD), () => table.GetPlayerPanel(), () => table.GetRoundData(false)?.bty);
+            Register(AppState.cb, login); // the online menu's login button when signed in (NavigationRequest.uA)
+            Register(PortState.To, login); // the options pages at their online section (cD): InputController.RequestSkip, OnlinePages.Open
             new SessionController(this, null, () => table.GetPendingSnapshot(), ended => Close()).Validate(); // the avatar editor (SessionController.DefaultKey): nothing in src asks for its key yet
             rules = new PresetDialog(table, this);
             Register(Setup, rules);
