@@ -167,4 +167,22 @@ public class NetworkTests
         }
         finally { joiner.Board.Close(); host.Board.Close(); }
     }
+
+    // The joiner's connection drops in the middle of the hand: the host's board opens the seat to
+    // the computer (GameScreen.OnSeatRequest and TryFillSeat, GameController.CompleteSkip) and the
+    // host plays the hand to its end alone.
+    [Fact]
+    public void ASeatWhosePlayerLeftIsPlayedByTheComputer()
+    {
+        var (host, joiner) = StartMatch();
+        try
+        {
+            Assert.True(Run(() => host.State.Trump == CardGame2.CardRules.CardRank.Rank4, 40, host, joiner), "cards passed, play under way");
+            joiner.Board.Close();
+            Assert.True(Run(() => host.Board.H((sbyte)1), 10, host), "seat 1 is the computer's");
+            Assert.Equal(CardGame2.CardRules.GroupKind.First, host.State.Players[1].Kind);
+            Assert.True(Run(() => host.State.Score >= 1 && (sbyte)host.State.Trump >= 5, 40, host), "the hand played to its end without the joiner");
+        }
+        finally { joiner.Board.Close(); host.Board.Close(); }
+    }
 }
