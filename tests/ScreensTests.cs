@@ -123,6 +123,26 @@ public class ScreensTests
     }
 
     [Fact]
+    public void SaveOnClosingLoadsFromTheSavedGamesList()
+    {
+        TableController table = Headless.StartTable();
+        Headless.OpenProfile(table, "gina");
+        HeartsRules rules = Headless.DealGame(table);
+        CardGame2.CardRules.GameState dealt = rules.d();
+        Assert.True(rules.SaveGame(true, null)); // as TableController.ResetSession saves when the window closes
+        rules.Reset();
+
+        Assert.True(table.GetFlow().Open(App.Layouts.SavePages.SavedGames, null));
+        var controls = table.GetView().GetFactory().Pages.Values.SelectMany(page => page.Panels).SelectMany(panel => panel.Items).ToList();
+        var list = controls.OfType<App.Layouts.HoverInfo>().Single();
+        list.PressAt(list.Bounds.X + 1, list.Bounds.Y + 1);
+        controls.Single(control => control.GetText() == StringTable.LoadLabel()).Click();
+
+        Assert.True(rules.HasGame(false));
+        Assert.True(rules.d().IsEqualTo(dealt));
+    }
+
+    [Fact]
     public void DecksPackStaysLockedUntilThePurchaseIsPaid()
     {
         TableController table = Headless.StartTable();

@@ -41,6 +41,9 @@ namespace CardGame
             public sbyte gameMode;
             [ProtoBuf.ProtoMember(2)]
             public global::Layouts.Bu SavedAt;
+            /// <summary>The game in progress as its host had it when saved: the list's load plays on from it.</summary>
+            [ProtoBuf.ProtoMember(3)]
+            public HeartsGame.GameState State;
         }
 
         /// <summary>The hands of the match, oldest first (Games).</summary>

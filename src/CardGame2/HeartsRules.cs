@@ -358,7 +358,8 @@ namespace CardGame2
 
         /// <summary>
         /// A saved game. Members 1 to 5 are those of ReplayCursor.SavedState, so the file also
-        /// reads as the replay of the game; the rest restores the game in progress.
+        /// reads as the replay of the game (its header holds the game in progress); the rest
+        /// tells how it was played.
         /// </summary>
         [ProtoBuf.ProtoContract]
         public class HeartsSavedGame
@@ -373,8 +374,6 @@ namespace CardGame2
             public RecordSet.ByteBlock Options;
             [ProtoBuf.ProtoMember(5)]
             public List<ReplayCursor.Bookmark> Bookmarks;
-            [ProtoBuf.ProtoMember(6)]
-            public CardRules.GameState State;
             [ProtoBuf.ProtoMember(7)]
             public sbyte Mode;
             [ProtoBuf.ProtoMember(8)]
@@ -2060,10 +2059,11 @@ namespace CardGame2
         public bool a(string path, bool log) => HasSavedGame(path, log);
 
         /// <summary>
-        /// Saves the game in progress with its replay (final: the game ends here, so the save is
-        /// the replay only).
+        /// Saves the game in progress with its replay; the replay's header holds the game as the
+        /// host has it, so the save plays on (closing: the table's session ends, as
+        /// TableController.ResetSession saves; ConfirmSelection saves with false).
         /// </summary>
-        public bool SaveGame(bool final, string path)
+        public bool SaveGame(bool closing, string path)
         {
             path = path ?? GetCurrentSavePath();
             if (host == null || session.GameOver || mode == Mode.Online || CardUtil.A(path))
@@ -2075,7 +2075,10 @@ namespace CardGame2
             if (replay != null)
             {
                 replay.Protect();
-                replay.Layout.Header = new Tableau.SaveHeader { gameMode = (sbyte)mode, SavedAt = Bu.UtcNow() };
+                // A game loaded from the list (played in Mode.Playing) keeps the type its header had, so the list still shows it.
+                replay.Layout.Header = new Tableau.SaveHeader { gameMode = replay.Layout.Header?.gameMode ?? (sbyte)mode, SavedAt = Bu.UtcNow(), State = host.GetStateRef() };
+                replay.Layout.Header.State.CopyFrom(in host.GetStateRef());
+                GameController.SwapStateBytes(ref replay.Layout.Header.State, true);
                 save.Version = replay.Version;
                 save.Layout = replay.Layout;
                 save.Labels = replay.Labels;
@@ -2084,18 +2087,12 @@ namespace CardGame2
             save.Options = aQO.GetRules(false);
             save.Mode = (sbyte)mode;
             save.LocalSeat = LocalPlayerIndex;
-            if (!final)
-            {
-                save.State = host.GetStateRef();
-                save.State.CopyFrom(in host.GetStateRef());
-                GameController.SwapStateBytes(ref save.State, true);
-            }
             bool saved = table.GetGame().PrimaryView().a(path, save);
             // The bookmarks are shared with the replay in progress, so they are put back.
             replay?.Unprotect();
             return saved;
         }
-        public bool A(bool final, string path) => SaveGame(final, path);
+        public bool A(bool closing, string path) => SaveGame(closing, path);
 
         /// <summary>
         /// Plays on the saved game in the file.
@@ -2107,13 +2104,11 @@ namespace CardGame2
                 return false;
             }
             HeartsSavedGame save = table.GetGame().PrimaryView().B<HeartsSavedGame>(path);
-            if (save == null || save.State.PlayerCount == 0)
+            if (save?.Layout?.Header == null || save.Layout.Header.State.PlayerCount == 0)
             {
                 return false;
             }
-            CardRules.GameState vars = save.State;
-            vars.CopyFrom(in save.State);
-            GameController.SwapStateBytes(ref vars, false);
+            CardRules.GameState vars = SavedGameState(save.Layout.Header);
             aQO.SetRules(save.Options);
             ReplayCursor.SavedState replay = new ReplayCursor.SavedState { Version = save.Version, Layout = save.Layout, Labels = save.Labels, Options = save.Options, Bookmarks = save.Bookmarks };
             return StartLoadedGame(vars, replay, save.LocalSeat, (Mode)save.Mode);
@@ -2155,14 +2150,29 @@ namespace CardGame2
             ReplayCursor log = host.GetObserver();
             state.Unprotect();
             CardRules.GameState vars = NewState();
-            if (log == null || !log.Restore(state) || !log.FastForward(ref vars))
+            // The replay's last step shows the table, but only the saved host state can be played on.
+            bool held = state.Layout.Header?.State.PlayerCount > 0;
+            if (log == null || !log.Restore(state) || !(held || log.FastForward(ref vars)))
             {
                 DropGame();
                 return false;
             }
+            if (held)
+            {
+                vars = SavedGameState(state.Layout.Header);
+                aQO.SetRules(state.Options);
+            }
             pendingLoad = vars;
             pendingSeat = seat;
             return true;
+        }
+
+        private static CardRules.GameState SavedGameState(Tableau.SaveHeader header)
+        {
+            CardRules.GameState vars = header.State;
+            vars.CopyFrom(in header.State);
+            GameController.SwapStateBytes(ref vars, false);
+            return vars;
         }
 
         private CardRules.GameState? pendingLoad;
