@@ -692,6 +692,7 @@ namespace CardGame2
             session.PassingVars = new PassingVars();
             aQo.RefreshVars();
             aQm.LoadPassData();
+            aQm.ApplyTuning(); // a game loaded in play gets no deal (ResetPassing), so its card timings are set here
         }
 
         /// <summary>
