@@ -1570,9 +1570,9 @@ namespace CardGame2
                             player.RearrageHandNum, 2);
 
                     }
-                    else if (owner.UndoLastPassedCard == 0 && owner.NumCardsPassed < game.Declarer)
+                    else if (owner.UndoLastPassedCard != 2 && owner.NumCardsPassed < game.Declarer)
                     {
-                        // A forward pass landed. The count never rises above game.Declarer.
+                        // A forward pass landed (a take-back asked for meanwhile runs once the lanes are free). The count never rises above game.Declarer.
                         owner.NumCardsPassed++;
                         LogPassMessage(StringTable.GetPlayerPassPrefix() + player.RearrageHandNum + StringTable.GetPassCountLabel() +
                             owner.NumCardsPassed + StringTable.GetString39(),

@@ -1,0 +1,63 @@
+using System.Linq;
+using CardGame;
+using CardGame2;
+using Xunit;
+
+[Collection("Headless")]
+public class PassingTests
+{
+    static void Step(TableController table, HeartsRules rules, int frames)
+    {
+        for (int f = 0; f < frames; f++)
+        {
+            table.GetGame().TotalSeconds += 0.05;
+            table.GetGame().FrameSeconds = 0.05f;
+            table.GetDeck().Update();
+            rules.Update();
+        }
+    }
+
+    // A take-back asked for while the next card is still moving to the pass pile (a click on the
+    // pile right after passing) takes back that card once it lands: the count, the list of cards
+    // to pass and the pile agree, so the pass sent has no card twice.
+    [Fact]
+    public void UndoAskedWhileACardMovesTakesThatCardBack()
+    {
+        TableController table = Headless.StartTable();
+        Headless.OpenProfile(table, "hank");
+        HeartsRules rules = table.GetHeartsRules();
+        MakeComputerPlayers(table, rules);
+        Headless.DealGame(table);
+        HeartsRules.MainVars session = rules.GetSession();
+        for (int i = 0; i < 400 && session.PassingVars.State != CardPassingController.PassingPhase.Passing; i++)
+            Step(table, rules, 1);
+        HeartsRules.PassingPlayerVars player = session.PassingVars.Players[0];
+        CardsCore.CardGroup pile = rules.Seats.Groups[0].PassPile;
+
+        for (int pass = 0; pass < 2; pass++)
+        {
+            for (int i = 0; i < 400 && table.GetDeck().IsLaneActive(0); i++)
+                Step(table, rules, 1);
+            session.PassingVars.HoverCard = 0;
+            Assert.True(rules.aQm.HandleCardClick(0, true, true));
+        }
+        rules.Execute(HeartsRules.Command.UndoPass, null);
+        for (int i = 0; i < 400 && (table.GetDeck().HasActiveLane() || player.UndoLastPassedCard != 0); i++)
+            Step(table, rules, 1);
+
+        Assert.Equal(1, player.NumCardsPassed);
+        Assert.Equal(1, pile.Info.NumCards);
+        Assert.True(pile.Cards[0].Matches((CardsCore.Cards.Suit)player.CardsToPass[0].Suit, (CardsCore.Cards.Rank)player.CardsToPass[0].Rank));
+    }
+
+    // The computer seats' player, made as TableController.BeginGame makes it.
+    static void MakeComputerPlayers(TableController table, HeartsRules rules)
+    {
+        var game = table.GetGame();
+        var ai = new AiController(game, game.PrimaryView(), new App.Chat.d.cai { auO = true }, game.a(StringResources.StringTable.Bdq(), false), "hank",
+            new AiController.cam(rules.d), new AiController.can(rules.A), new AiController.cap(rules.A), new AiController.caq(rules.A), new AiController.cas(rules.A),
+            new AiController.cat(rules.A), new AiController.cau(rules.B), new AiController.cav(rules.A), new AiController.caw(_ => null));
+        if (!ai.d()) { ai.A(); }
+        typeof(TableController).GetField("aiController", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(table, ai);
+    }
+}
