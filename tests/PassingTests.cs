@@ -50,6 +50,44 @@ public class PassingTests
         Assert.True(pile.Cards[0].Matches((CardsCore.Cards.Suit)player.CardsToPass[0].Suit, (CardsCore.Cards.Rank)player.CardsToPass[0].Rank));
     }
 
+    // A game saved while the seats pass and loaded from the saved-games list: the passes made go
+    // back to the hands and every seat passes again, so the passing ends.
+    [Fact]
+    public void GameSavedWhilePassingPassesAgainWhenLoaded()
+    {
+        TableController table = Headless.StartTable();
+        Headless.OpenProfile(table, "iris");
+        HeartsRules rules = table.GetHeartsRules();
+        MakeComputerPlayers(table, rules);
+        Headless.DealGame(table);
+        HeartsRules.MainVars session = rules.GetSession();
+        for (int i = 0; i < 400 && session.PassingVars.State != CardPassingController.PassingPhase.Passing; i++)
+            Step(table, rules, 1);
+        session.PassingVars.HoverCard = 0;
+        Assert.True(rules.aQm.HandleCardClick(0, true, true));
+        Step(table, rules, 30);
+        Assert.True(rules.SaveGame(true, null));
+        rules.Reset();
+
+        Assert.True(table.GetFlow().Open(App.Layouts.SavePages.SavedGames, null));
+        var controls = table.GetView().GetFactory().Pages.Values.SelectMany(page => page.Panels).SelectMany(panel => panel.Items).ToList();
+        var list = controls.OfType<App.Layouts.HoverInfo>().Single();
+        list.PressAt(list.Bounds.X + 1, list.Bounds.Y + 1);
+        controls.Single(control => control.GetText() == StringResources.StringTable.LoadLabel()).Click();
+        Assert.Equal(13, rules.d().Hands[0].FirstSet.Group.NumCards);
+
+        for (int pass = 0; pass < 3; pass++)
+        {
+            for (int i = 0; i < 400 && (table.GetDeck().IsLaneActive(0) || session.PassingVars.State != CardPassingController.PassingPhase.Passing); i++)
+                Step(table, rules, 1);
+            session.PassingVars.HoverCard = 0;
+            rules.aQm.HandleCardClick(0, true, true);
+        }
+        for (int i = 0; i < 2000 && session.PassingVars.State == CardPassingController.PassingPhase.Passing; i++)
+            Step(table, rules, 1);
+        Assert.NotEqual(CardPassingController.PassingPhase.Passing, session.PassingVars.State);
+    }
+
     // The computer seats' player, made as TableController.BeginGame makes it.
     static void MakeComputerPlayers(TableController table, HeartsRules rules)
     {

@@ -2173,6 +2173,11 @@ namespace CardGame2
             CardRules.GameState vars = header.State;
             vars.CopyFrom(in header.State);
             GameController.SwapStateBytes(ref vars, false);
+            // The table's pass bookkeeping starts over, so the passes made go back to the hands (as GameController.CompleteSkip does mid-pass).
+            if (vars.Trump == CardRules.CardRank.Rank2)
+            {
+                GameController.ReturnPlayedCards(ref vars);
+            }
             return vars;
         }
 
