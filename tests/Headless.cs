@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -52,12 +54,30 @@ static class Headless
         HeartsRules rules = table.GetHeartsRules();
         table.GetInteractions().SetPhase(HeartsRules.Mode.Single);
         for (int frame = 0; frame < 400 && rules.d().Hands[0].FirstSet.Group.NumCards == 0; frame++)
+            Step(table, rules, 1);
+        return rules;
+    }
+
+    // Frames of 50 ms: the clock, the card view's step, then the rules'.
+    public static void Step(TableController table, HeartsRules rules, int frames)
+    {
+        for (int frame = 0; frame < frames; frame++)
         {
             table.GetGame().TotalSeconds += 0.05;
             table.GetGame().FrameSeconds = 0.05f;
             table.GetDeck().Update();
             rules.Update();
         }
-        return rules;
+    }
+
+    // The saved-games list opened (the table's menu asks for it) with its first row picked; its
+    // page's controls come back, to press one of its buttons.
+    public static List<TextBox> PickFirstSavedGame(TableController table, out App.Layouts.HoverInfo list)
+    {
+        Xunit.Assert.True(table.GetFlow().Open(App.Layouts.SavePages.SavedGames, null));
+        var controls = table.GetView().GetFactory().Pages.Values.SelectMany(page => page.Panels).SelectMany(panel => panel.Items).ToList();
+        list = controls.OfType<App.Layouts.HoverInfo>().Single();
+        list.PressAt(list.Bounds.X + 1, list.Bounds.Y + 1);
+        return controls;
     }
 }

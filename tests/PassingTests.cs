@@ -6,17 +6,6 @@ using Xunit;
 [Collection("Headless")]
 public class PassingTests
 {
-    static void Step(TableController table, HeartsRules rules, int frames)
-    {
-        for (int f = 0; f < frames; f++)
-        {
-            table.GetGame().TotalSeconds += 0.05;
-            table.GetGame().FrameSeconds = 0.05f;
-            table.GetDeck().Update();
-            rules.Update();
-        }
-    }
-
     // A take-back asked for while the next card is still moving to the pass pile (a click on the
     // pile right after passing) takes back that card once it lands: the count, the list of cards
     // to pass and the pile agree, so the pass sent has no card twice.
@@ -30,20 +19,20 @@ public class PassingTests
         Headless.DealGame(table);
         HeartsRules.MainVars session = rules.GetSession();
         for (int i = 0; i < 400 && session.PassingVars.State != CardPassingController.PassingPhase.Passing; i++)
-            Step(table, rules, 1);
+            Headless.Step(table, rules, 1);
         HeartsRules.PassingPlayerVars player = session.PassingVars.Players[0];
         CardsCore.CardGroup pile = rules.Seats.Groups[0].PassPile;
 
         for (int pass = 0; pass < 2; pass++)
         {
             for (int i = 0; i < 400 && table.GetDeck().IsLaneActive(0); i++)
-                Step(table, rules, 1);
+                Headless.Step(table, rules, 1);
             session.PassingVars.HoverCard = 0;
             Assert.True(rules.aQm.HandleCardClick(0, true, true));
         }
         rules.Execute(HeartsRules.Command.UndoPass, null);
         for (int i = 0; i < 400 && (table.GetDeck().HasActiveLane() || player.UndoLastPassedCard != 0); i++)
-            Step(table, rules, 1);
+            Headless.Step(table, rules, 1);
 
         Assert.Equal(1, player.NumCardsPassed);
         Assert.Equal(1, pile.Info.NumCards);
@@ -62,29 +51,25 @@ public class PassingTests
         Headless.DealGame(table);
         HeartsRules.MainVars session = rules.GetSession();
         for (int i = 0; i < 400 && session.PassingVars.State != CardPassingController.PassingPhase.Passing; i++)
-            Step(table, rules, 1);
+            Headless.Step(table, rules, 1);
         session.PassingVars.HoverCard = 0;
         Assert.True(rules.aQm.HandleCardClick(0, true, true));
-        Step(table, rules, 30);
+        Headless.Step(table, rules, 30);
         Assert.True(rules.SaveGame(true, null));
         rules.Reset();
 
-        Assert.True(table.GetFlow().Open(App.Layouts.SavePages.SavedGames, null));
-        var controls = table.GetView().GetFactory().Pages.Values.SelectMany(page => page.Panels).SelectMany(panel => panel.Items).ToList();
-        var list = controls.OfType<App.Layouts.HoverInfo>().Single();
-        list.PressAt(list.Bounds.X + 1, list.Bounds.Y + 1);
-        controls.Single(control => control.GetText() == StringResources.StringTable.LoadLabel()).Click();
+        Headless.PickFirstSavedGame(table, out _).Single(control => control.GetText() == StringResources.StringTable.LoadLabel()).Click();
         Assert.Equal(13, rules.d().Hands[0].FirstSet.Group.NumCards);
 
         for (int pass = 0; pass < 3; pass++)
         {
             for (int i = 0; i < 400 && (table.GetDeck().IsLaneActive(0) || session.PassingVars.State != CardPassingController.PassingPhase.Passing); i++)
-                Step(table, rules, 1);
+                Headless.Step(table, rules, 1);
             session.PassingVars.HoverCard = 0;
             rules.aQm.HandleCardClick(0, true, true);
         }
         for (int i = 0; i < 2000 && session.PassingVars.State == CardPassingController.PassingPhase.Passing; i++)
-            Step(table, rules, 1);
+            Headless.Step(table, rules, 1);
         Assert.NotEqual(CardPassingController.PassingPhase.Passing, session.PassingVars.State);
     }
 

@@ -108,13 +108,10 @@ public class ScreensTests
         HeartsRules rules = Headless.DealGame(table);
         Assert.True(rules.SaveGame(false, null));
 
-        Assert.True(table.GetFlow().Open(App.Layouts.SavePages.SavedGames, null));
-        var controls = table.GetView().GetFactory().Pages.Values.SelectMany(page => page.Panels).SelectMany(panel => panel.Items).ToList();
-        var list = controls.OfType<App.Layouts.HoverInfo>().Single();
+        var controls = Headless.PickFirstSavedGame(table, out var list);
         Assert.True(rules.HasSavedGame(null, false));
         Assert.NotEqual(StringTable.NoSavesText(), Assert.Single(list.Rows)[0]);
 
-        list.PressAt(list.Bounds.X + 1, list.Bounds.Y + 1);
         controls.Single(control => control.GetText() == StringTable.DeleteLabel()).Click();
         table.GetView().Answer(PageRequest.PopupResult.First);
 
@@ -132,11 +129,7 @@ public class ScreensTests
         Assert.True(rules.SaveGame(true, null)); // as TableController.ResetSession saves when the window closes
         rules.Reset();
 
-        Assert.True(table.GetFlow().Open(App.Layouts.SavePages.SavedGames, null));
-        var controls = table.GetView().GetFactory().Pages.Values.SelectMany(page => page.Panels).SelectMany(panel => panel.Items).ToList();
-        var list = controls.OfType<App.Layouts.HoverInfo>().Single();
-        list.PressAt(list.Bounds.X + 1, list.Bounds.Y + 1);
-        controls.Single(control => control.GetText() == StringTable.LoadLabel()).Click();
+        Headless.PickFirstSavedGame(table, out _).Single(control => control.GetText() == StringTable.LoadLabel()).Click();
 
         Assert.True(rules.HasGame(false));
         Assert.True(rules.d().IsEqualTo(dealt));
