@@ -265,7 +265,7 @@ namespace Dialogs
             this.table.SetAutoPlay(true);
 
 
-            ((HostContext)this.table.G()).A(FlowController.bsZ, null);
+            ((HostContext)this.table.G()).A(FlowController.bsZ, (object)null);
         }
 
         internal void ApplyLayout(Board board)
@@ -891,7 +891,7 @@ namespace Dialogs
                 // send match seed
                 this.pendingSeed = new System.Nullable<RecordSet.ByteBlock>(this.rules.B().A(false));
                 board.W();
-                ((HostContext)this.table.G()).A(FlowController.bsU, null);
+                ((HostContext)this.table.G()).A(FlowController.bsU, (object)null);
             }
             else
             {
@@ -1133,7 +1133,7 @@ namespace Dialogs
                 }
                 else
                 {
-                    ((HostContext)this.table.G()).A(FlowController.bsZ, null);
+                    ((HostContext)this.table.G()).A(FlowController.bsZ, (object)null);
                 }
             }
             else if (!((HostContext)this.table.G()).j())
@@ -1733,7 +1733,7 @@ namespace Dialogs
                 this.log.g(StringTable.GetString39());
             }
 
-            ((HostContext)this.table.G()).A(FlowController.bsz, null);
+            ((HostContext)this.table.G()).A(FlowController.bsz, (object)null);
         }
 
         public void SetReady(bool ready)

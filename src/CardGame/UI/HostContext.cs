@@ -43,6 +43,7 @@ namespace CardGame
             page.Attach(this);
             return true;
         }
+        public bool A(ActionArgs key, PageBase page) => Register(key, page);
         public bool InitLogin(ActionArgs key, PageBase page) => Register(key, page);
         public bool Attach(ActionArgs key, PageBase page) => Register(key, page);
         public bool Navigate(ActionArgs key, PageBase page) => Register(key, page);
