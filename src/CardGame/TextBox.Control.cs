@@ -422,22 +422,26 @@ namespace CardGame
 
 		#region Look
 
-		/// <summary>The font the text is drawn in (by name).</summary>
-		public void SetFont(string name)
+		/// <summary>The skin element the box is drawn with (HudRenderer style key; the pages pass the key SkinBuilder registers).</summary>
+		public void SetStyle(string key)
+		{
+			Style = key;
+			Layout.Dirty = true;
+		}
+		public void a(string key) => SetStyle(key);
+		public void SetFont(string key) => SetStyle(key);
+		public void SetFontName(string key) => SetStyle(key);
+		public void setExtra(string key) => SetStyle(key);
+
+		/// <summary>The font the text is drawn in (by name: a text style key, as the shadow sets use).</summary>
+		public void SetTextFont(string name)
 		{
 			FontName = name;
 			Paint.Font = null;
 			Layout.Dirty = true;
 		}
-		public void a(string name) => SetFont(name);
-		public void SetFontName(string name) => SetFont(name);
-		public void SetStyle(string name) => SetFont(name);
-		public void setExtra(string name) => SetFont(name);
-
-		/// <summary>The skin element the box is drawn with (HudRenderer style key).</summary>
-		public void SetSkin(string key) => Style = key;
-		public void D(string key) => SetSkin(key);
-		public void e(string key) => SetSkin(key);
+		public void D(string name) => SetTextFont(name);
+		public void e(string name) => SetTextFont(name);
 
 		/// <summary>A skin texture slot drawn instead of the style element.</summary>
 		public void SetTexture(HudRenderer.TextureIds id) => Texture = id;

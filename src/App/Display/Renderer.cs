@@ -23,7 +23,7 @@ namespace App.Display
         readonly Texture2D white;
         BlendState blend = BlendState.AlphaBlend;
         DepthStencilState depth = DepthStencilState.None, savedDepth = DepthStencilState.None;
-        bool active;
+        bool active, canvasOpen;
 
         public aZ(GraphicsDevice device, RuleSet view)
         {
@@ -84,6 +84,7 @@ namespace App.Display
             if (active)
                 return false;
             Begin(blend);
+            canvasOpen = true;
             return true;
         }
         public bool f(bool clearDepth) => BeginCanvas(clearDepth);
@@ -94,7 +95,14 @@ namespace App.Display
                 Resume();
         }
         public void k() => Flush();
-        public void EndCanvas() => End();
+        /// <summary>Closes the batch that BeginCanvas opened; the frame's own batch stays open.</summary>
+        public void EndCanvas()
+        {
+            if (!canvasOpen)
+                return;
+            canvasOpen = false;
+            End();
+        }
         public void aL() => EndCanvas();
 
         /// <summary>Draws what follows with depth testing and writing as given, until RestoreDepth; false when no batch is open.</summary>

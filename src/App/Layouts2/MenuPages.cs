@@ -181,12 +181,12 @@ namespace App.Layouts2
 
 		internal static TextBox AddLabel(ControlFactory controls, string text, float y)
 		{
-			return controls.CreateTextBox(null, TextBox.Slot.Slot1, null, text, 120f, y, 400f, 30f);
+			return controls.CreateTextBox(null, TextBox.Slot.Slot1, StringTable.GetString334(), text, 120f, y, 400f, 30f);
 		}
 
 		internal static TextBox AddButton(ControlFactory controls, string text, float y, Action pressed)
 		{
-			TextBox button = controls.CreateTextBox(null, TextBox.Slot.Slot1, null, text, 170f, y, 300f, 35f);
+			TextBox button = controls.CreateTextBox(null, TextBox.Slot.Slot1, StringTable.GetString334(), text, 170f, y, 300f, 35f);
 			button.SetInteractive(true);
 			button.SetClickHandler(_ => pressed(), false);
 			return button;
@@ -322,7 +322,7 @@ namespace App.Layouts2
 				return false;
 			}
 			ControlFactory controls = MenuPanels.Create(this);
-			nameBox = controls.CreateEditBox(null, null, new Dimension(170f, 200f, 300f, 35f), null);
+			nameBox = controls.CreateEditBox(null, null, new Dimension(170f, 200f, 300f, 35f), StringTable.GetString334());
 			MenuPanels.AddButton(controls, StringTable.GetStartText(), 300f, Confirm);
 			MenuPanels.AddButton(controls, StringTable.BackLabel(), 420f, () => aJR.A(ScreenHost.MainKind, null));
 			return true;

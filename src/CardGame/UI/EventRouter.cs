@@ -82,8 +82,8 @@ namespace CardGame
             for (int i = 0; i < items.Count; i++)
             {
                 Item item = items[i];
-                TextBox button = menu.Controls().CreateTextBox(null, TextBox.Slot.Slot1, style, item.Label, 0f, i * ItemHeight, ItemWidth, ItemHeight);
-                button.SetFont(font);
+                TextBox button = menu.Controls().CreateTextBox(null, TextBox.Slot.Slot1, style ?? StringResources.StringTable.GetString334(), item.Label, 0f, i * ItemHeight, ItemWidth, ItemHeight);
+                button.SetTextFont(font);
                 button.SetInteractive(true);
                 button.SetEnabled(!item.Disabled);
                 RouteEvent routeEvent = new RouteEvent { Index = i, Label = item.Label, Control = button };

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Layouts;
+using StringResources;
 
 namespace CardGame
 {
@@ -238,8 +239,8 @@ namespace CardGame
             Popup = factory.CreatePage(nameof(Popup)).CreatePanel(nameof(Popup), in options);
             popupCallback = callback;
             ControlFactory controls = Popup.Controls();
-            controls.CreateTextBox(null, TextBox.Slot.Slot1, null, title, 10f, 5f, 380f, 30f);
-            controls.CreateTextBox(null, TextBox.Slot.Slot1, null, text, 10f, 40f, 380f, 70f).SetWordWrap(true);
+            controls.CreateTextBox(null, TextBox.Slot.Slot1, StringTable.GetString334(), title, 10f, 5f, 380f, 30f);
+            controls.CreateTextBox(null, TextBox.Slot.Slot1, StringTable.GetString334(), text, 10f, 40f, 380f, 70f).SetWordWrap(true);
             AddAnswer(controls, firstAnswer, thirdAnswer == null ? 40f : 10f, PopupResult.First);
             AddAnswer(controls, secondAnswer, thirdAnswer == null ? 220f : 130f, PopupResult.Second);
             if (thirdAnswer != null)
@@ -258,7 +259,7 @@ namespace CardGame
 
         private void AddAnswer(ControlFactory controls, string caption, float x, PopupResult result)
         {
-            TextBox button = controls.CreateTextBox(null, TextBox.Slot.Slot1, null, caption, x, 115f, 140f, 35f);
+            TextBox button = controls.CreateTextBox(null, TextBox.Slot.Slot1, StringTable.GetString334(), caption, x, 115f, 140f, 35f);
             button.SetInteractive(true);
             button.SetClickHandler(_ => Answer(result), false);
         }
@@ -288,7 +289,7 @@ namespace CardGame
             SetAnswers(first, second);
             Ask(title, text, callback);
             ResizePopup(width, height);
-            inputField = inputs > 0 ? Popup.Controls().CreateTextBox(null, TextBox.Slot.Slot9, null, null, 10f, height - 85f, width - 20f, 30f) : null;
+            inputField = inputs > 0 ? Popup.Controls().CreateTextBox(null, TextBox.Slot.Slot9, StringTable.GetString334(), null, 10f, height - 85f, width - 20f, 30f) : null;
         }
         private TextBox inputField;
         /// <summary>The open popup's input field (Open with inputs), or null.</summary>
