@@ -172,4 +172,33 @@ public class ScreensTests
             Assert.Equal(kept.ToString(), port.GetText());
         }
     }
+
+    // A left press at a canvas point and characters typed into the window, as the host hands them to the table.
+    static void Press(TableController table, float x, float y)
+    {
+        float scale = table.GetGame().YO.GetScale();
+        table.HandleInput(new App.Display.az.InputEvent { BZV = App.Display.az.A.PointerDown, BZv = new Microsoft.Xna.Framework.Vector2(x * scale, y * scale) });
+    }
+    static void TypeIntoWindow(TableController table, string text)
+    {
+        var typed = (Action<char>)typeof(DeviceProfile).GetField("TextInput", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(table.GetGame());
+        foreach (char c in text) typed(c);
+    }
+
+    [Fact]
+    public void NameTypedIntoTheClickedBoxMakesTheProfileOnStart()
+    {
+        TableController table = Headless.StartTable();
+        UserFileManager files = table.GetMenuScreen().Screen;
+        SaveSlot started = null;
+        files.OnSlotSaved = (slot, created, flag) => (started = slot) != null; // the table's BeginGame needs the renderer
+        Assert.True(table.GetFlow().Open(App.Layouts2.PlayerNamePage.PageKey, ""));
+
+        Press(table, 320, 217);
+        TypeIntoWindow(table, "ann");
+        Press(table, 320, 317);
+
+        Assert.Equal("ann", started?.GetFileName());
+        Assert.True(files.DeleteProfile("ann")); // only tells that the profile file is there
+    }
 }

@@ -325,9 +325,10 @@ namespace CardGame
         }
 
         /// <summary>
-        /// A pointer press at a canvas point: the control under it gets the focus and the press; a
-        /// press beside every control takes the focus away. False when the point is off the panel,
-        /// or beside every control of a panel that isn't modal.
+        /// A pointer press at a canvas point: the control under it gets the press, then the focus (so
+        /// a button pressed beside a box being edited reads the box before it loses the focus, which
+        /// cancels its edit); a press beside every control takes the focus away. False when the point
+        /// is off the panel, or beside every control of a panel that isn't modal.
         /// </summary>
         public bool PressAt(float canvasX, float canvasY)
         {
@@ -337,8 +338,8 @@ namespace CardGame
             float x = canvasX - area.X;
             float y = canvasY - area.Y;
             TextBox control = FindControl(x, y);
-            SetFocus(control);
             control?.PressAt(x, y);
+            SetFocus(control);
             if (control != null && control == GetCancelButton())
                 closeHandler?.Invoke(this);
             else if (control?.Name != null && control.Name == Options.HintText)
