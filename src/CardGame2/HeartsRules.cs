@@ -570,7 +570,8 @@ namespace CardGame2
             }
             DropGame();
         }
-        public void A(bool newGame, string savePath, bool quiet, bool online) => Prepare(newGame, savePath, quiet, online);
+        /// <summary>The table's menu readies its game this way before the transition starts it with no new game (Dialogs.MainMenuScreen.OpenPrompt): playOn keeps the game in progress and its save.</summary>
+        public void A(bool playOn, string savePath, bool quiet, bool online) => Prepare(!playOn, savePath, quiet, online);
 
         /// <summary>
         /// The table opens in this mode: the game in memory goes on, else the saved one, else a

@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using System.Linq;
+using App.Display;
+using App.Layouts;
+using TextBox = CardGame.TextBox;
+using CardGame;
+using CardGame2;
+using Layouts;
+using StringResources;
+using Xunit;
+
+// The table's menu, its popups and the in-game bar, pressed as the player does.
+[Collection("Headless")]
+public class TableMenuTests
+{
+    static TableController TableMenu(string profile)
+    {
+        TableController table = Headless.StartTable();
+        Headless.OpenProfile(table, profile);
+        Assert.True(table.GetFlow().Open(FlowController.bsr, null));
+        return table;
+    }
+
+    static List<TextBox> Shown(TableController table, PageBase page) => table.GetView().GetFactory().GetPanels(page).SelectMany(panel => panel.Items).ToList();
+
+    [Fact]
+    public void StartOnTheTableMenuPlaysTheSavedGameOn()
+    {
+        TableController table = TableMenu("hana");
+        HeartsRules rules = Headless.DealGame(table);
+        CardGame2.CardRules.GameState dealt = rules.d();
+        Assert.True(rules.SaveGame(true, null));
+        rules.Reset(); // the window closed: the game is only in its save
+
+        Shown(table, table.GetFlow().CurrentPage).Single(control => control.GetText() == StringTable.bMa()).Click();
+        Headless.DealGame(table); // the transition's next frame begins the game
+
+        Assert.True(rules.HasSavedGame(null, false));
+        Assert.True(rules.d().IsEqualTo(dealt));
+    }
+}
