@@ -38,4 +38,14 @@ public class TableMenuTests
         Assert.True(rules.HasSavedGame(null, false));
         Assert.True(rules.d().IsEqualTo(dealt));
     }
+
+    [Fact]
+    public void PressOnTheNameRowOpensTheSavedGamesList()
+    {
+        TableController table = TableMenu("ivan");
+
+        Shown(table, table.GetFlow().CurrentPage).Single(control => control.IsEditable).Click();
+
+        Assert.True(table.GetFlow().IsShown(SavePages.SavedGames));
+    }
 }

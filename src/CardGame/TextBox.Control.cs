@@ -291,13 +291,16 @@ namespace CardGame
 		}
 
 		/// <summary>
-		/// Activates the control (a click, or Confirm released): an edit box starts editing; any other
-		/// control reports itself to its page.
+		/// Activates the control (a click, or Confirm released): the changed handler runs (a list's
+		/// runs as its selection steps); an edit box starts editing; any other control reports itself
+		/// to its page.
 		/// </summary>
 		public bool Activate()
 		{
 			if (!IsEnabled || !IsVisible)
 				return false;
+			if (Items.Count == 0)
+				changed?.Invoke();
 			if (IsEditable)
 				return BeginEdit(AppEnvironment.IsTouchDevice() ? 2 : 1);
 			clicked?.Invoke(this);
