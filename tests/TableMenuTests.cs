@@ -48,4 +48,21 @@ public class TableMenuTests
 
         Assert.True(table.GetFlow().IsShown(SavePages.SavedGames));
     }
+
+    [Fact]
+    public void EscapeClosesTheExitPromptUnanswered()
+    {
+        TableController table = TableMenu("jade");
+        bool quit = false;
+        table.Game.Yh = () => quit = true;
+        var escape = new az.InputEvent { BZV = az.A.KeyDown, BZX = InputKey.Escape };
+
+        Assert.False(table.GetView().IsPopupOpen());
+        table.HandleInput(in escape);
+        Assert.True(table.GetView().IsPopupOpen());
+        table.HandleInput(in escape);
+
+        Assert.False(table.GetView().IsPopupOpen());
+        Assert.False(quit);
+    }
 }

@@ -142,7 +142,7 @@ namespace CardGame
                 panels = new List<Panel> { session.Popup };
                 if (e.BZV == az.A.KeyDown && (e.BZX == InputKey.Enter || e.BZX == InputKey.Escape))
                 {
-                    session.Answer(e.BZX == InputKey.Enter ? PageRequest.PopupResult.First : PageRequest.PopupResult.Second);
+                    session.Answer(e.BZX == InputKey.Enter ? PageRequest.PopupResult.First : PageRequest.PopupResult.None);
                     return true;
                 }
             }

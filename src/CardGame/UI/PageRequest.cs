@@ -229,8 +229,8 @@ namespace CardGame
 
         /// <summary>
         /// Opens a popup prompt over the page: a title, a text and two buttons (First also answers
-        /// Enter, Second Escape). The answer goes to callback once; a prompt still open is closed
-        /// first with None.
+        /// Enter; Escape closes it with None). The answer goes to callback once; a prompt still open
+        /// is closed first with None.
         /// </summary>
         public void Ask(string title, string text, PopupCallback callback)
         {
