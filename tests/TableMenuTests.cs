@@ -65,4 +65,30 @@ public class TableMenuTests
         Assert.False(table.GetView().IsPopupOpen());
         Assert.False(quit);
     }
+
+    [Fact]
+    public void InGameBarMenuLiesOnTheCanvas()
+    {
+        TableController table = TableMenu("kira");
+        table.InitializeGame(); // the game interface the bar asks about, as the profile's load steps make it
+        Headless.DealGame(table);
+        Assert.True(table.GetFlow().Open(FlowController.bsR, null));
+
+        table.GetFlow().GetHud().SubscribeEvents();
+
+        var panels = table.GetView().GetFactory().GetPanels(table.GetFlow().GetHud());
+        Assert.True(panels.Count > 1);
+        Assert.All(panels.Select(panel => panel.GetScreenArea()), area => Assert.True(area.X >= 0f && area.X + area.W <= DeviceProfile.CanvasWidth && area.Y >= 0f && area.Y + area.H <= DeviceProfile.CanvasHeight));
+    }
+
+    [Fact]
+    public void RulesPopupHoldsItsButtons()
+    {
+        TableController table = TableMenu("lena");
+
+        table.GetFlow().GetRules().OpenPanel();
+
+        Panel popup = table.GetView().Popup;
+        Assert.All(popup.Items, control => Assert.True(control.Bounds.X >= 0f && control.Bounds.X + control.Bounds.W <= popup.Options.Width && control.Bounds.Y + control.Bounds.H <= popup.Options.Height));
+    }
 }

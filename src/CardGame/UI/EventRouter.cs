@@ -56,11 +56,12 @@ namespace CardGame
         public bool a() => IsOpen();
 
         /// <summary>
-        /// Opens the menu beside anchor (below or above it, its right edge on the anchor's when
-        /// alignRight), as a panel of the anchor's page that goes to the same page object. False
-        /// when the anchor has no panel.
+        /// Opens the menu beside anchor (below or above it, its left edge on the anchor's when
+        /// alignLeft, else its right edge: the in-game bar's menu button, at the canvas's right
+        /// edge, passes false), as a panel of the anchor's page that goes to the same page object.
+        /// False when the anchor has no panel.
         /// </summary>
-        public bool Open(TextBox anchor, dfu side, string style, string font, bool alignRight, bool modal)
+        public bool Open(TextBox anchor, dfu side, string style, string font, bool alignLeft, bool modal)
         {
             Close();
             Panel owner = anchor?.Owner;
@@ -70,7 +71,7 @@ namespace CardGame
             float height = items.Count * ItemHeight;
             Panel.PanelOptions options = new Panel.PanelOptions
             {
-                X = alignRight ? at.X + at.W - ItemWidth : at.X,
+                X = alignLeft ? at.X : at.X + at.W - ItemWidth,
                 Y = side == dfu.Above ? at.Y - height : at.Y + at.H,
                 Width = ItemWidth,
                 Height = height,
@@ -95,7 +96,7 @@ namespace CardGame
             }
             return true;
         }
-        public bool A(TextBox anchor, dfu side, string style, string font, bool alignRight, bool modal) => Open(anchor, side, style, font, alignRight, modal);
+        public bool A(TextBox anchor, dfu side, string style, string font, bool alignLeft, bool modal) => Open(anchor, side, style, font, alignLeft, modal);
 
         /// <summary>Closes the menu (its panel leaves the page).</summary>
         public void Close()

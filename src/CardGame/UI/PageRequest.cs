@@ -304,8 +304,12 @@ namespace CardGame
             Popup.Options.Height = height;
             Popup.Items[0].Bounds.W = Popup.Items[1].Bounds.W = width - 20f;
             Popup.Items[1].Bounds.H = height - 90f;
+            float gap = (width - (Popup.Items.Count - 2) * 140f) / (Popup.Items.Count - 1);
             for (int i = 2; i < Popup.Items.Count; i++)
+            {
+                Popup.Items[i].Bounds.X = gap + (i - 2) * (140f + gap);
                 Popup.Items[i].Bounds.Y = height - 45f;
+            }
         }
 
         /// <summary>Closes the shown page (a dialog that is done, PresetDialog.Confirm).</summary>
