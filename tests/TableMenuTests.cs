@@ -1,0 +1,94 @@
+using System.Collections.Generic;
+using System.Linq;
+using App.Display;
+using App.Layouts;
+using TextBox = CardGame.TextBox;
+using CardGame;
+using CardGame2;
+using Layouts;
+using StringResources;
+using Xunit;
+
+// The table's menu, its popups and the in-game bar, pressed as the player does.
+[Collection("Headless")]
+public class TableMenuTests
+{
+    static TableController TableMenu(string profile)
+    {
+        TableController table = Headless.StartTable();
+        Headless.OpenProfile(table, profile);
+        Assert.True(table.GetFlow().Open(FlowController.bsr, null));
+        return table;
+    }
+
+    static List<TextBox> Shown(TableController table, PageBase page) => table.GetView().GetFactory().GetPanels(page).SelectMany(panel => panel.Items).ToList();
+
+    [Fact]
+    public void StartOnTheTableMenuPlaysTheSavedGameOn()
+    {
+        TableController table = TableMenu("hana");
+        HeartsRules rules = Headless.DealGame(table);
+        CardGame2.CardRules.GameState dealt = rules.d();
+        Assert.True(rules.SaveGame(true, null));
+        rules.Reset(); // the window closed: the game is only in its save
+
+        Shown(table, table.GetFlow().CurrentPage).Single(control => control.GetText() == StringTable.bMa()).Click();
+        Headless.DealGame(table); // the transition's next frame begins the game
+
+        Assert.True(rules.HasSavedGame(null, false));
+        Assert.True(rules.d().IsEqualTo(dealt));
+    }
+
+    [Fact]
+    public void PressOnTheNameRowOpensTheSavedGamesList()
+    {
+        TableController table = TableMenu("ivan");
+
+        Shown(table, table.GetFlow().CurrentPage).Single(control => control.IsEditable).Click();
+
+        Assert.True(table.GetFlow().IsShown(SavePages.SavedGames));
+    }
+
+    [Fact]
+    public void EscapeClosesTheExitPromptUnanswered()
+    {
+        TableController table = TableMenu("jade");
+        bool quit = false;
+        table.Game.Yh = () => quit = true;
+        var escape = new az.InputEvent { BZV = az.A.KeyDown, BZX = InputKey.Escape };
+
+        Assert.False(table.GetView().IsPopupOpen());
+        table.HandleInput(in escape);
+        Assert.True(table.GetView().IsPopupOpen());
+        table.HandleInput(in escape);
+
+        Assert.False(table.GetView().IsPopupOpen());
+        Assert.False(quit);
+    }
+
+    [Fact]
+    public void InGameBarMenuLiesOnTheCanvas()
+    {
+        TableController table = TableMenu("kira");
+        table.InitializeGame(); // the game interface the bar asks about, as the profile's load steps make it
+        Headless.DealGame(table);
+        Assert.True(table.GetFlow().Open(FlowController.bsR, null));
+
+        table.GetFlow().GetHud().SubscribeEvents();
+
+        var panels = table.GetView().GetFactory().GetPanels(table.GetFlow().GetHud());
+        Assert.True(panels.Count > 1);
+        Assert.All(panels.Select(panel => panel.GetScreenArea()), area => Assert.True(area.X >= 0f && area.X + area.W <= DeviceProfile.CanvasWidth && area.Y >= 0f && area.Y + area.H <= DeviceProfile.CanvasHeight));
+    }
+
+    [Fact]
+    public void RulesPopupHoldsItsButtons()
+    {
+        TableController table = TableMenu("lena");
+
+        table.GetFlow().GetRules().OpenPanel();
+
+        Panel popup = table.GetView().Popup;
+        Assert.All(popup.Items, control => Assert.True(control.Bounds.X >= 0f && control.Bounds.X + control.Bounds.W <= popup.Options.Width && control.Bounds.Y + control.Bounds.H <= popup.Options.Height));
+    }
+}
