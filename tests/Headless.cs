@@ -4,6 +4,7 @@ using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using App.Chat;
 using CardGame;
 using CardGame2;
@@ -23,7 +24,12 @@ static class Headless
         Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
         Environment.SetEnvironmentVariable("HOME", Root);
         AppDomain.CurrentDomain.ProcessExit += (_, _) => Directory.Delete(Root, true);
+        // A window of the host (DeviceProfile.Run) opens offscreen when there is no display.
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
+            setenv("SDL_VIDEODRIVER", "offscreen", 0);
     }
+    [DllImport("libc")]
+    static extern int setenv(string name, string value, int overwrite);
 
     class Host : App.Layouts.MainScreen
     {

@@ -83,4 +83,44 @@ public class UiTests
         Assert.NotSame(built[0].Panels.Single(), built[1].Panels.Single());
         Assert.All(built, page => Assert.NotEmpty(page.Panels.Single().Items));
     }
+
+    // One frame of the host's window: the name page (an edit box, two buttons) drawn through its
+    // host with the skin loaded, the sprites drawn so far; then RoundHud's canvas pair (F, k, aL)
+    // and one rectangle more.
+    class OneFrame : DeviceProfile
+    {
+        public long Controls, PageSprites, LaterSprites;
+        public OneFrame() : base(false, null, null, null, false, null, null) { }
+        protected override void Render()
+        {
+            var request = new PageRequest(this);
+            var host = new HostContext(request);
+            CardGame2.SkinBuilder.LoadSkin(request, AudioAssets.ContentRootPath, StringResources.StringTable.BdN());
+            new App.Layouts2.PlayerNamePage(request, host, null);
+            host.Open(App.Layouts2.PlayerNamePage.PageKey, null);
+            host.Draw();
+            Controls = request.GetFactory().Pages.Values.SelectMany(page => page.Panels).Sum(panel => panel.Items.Count);
+            Yo.k();
+            PageSprites = GraphicsDevice.Metrics.SpriteCount;
+            Yo.F(true);
+            Yo.k();
+            Yo.aL();
+            Yo.DrawRectangle(new Engine.Dimension(0f, 0f, 10f, 10f), Microsoft.Xna.Framework.Color.White);
+            Yo.k();
+            LaterSprites = GraphicsDevice.Metrics.SpriteCount;
+            Exit();
+        }
+    }
+
+    [Fact]
+    public void PageControlsDrawTheirSkinAndTheFrameOutlivesACanvasPair()
+    {
+        var frame = new OneFrame();
+        frame.Run();
+        frame.Dispose();
+
+        Assert.True(frame.Controls > 0);
+        Assert.Equal(frame.Controls, frame.PageSprites);
+        Assert.Equal(frame.PageSprites + 1, frame.LaterSprites);
+    }
 }
