@@ -10,8 +10,8 @@ namespace App.Packing
 	{
 		/// <summary>The content folder, ending with a separator so file names can be appended.</summary>
 		public static readonly string ContentRoot = AppContext.BaseDirectory + "Content/";
-		/// <summary>The user's data folder for the game, ending with a separator.</summary>
-		public static readonly string DataRoot = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Hearts") + System.IO.Path.DirectorySeparatorChar;
+		/// <summary>The user's data folder for the game, ending with a separator (the user's local data folder is made when missing, as under a new HOME).</summary>
+		public static readonly string DataRoot = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Hearts") + System.IO.Path.DirectorySeparatorChar;
 
 		/// <summary>Stored with the menu options; only Detect is used.</summary>
 		public enum HybridMode { Detect }
