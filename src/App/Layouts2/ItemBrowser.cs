@@ -156,7 +156,7 @@ namespace App.Layouts2
 				return;
 			if (item.HasAction)
 			{
-				GetSession()?.ShowPage(new ActionArgs(item.ActionCode), item);
+				GetSession()?.RequestPage(new ActionArgs(item.ActionCode), item);
 				return;
 			}
 			purchasing = item;

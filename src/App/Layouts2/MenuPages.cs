@@ -87,10 +87,10 @@ namespace App.Layouts2
 			return true;
 		}
 
-		/// <summary>Back to the menu, which then loads the profile.</summary>
+		/// <summary>Back to the menu at once (its buttons are hidden while it loads), which then loads the profile.</summary>
 		private void Load(string name)
 		{
-			aJR.A(ScreenHost.MainKind, null);
+			aJr.Open(ScreenHost.MainKind, null);
 			host.GetMenu().SetCurrentPage(name);
 		}
 

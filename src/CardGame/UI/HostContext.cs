@@ -188,9 +188,10 @@ namespace CardGame
         /// <summary>The key of the page shown (PresetDialog's name for CurrentKey).</summary>
         public ActionArgs? GetFlow() => CurrentKey;
 
-        /// <summary>One frame of the shown page (Update); false when no page is shown.</summary>
+        /// <summary>One frame: the page the session asked for is shown, then the shown page's frame (Update); false when no page is shown.</summary>
         public bool J()
         {
+            session?.ShowRequestedPage();
             Update();
             return IsShowing();
         }

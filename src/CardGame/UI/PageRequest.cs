@@ -168,9 +168,9 @@ namespace CardGame
         /// <summary>The host that shows this session's pages (it sets itself here).</summary>
         public HostContext Host;
 
-        /// <summary>The key of the page the host shows, or null.</summary>
-        public ActionArgs? GetShownKey() => Host?.CurrentKey;
-        public ActionArgs? J() => GetShownKey();
+        /// <summary>The key of the page asked for (RequestPage) until the host shows it, else of the page the host shows, or null.</summary>
+        public ActionArgs? GetRequestedKey() => requested ?? Host?.CurrentKey;
+        public ActionArgs? J() => GetRequestedKey();
         public HostContext GetHost() => Host;
         public HostContext I() => GetHost();
         /// <summary>The session can show pages and popups: it has its host and device.</summary>
@@ -183,9 +183,28 @@ namespace CardGame
         public void CloseShownPage() => Host?.Close();
         public void A() => CloseShownPage();
 
-        /// <summary>Has the host show the page under the key, handing it the data.</summary>
-        public bool ShowPage(ActionArgs key, object data) => Host != null && Host.Open(key, data);
-        public bool A(ActionArgs key, object data) => ShowPage(key, data);
+        private ActionArgs? requested;
+        private object requestedData;
+
+        /// <summary>Asks the host to show the page under the key, handing it the data, on its next frame (HostContext.J); the last page asked for is shown.</summary>
+        public void RequestPage(ActionArgs key, object data)
+        {
+            requested = key;
+            requestedData = data;
+        }
+        public void A(ActionArgs key, object data) => RequestPage(key, data);
+
+        /// <summary>The host's frame: it shows the page asked for, if any.</summary>
+        public void ShowRequestedPage()
+        {
+            if (Host == null || !requested.HasValue)
+                return;
+            ActionArgs key = requested.Value;
+            object data = requestedData;
+            requested = null;
+            requestedData = null;
+            Host.Open(key, data);
+        }
 
         /// <summary>Draws the shown page's panels and the popup (inside the renderer's batch).</summary>
         public void DrawPages() => Host?.Draw();
