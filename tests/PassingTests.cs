@@ -15,7 +15,7 @@ public class PassingTests
         TableController table = Headless.StartTable();
         Headless.OpenProfile(table, "hank");
         HeartsRules rules = table.GetHeartsRules();
-        MakeComputerPlayers(table, rules);
+        Headless.MakeComputerPlayers(table, rules);
         Headless.DealGame(table);
         HeartsRules.MainVars session = rules.GetSession();
         for (int i = 0; i < 400 && session.PassingVars.State != CardPassingController.PassingPhase.Passing; i++)
@@ -47,7 +47,7 @@ public class PassingTests
         TableController table = Headless.StartTable();
         Headless.OpenProfile(table, "iris");
         HeartsRules rules = table.GetHeartsRules();
-        MakeComputerPlayers(table, rules);
+        Headless.MakeComputerPlayers(table, rules);
         Headless.DealGame(table);
         HeartsRules.MainVars session = rules.GetSession();
         for (int i = 0; i < 400 && session.PassingVars.State != CardPassingController.PassingPhase.Passing; i++)
@@ -71,16 +71,5 @@ public class PassingTests
         for (int i = 0; i < 2000 && session.PassingVars.State == CardPassingController.PassingPhase.Passing; i++)
             Headless.Step(table, rules, 1);
         Assert.NotEqual(CardPassingController.PassingPhase.Passing, session.PassingVars.State);
-    }
-
-    // The computer seats' player, made as TableController.BeginGame makes it.
-    static void MakeComputerPlayers(TableController table, HeartsRules rules)
-    {
-        var game = table.GetGame();
-        var ai = new AiController(game, game.PrimaryView(), new App.Chat.d.cai { auO = true }, game.a(StringResources.StringTable.Bdq(), false), "hank",
-            new AiController.cam(rules.d), new AiController.can(rules.A), new AiController.cap(rules.A), new AiController.caq(rules.A), new AiController.cas(rules.A),
-            new AiController.cat(rules.A), new AiController.cau(rules.B), new AiController.cav(rules.A), new AiController.caw(_ => null));
-        if (!ai.d()) { ai.A(); }
-        typeof(TableController).GetField("aiController", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(table, ai);
     }
 }

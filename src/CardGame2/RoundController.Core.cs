@@ -258,8 +258,9 @@ namespace CardGame2 {
                     hud?.EndSweep();
                     hud?.StartFlashOut();
                     if (this.context.b().GameOver) {
+                        // The game-over page shows; its buttons play a new game or leave to the table's menu.
                         this.SetEndRoundState(RoundController.EndState.Closed);
-                        this.tableController.GetInteractions().CompleteRound(true, true);
+                        this.tableController.GetView().RequestPage(App.Layouts.FlowController.bsS, null);
                         return;
                     }
                     this.SetEndRoundState(RoundController.EndState.Sorted);

@@ -26,7 +26,7 @@ namespace App.Layouts
         public static readonly ActionArgs bsr = new ActionArgs(nameof(bsr));
         /// <summary>The table in play: the in-game bar (GameHudScreen).</summary>
         public static readonly ActionArgs bsR = new ActionArgs(nameof(bsR));
-        /// <summary>The result pages shown after a round (InputController.CompleteRound).</summary>
+        /// <summary>The pages after a game (bsS, asked for when a game ends: RoundController) and after a round (bss); InputController.CompleteRound reads them.</summary>
         public static readonly ActionArgs bsS = new ActionArgs(nameof(bsS));
         public static readonly ActionArgs bss = new ActionArgs(nameof(bss));
         public static readonly ActionArgs bsT = new ActionArgs(nameof(bsT));
