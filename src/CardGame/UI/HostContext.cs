@@ -53,13 +53,15 @@ namespace CardGame
 
         /// <summary>
         /// Shows the page under the key: the page shown until now clears its controls, the new one
-        /// is built for the session and handed the data. False when no page is under the key or it
-        /// fails to build.
+        /// is built for the session and handed the data; a page the session asked for before is not
+        /// shown after it (PageRequest.ForgetRequestedPage). False when no page is under the key or
+        /// it fails to build.
         /// </summary>
         public bool Open(ActionArgs key, object data)
         {
             if (!Pages.TryGetValue(key, out PageBase page))
                 return false;
+            session?.ForgetRequestedPage();
             PageBase old = CurrentPage;
             current = key;
             shownData = data;

@@ -194,6 +194,13 @@ namespace CardGame
         }
         public void A(ActionArgs key, object data) => RequestPage(key, data);
 
+        /// <summary>A page the host opens at once comes after the page asked for before it, which is then not shown (InputController.SendAction opens its page after CompleteRound asked for the table's menu).</summary>
+        public void ForgetRequestedPage()
+        {
+            requested = null;
+            requestedData = null;
+        }
+
         /// <summary>The host's frame: it shows the page asked for, if any.</summary>
         public void ShowRequestedPage()
         {
