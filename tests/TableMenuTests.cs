@@ -82,6 +82,26 @@ public class TableMenuTests
     }
 
     [Fact]
+    public void TabInPlayOpensTheLoginOptionsWhoseCloseControlGoesBackToTheSameGame()
+    {
+        TableController table = TableMenu("mona"); // the in-game bar stays off: leaving it needs the renderer
+        table.InitializeGame();
+        HeartsRules rules = Headless.DealGame(table);
+        CardGame2.CardRules.GameState before = rules.d();
+        before.CopyFrom(in rules.d());
+
+        var tab = new az.InputEvent { BZV = az.A.KeyDown, BZX = InputKey.Tab };
+        table.HandleInput(in tab);
+        Assert.True(table.GetFlow().IsShown(App.Layouts2.PortState.To));
+        Shown(table, table.GetFlow().CurrentPage).Single(control => control == control.T().GetCancelButton()).Click();
+        table.GetFlow().Update(); // the transition's next frame
+
+        Assert.True(table.GetFlow().IsShown(FlowController.bsR));
+        Assert.Equal(TableController.TableState.Playing, table.GetState());
+        Assert.True(rules.d().IsEqualTo(before));
+    }
+
+    [Fact]
     public void RulesPopupHoldsItsButtons()
     {
         TableController table = TableMenu("lena");

@@ -176,8 +176,22 @@ namespace App.Layouts
             StopMusic();
         }
 
-        /// <summary>Back from a page: to the table's page (TableController.GetFlowState), and from that one to the menu's (ScreenHost.GetDefaultScreenKind), as TableController.ResumeGame does.</summary>
-        public override void Back() => Open(CurrentKey != table.GetFlowState() ? table.GetFlowState() : screens.GetDefaultScreenKind(), null);
+        /// <summary>
+        /// Back from a page: the login options write the profile's settings they changed (the next load of the
+        /// profile reads them), and from them opened in play (PortState.To, InputController.RequestSkip) the game goes
+        /// on; from them on their own (AppState.cb) to the online menu whose login button opens them (bsz); from another
+        /// page to the table's page (TableController.GetFlowState), and from that one to the menu's
+        /// (ScreenHost.GetDefaultScreenKind), as TableController.ResumeGame does.
+        /// </summary>
+        public override void Back()
+        {
+            if (CurrentKey == PortState.To || CurrentKey == AppState.cb)
+                options.Apply(null, true);
+            if (CurrentKey == PortState.To)
+                transition.Restart(false);
+            else
+                Open(CurrentKey == AppState.cb ? bsz : CurrentKey != table.GetFlowState() ? table.GetFlowState() : screens.GetDefaultScreenKind(), null);
+        }
 
         /// <summary>One frame: the shown page, a game start that is due, and the music.</summary>
         public override void Update()

@@ -28,6 +28,22 @@ namespace App.Layouts2
         {
         }
 
+        /// <summary>
+        /// Builds the page, then its close control under both keys: the panel's cancel button
+        /// (Panel.GetCancelButton, named after its PrimaryAction), at the bottom left as on the
+        /// other pages; pressing it runs ClosePanel.
+        /// </summary>
+        public override bool TryBuildPage(CardGame.PageRequest request)
+        {
+            if (!base.TryBuildPage(request) || MainPanel == null)
+            {
+                return false;
+            }
+            MainPanel.Options.PrimaryAction = StringTable.GetString276();
+            MainPanel.Bm().A(StringTable.GetString276(), CardGame.TextBox.Slot.Slot1, StringTable.Lv(), StringTable.GetString276(), 10f, MainPanel.Options.Height - 38f, 60f, 25f)?.a(StringTable.GetString334());
+            return true;
+        }
+
         public override void OnDataChanged(object data)
         {
             MainPanel = Slot08?.T();
@@ -413,17 +429,17 @@ namespace App.Layouts2
 
         private void ClosePanel()
         {
-            // With a player panel, closing goes through it. The app state is touched only when
-            // there is none and aJR is in state cb.
+            // With a player panel, its list is hidden first. Then the host goes back from the page
+            // (FlowController.Back): opened in play (PortState.To), the game goes on; opened on its
+            // own (cb), the page that opened it shows again.
             if (GetPlayerPanel() != null)
             {
                 GetPlayerPanel().f();
-                return;
             }
 
-            if (aJR != null && aJR.i() && aJR.J() == AppState.cb)
+            if (aJR != null && aJR.i() && (aJR.J() == AppState.cb || aJR.J() == PortState.To))
             {
-                aJR.A();
+                aJr.Back();
             }
         }
     }
