@@ -1878,8 +1878,8 @@ namespace CardGame2
             PassingVars passing = session.PassingVars;
             if ((key == InputKey.Left || key == InputKey.Right) && hand.Info.NumCards > 0 && CanInteract(false))
             {
-                aQm.ClearHoverCard();
                 int next = passing.HoverCard < 0 ? 0 : passing.HoverCard + (key == InputKey.Right ? 1 : -1);
+                aQm.ClearHoverCard();
                 passing.HoverCard = (sbyte)((next % hand.Info.NumCards + hand.Info.NumCards) % hand.Info.NumCards);
                 passing.SaveHoverCardPos = hand.Cards[passing.HoverCard].Position;
                 hand.Cards[passing.HoverCard].SetPosition(passing.SaveHoverCardPos.X, passing.SaveHoverCardPos.Y + 3f, passing.SaveHoverCardPos.Z, true, false);
