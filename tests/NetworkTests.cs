@@ -17,6 +17,12 @@ public class NetworkTests
         public readonly HeartsRules Rules;
         public readonly Board Board;
         public bool Autopilot = true;
+        // The player's cards are played as on the screen: the arrow keys move the hover over the
+        // hand to a card that may be played, a click plays it (RoundController.HandleInput). The
+        // player thinks longer than the host waits (GameController's 15 s), so the host asks the
+        // seat again for its card (RoundController.HandleCardPlayed) before each click.
+        public bool Clicks;
+        double clickAt;
         double nextKey;
 
         // The table as the program makes it, a profile, the online session (board and HUD) the
@@ -64,7 +70,18 @@ public class NetworkTests
             }
             else if (vars.State == HeartsRules.GameState.Playing)
             {
-                Rules.A(HeartsRules.Command.AutoPlay, null);
+                var pv = vars.PlayingVars;
+                if (!Clicks) Rules.A(HeartsRules.Command.AutoPlay, null);
+                else if (pv.State == RoundController.GameState.Playing && pv.RoundState == RoundController.RoundState.HoverReady && pv.LocalCurPlayer == me && !Table.GetDeck().IsLaneActive(me)
+                    && Table.GetGame().TotalSeconds >= (clickAt = clickAt > 0 ? clickAt : Table.GetGame().TotalSeconds + 16))
+                {
+                    clickAt = 0;
+                    int legal = 0;
+                    while (!Rules.aQo.CanPlayCard(legal, false)) legal++;
+                    for (int key = 0; key < 13 && vars.PassingVars.HoverCard != legal; key++) Rules.A(Layouts.InputKey.Right);
+                    Assert.Equal(legal, vars.PassingVars.HoverCard);
+                    Rules.A((sbyte)0, true);
+                }
                 if (vars.PlayingVars.EndRoundState == RoundController.EndState.Won || vars.PlayingVars.EndRoundState == RoundController.EndState.Lost) Rules.A(Layouts.InputKey.Enter);
             }
         }
@@ -122,13 +139,15 @@ public class NetworkTests
     public void HostAndJoinerPlayAHandToTheSameScores()
     {
         var (host, joiner) = StartMatch();
+        joiner.Clicks = true;
         try
         {
-            Assert.True(Run(() => host.State.Score >= 1 && joiner.State.Score >= 1 && (sbyte)joiner.State.Trump >= 5, 40, host, joiner), "a hand played to its end in both copies");
+            Assert.True(Run(() => host.State.Score >= 1 && joiner.State.Score >= 1 && (sbyte)joiner.State.Trump >= 5, 90, host, joiner), "a hand played to its end in both copies");
             Assert.Equal(host.Scores(), joiner.Scores());
             int total = 0;
             for (int p = 0; p < 4; p++) total += host.State.Players[p].Weight;
             Assert.True(total == 26 || total == 78, "the hand's points: " + total);
+            Assert.True(Run(() => host.State.Score == 1 && host.Rules.b().State == HeartsRules.GameState.Playing && joiner.Rules.b().State == HeartsRules.GameState.Playing, 60, host, joiner), "both copies play the next hand");
         }
         finally { joiner.Board.Close(); host.Board.Close(); }
     }

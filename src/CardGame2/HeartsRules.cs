@@ -1039,18 +1039,31 @@ namespace CardGame2
         }
 
         /// <summary>
-        /// A client: the trick as the host has it (and the one before). The cards played leave
-        /// the hands of the client's state, so its hands stay those the host has.
+        /// A client: the trick as the host has it (and the one before). The client's state moves
+        /// the cards as the host's GameController did: a card played leaves its hand for its
+        /// seat's played pile, a taken trick's cards go to the winner's won pile. The table is
+        /// laid out again from this state (SyncAllGroups), so it shows the trick in play.
         /// </summary>
         private bool OnRoundUpdate(sbyte seat, in CardGroupCodes.Range msg)
         {
             ref CardRules.GameState state = ref d();
             for (int p = 0; p < state.SeatCount * 2; p++)
             {
-                CardRules.BidEntry entry = (p < state.SeatCount ? msg.Start : msg.End).Entries[p % state.SeatCount];
+                bool current = p < state.SeatCount;
+                CardRules.BidEntry entry = (current ? msg.Start : msg.End).Entries[p % state.SeatCount];
                 if (entry.IsWinner && entry.Card.IsValid())
                 {
-                    state.Hands[p % state.SeatCount].FirstSet.Group.Remove(entry.Card, false);
+                    ref CardRules.GroupSetPair hand = ref state.Hands[p % state.SeatCount];
+                    hand.FirstSet.Group.Remove(entry.Card, false);
+                    CardBasicGroup pile = current ? hand.ThirdSet.Group : msg.End.Round >= 0 ? state.Hands[msg.End.Round].FourthSet.Group : null;
+                    if (!current)
+                    {
+                        hand.ThirdSet.Group.Remove(entry.Card, false);
+                    }
+                    if (pile != null && !pile.Contains(entry.Card))
+                    {
+                        pile.Add(entry.Card, false);
+                    }
                 }
             }
             return true;
