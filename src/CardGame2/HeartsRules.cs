@@ -1054,13 +1054,11 @@ namespace CardGame2
                 if (entry.IsWinner && entry.Card.IsValid())
                 {
                     ref CardRules.GroupSetPair hand = ref state.Hands[p % state.SeatCount];
-                    hand.FirstSet.Group.Remove(entry.Card, false);
+                    // Only a card still held moves (a message sent again, or one after the hand's
+                    // state, finds it moved already).
+                    bool moved = hand.FirstSet.Group.Remove(entry.Card, false) | (!current && hand.ThirdSet.Group.Remove(entry.Card, false));
                     CardBasicGroup pile = current ? hand.ThirdSet.Group : msg.End.Round >= 0 ? state.Hands[msg.End.Round].FourthSet.Group : null;
-                    if (!current)
-                    {
-                        hand.ThirdSet.Group.Remove(entry.Card, false);
-                    }
-                    if (pile != null && !pile.Contains(entry.Card))
+                    if (moved && pile != null)
                     {
                         pile.Add(entry.Card, false);
                     }
