@@ -1040,18 +1040,29 @@ namespace CardGame2
         }
 
         /// <summary>
-        /// A client: the trick as the host has it (and the one before). The cards played leave
-        /// the hands of the client's state, so its hands stay those the host has.
+        /// A client: the trick as the host has it (and the one before). The client's state moves
+        /// the cards as the host's GameController did: a card played leaves its hand for its
+        /// seat's played pile, a taken trick's cards go to the winner's won pile. The table is
+        /// laid out again from this state (SyncAllGroups), so it shows the trick in play.
         /// </summary>
         private bool OnRoundUpdate(sbyte seat, in CardGroupCodes.Range msg)
         {
             ref CardRules.GameState state = ref d();
             for (int p = 0; p < state.SeatCount * 2; p++)
             {
-                CardRules.BidEntry entry = (p < state.SeatCount ? msg.Start : msg.End).Entries[p % state.SeatCount];
+                bool current = p < state.SeatCount;
+                CardRules.BidEntry entry = (current ? msg.Start : msg.End).Entries[p % state.SeatCount];
                 if (entry.IsWinner && entry.Card.IsValid())
                 {
-                    state.Hands[p % state.SeatCount].FirstSet.Group.Remove(entry.Card, false);
+                    ref CardRules.GroupSetPair hand = ref state.Hands[p % state.SeatCount];
+                    // Only a card still held moves (a message sent again, or one after the hand's
+                    // state, finds it moved already).
+                    bool moved = hand.FirstSet.Group.Remove(entry.Card, false) | (!current && hand.ThirdSet.Group.Remove(entry.Card, false));
+                    CardBasicGroup pile = current ? hand.ThirdSet.Group : msg.End.Round >= 0 ? state.Hands[msg.End.Round].FourthSet.Group : null;
+                    if (moved && pile != null)
+                    {
+                        pile.Add(entry.Card, false);
+                    }
                 }
             }
             return true;
@@ -1879,8 +1890,8 @@ namespace CardGame2
             PassingVars passing = session.PassingVars;
             if ((key == InputKey.Left || key == InputKey.Right) && hand.Info.NumCards > 0 && CanInteract(false))
             {
-                aQm.ClearHoverCard();
                 int next = passing.HoverCard < 0 ? 0 : passing.HoverCard + (key == InputKey.Right ? 1 : -1);
+                aQm.ClearHoverCard();
                 passing.HoverCard = (sbyte)((next % hand.Info.NumCards + hand.Info.NumCards) % hand.Info.NumCards);
                 passing.SaveHoverCardPos = hand.Cards[passing.HoverCard].Position;
                 hand.Cards[passing.HoverCard].SetPosition(passing.SaveHoverCardPos.X, passing.SaveHoverCardPos.Y + 3f, passing.SaveHoverCardPos.Z, true, false);
