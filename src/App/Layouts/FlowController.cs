@@ -377,12 +377,11 @@ namespace App.Layouts
         public void A(CardGame.TextBox.EditRecord record, bool save) => Apply(record, save);
     }
 
-    /// <summary>The player asked to leave the series of games; the end of the round starts the table over (InputController.CompleteRound).</summary>
+    /// <summary>The player asked to leave the series of games; the end of the round starts the table over (InputController.CompleteRound). No line of the program asks for it: the game-over page and the in-game bar leave to the table's menu.</summary>
     public class EndRequest
     {
         private bool requested;
 
-        public void Set() => requested = true;
         public bool IsSet() => requested;
         public bool i() => IsSet();
         public void Clear() => requested = false;

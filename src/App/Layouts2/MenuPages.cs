@@ -240,10 +240,13 @@ namespace App.Layouts2
 
 		public void j() => Refresh();
 
-		/// <summary>Leaves the series: the end of the round starts the table over, and the table's menu shows.</summary>
+		/// <summary>
+		/// Leaves to the table's menu. The in-game bar's exit calls this after its round is completed
+		/// (GameHudScreen.PerformExit), so it asks for no end of the series: that one, left set, would
+		/// keep the next game's bar unbuilt (GameHudScreen.Build) until a later round's end.
+		/// </summary>
 		public void Quit()
 		{
-			table.GetFlow().GetEndRequest().Set();
 			aJr?.Open(App.Layouts.FlowController.bsr, null);
 		}
 		public void g() => Quit();
