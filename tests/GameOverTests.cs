@@ -12,10 +12,8 @@ public class GameOverTests
     [Fact]
     public void FinishedGameShowsTheGameOverPageOnTheNextFrame()
     {
-        TableController table = Headless.StartTable();
-        Headless.OpenProfile(table, "jane");
+        TableController table = Headless.StartWithComputerPlayers("jane");
         HeartsRules rules = table.GetHeartsRules();
-        Headless.MakeComputerPlayers(table, rules);
         rules.Presets.GetRules(false).Cell1 = 0;
         Headless.DealGame(table);
         HeartsRules.MainVars session = rules.GetSession();

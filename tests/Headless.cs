@@ -53,15 +53,19 @@ static class Headless
         return slot;
     }
 
-    // The computer seats' player, made as TableController.BeginGame makes it.
-    public static void MakeComputerPlayers(TableController table, HeartsRules rules)
+    // A table with a new profile and the computer seats' player, made as TableController.BeginGame makes it.
+    public static TableController StartWithComputerPlayers(string name)
     {
+        TableController table = StartTable();
+        OpenProfile(table, name);
+        HeartsRules rules = table.GetHeartsRules();
         var game = table.GetGame();
         var ai = new AiController(game, game.PrimaryView(), new App.Chat.d.cai { auO = true }, game.a(StringResources.StringTable.Bdq(), false), "hank",
             new AiController.cam(rules.d), new AiController.can(rules.A), new AiController.cap(rules.A), new AiController.caq(rules.A), new AiController.cas(rules.A),
             new AiController.cat(rules.A), new AiController.cau(rules.B), new AiController.cav(rules.A), new AiController.caw(_ => null));
         if (!ai.d()) { ai.A(); }
         typeof(TableController).GetField("aiController", Private).SetValue(table, ai);
+        return table;
     }
 
     // A single game begun as the table's starter does, played frame by frame (the card view's

@@ -6,20 +6,25 @@ using Xunit;
 [Collection("Headless")]
 public class PassingTests
 {
+    // A game against the computer seats, dealt and played frame by frame until the seats pass.
+    static TableController DealToPassing(string name)
+    {
+        TableController table = Headless.StartWithComputerPlayers(name);
+        HeartsRules rules = Headless.DealGame(table);
+        for (int i = 0; i < 400 && rules.GetSession().PassingVars.State != CardPassingController.PassingPhase.Passing; i++)
+            Headless.Step(table, rules, 1);
+        return table;
+    }
+
     // A take-back asked for while the next card is still moving to the pass pile (a click on the
     // pile right after passing) takes back that card once it lands: the count, the list of cards
     // to pass and the pile agree, so the pass sent has no card twice.
     [Fact]
     public void UndoAskedWhileACardMovesTakesThatCardBack()
     {
-        TableController table = Headless.StartTable();
-        Headless.OpenProfile(table, "hank");
+        TableController table = DealToPassing("hank");
         HeartsRules rules = table.GetHeartsRules();
-        Headless.MakeComputerPlayers(table, rules);
-        Headless.DealGame(table);
         HeartsRules.MainVars session = rules.GetSession();
-        for (int i = 0; i < 400 && session.PassingVars.State != CardPassingController.PassingPhase.Passing; i++)
-            Headless.Step(table, rules, 1);
         HeartsRules.PassingPlayerVars player = session.PassingVars.Players[0];
         CardsCore.CardGroup pile = rules.Seats.Groups[0].PassPile;
 
@@ -44,14 +49,9 @@ public class PassingTests
     [Fact]
     public void GameSavedWhilePassingPassesAgainWhenLoaded()
     {
-        TableController table = Headless.StartTable();
-        Headless.OpenProfile(table, "iris");
+        TableController table = DealToPassing("iris");
         HeartsRules rules = table.GetHeartsRules();
-        Headless.MakeComputerPlayers(table, rules);
-        Headless.DealGame(table);
         HeartsRules.MainVars session = rules.GetSession();
-        for (int i = 0; i < 400 && session.PassingVars.State != CardPassingController.PassingPhase.Passing; i++)
-            Headless.Step(table, rules, 1);
         session.PassingVars.HoverCard = 0;
         Assert.True(rules.aQm.HandleCardClick(0, true, true));
         Headless.Step(table, rules, 30);
