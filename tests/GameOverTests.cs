@@ -1,14 +1,14 @@
 using App.Layouts;
 using CardGame;
 using CardGame2;
+using CardsCore;
 using Xunit;
 
 [Collection("Headless")]
 public class GameOverTests
 {
-    // A whole game of the shortest length (50 points) against the computer seats, the player's
-    // clicks passing, taking the passed cards and going on after each hand, its cards played for
-    // it: at the end the game-over page is asked for, and the host shows it on its next frame.
+    // A whole game of the shortest length (50 points) against the computer seats: at the end the
+    // game-over page is asked for, and the host shows it on its next frame.
     [Fact]
     public void FinishedGameShowsTheGameOverPageOnTheNextFrame()
     {
@@ -16,25 +16,42 @@ public class GameOverTests
         HeartsRules rules = table.GetHeartsRules();
         rules.Presets.GetRules(false).Cell1 = 0;
         Headless.DealGame(table);
-        HeartsRules.MainVars session = rules.GetSession();
         for (int frame = 0; frame < 30000 && table.GetView().J() != FlowController.bsS; frame++)
-        {
-            HeartsRules.PassingVars passing = session.PassingVars;
-            bool pass = passing.State == CardPassingController.PassingPhase.Passing && passing.Players[0].NumCardsPassed < 3 && passing.Players[0].UndoLastPassedCard == 0 && !table.GetDeck().IsLaneActive(0);
-            bool handOver = session.PlayingVars.EndRoundState == RoundController.EndState.Won || session.PlayingVars.EndRoundState == RoundController.EndState.Lost;
-            if (pass)
-                passing.HoverCard = 0;
-            if (pass || passing.State == CardPassingController.PassingPhase.Reveal || handOver)
-                rules.OnClick(0, true);
-            rules.Play.PlayForPlayer();
-            Headless.Step(table, rules, 1);
-        }
+            Headless.PlayFrame(table, rules);
         HostContext host = table.GetFlow();
 
-        Assert.True(session.GameOver);
+        Assert.True(rules.GetSession().GameOver);
         Assert.Equal(FlowController.bsS, table.GetView().J());
         Assert.NotEqual(FlowController.bsS, host.h());
         Assert.True(table.TryFinishTrick());
         Assert.Equal(FlowController.bsS, host.h());
+    }
+
+    // Hands against the computer seats until one ends in a claim (its leader sure to take every
+    // trick left, with a trick on the table): the hand's record replays to the game's won piles,
+    // and each of its 13 tricks has its entry.
+    [Fact]
+    public void ClaimedHandReplaysToTheGamesWonPiles()
+    {
+        for (int game = 0; game < 8; game++)
+        {
+            TableController table = Headless.StartWithComputerPlayers("claire" + game);
+            HeartsRules rules = table.GetHeartsRules();
+            Headless.DealGame(table);
+            ref CardGame2.CardRules.GameState state = ref rules.d();
+            for (int frame = 0; frame < 30000 && !rules.GetSession().GameOver; frame++)
+            {
+                Headless.PlayFrame(table, rules);
+                if (state.Trump < CardGame2.CardRules.CardRank.Rank5 || state.Current.Entries[state.Current.Lead].Order != 1)
+                    continue;
+                var replay = default(CardGame2.CardRules.GameState);
+                Assert.True(rules.GetHost().GetObserver().FastForward(ref replay));
+                Assert.Equal(13, state.Current.Turn);
+                for (int seat = 0; seat < 4; seat++)
+                    Assert.True(CardBasicGroup.AreEqual(replay.Hands[seat].FourthSet.bZP, state.Hands[seat].FourthSet.bZP, true, false, false, true, "won"));
+                return;
+            }
+        }
+        Assert.Fail("no hand was claimed");
     }
 }

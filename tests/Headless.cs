@@ -79,6 +79,22 @@ static class Headless
         return rules;
     }
 
+    // One frame of a game against the computer seats: the player's clicks pass, take the passed
+    // cards and go on after each hand, its cards are played for it.
+    public static void PlayFrame(TableController table, HeartsRules rules)
+    {
+        HeartsRules.MainVars session = rules.GetSession();
+        HeartsRules.PassingVars passing = session.PassingVars;
+        bool pass = passing.State == CardPassingController.PassingPhase.Passing && passing.Players[0].NumCardsPassed < 3 && passing.Players[0].UndoLastPassedCard == 0 && !table.GetDeck().IsLaneActive(0);
+        bool handOver = session.PlayingVars.EndRoundState == RoundController.EndState.Won || session.PlayingVars.EndRoundState == RoundController.EndState.Lost;
+        if (pass)
+            passing.HoverCard = 0;
+        if (pass || passing.State == CardPassingController.PassingPhase.Reveal || handOver)
+            rules.OnClick(0, true);
+        rules.Play.PlayForPlayer();
+        Step(table, rules, 1);
+    }
+
     // Frames of 50 ms: the clock, the card view's step, then the rules'.
     public static void Step(TableController table, HeartsRules rules, int frames)
     {

@@ -767,7 +767,7 @@ namespace CardGame2
 
 			public void A() => this.Init();
 
-			public sbyte indexPlayerTurn => this.Dealer;
+			public sbyte indexPlayerTurn => this.Round;
 
 			/// <summary>
 			/// Returns false for a null or empty Entries array, and logs that case unless log is

@@ -2005,6 +2005,20 @@ namespace CardGame2
          {
             if (pRound.Entries[pRound.Lead].Order != 0)
             {
+               if (foundAce)
+               {
+                  /*  The trick on the table closes first: the claimer led it and takes it.  */
+                  pRound.Round = pRound.Dealer;
+                  ref CardRules.ScoreEntry trick = ref pRound.Scores[pRound.Turn++];
+                  trick.Points = pRound.Lead;
+                  trick.Bonus = pRound.Round;
+                  trick.Group.B(true);
+                  for (sbyte j = 0; j < vars.SeatCount; j++)
+                  {
+                     trick.Group.A(in vars.Hands[j].ThirdSet.bZo[0], false);
+                  }
+                  GetObserver()?.ApplyWithFlags(in vars, false, false);
+               }
                isAce = true;
 
                ref CardRules.SecondaryGroupSet playHand = ref vars.Hands[vars.Current.Dealer].FirstSet;
