@@ -113,6 +113,11 @@ public class ScreensTests
         Assert.NotEqual(StringTable.NoSavesText(), Assert.Single(list.Rows)[0]);
 
         controls.Single(control => control.GetText() == StringTable.DeleteLabel()).Click();
+        // The question dims the list under it, and its three buttons lie apart.
+        Panel popup = table.GetView().Popup;
+        Assert.True((bool)typeof(Panel).GetField("dimBehind", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(popup));
+        var buttons = popup.Items.Skip(2).Select(button => button.Bounds).ToList();
+        Assert.All(buttons.Zip(buttons.Skip(1)), pair => Assert.True(pair.First.X + pair.First.W < pair.Second.X));
         table.GetView().Answer(PageRequest.PopupResult.First);
 
         Assert.False(rules.HasSavedGame(null, false));

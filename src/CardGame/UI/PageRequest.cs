@@ -254,23 +254,24 @@ namespace CardGame
         public LayoutMetrics GetWindowLayout() => GetMetrics();
 
         /// <summary>
-        /// Opens a popup prompt over the page: a title, a text and two buttons (First also answers
-        /// Enter; Escape closes it with None). The answer goes to callback once; a prompt still open
-        /// is closed first with None.
+        /// Opens a popup prompt over the page, which it dims: a title, a text and two buttons (three
+        /// narrower ones with a third answer; First also answers Enter; Escape closes it with None).
+        /// The answer goes to callback once; a prompt still open is closed first with None.
         /// </summary>
         public void Ask(string title, string text, PopupCallback callback)
         {
             Answer(PopupResult.None);
             Panel.PanelOptions options = new Panel.PanelOptions { X = 120f, Y = 160f, Width = 400f, Height = 160f, Alignment = Panel.PanelAlignment.Center, IsModal = true, Title = title };
             Popup = factory.CreatePage(nameof(Popup)).CreatePanel(nameof(Popup), in options);
+            Popup.Show(true, false);
             popupCallback = callback;
             ControlFactory controls = Popup.Controls();
             controls.CreateTextBox(null, TextBox.Slot.Slot1, StringTable.GetString334(), title, 10f, 5f, 380f, 30f);
             controls.CreateTextBox(null, TextBox.Slot.Slot1, StringTable.GetString334(), text, 10f, 40f, 380f, 70f).SetWordWrap(true);
             AddAnswer(controls, firstAnswer, thirdAnswer == null ? 40f : 10f, PopupResult.First);
-            AddAnswer(controls, secondAnswer, thirdAnswer == null ? 220f : 130f, PopupResult.Second);
+            AddAnswer(controls, secondAnswer, thirdAnswer == null ? 220f : 140f, PopupResult.Second);
             if (thirdAnswer != null)
-                AddAnswer(controls, thirdAnswer, 250f, PopupResult.None);
+                AddAnswer(controls, thirdAnswer, 270f, PopupResult.None);
             firstAnswer = secondAnswer = thirdAnswer = null;
         }
         public void A(string title, string text, PopupCallback callback) => Ask(title, text, callback);
@@ -285,7 +286,7 @@ namespace CardGame
 
         private void AddAnswer(ControlFactory controls, string caption, float x, PopupResult result)
         {
-            TextBox button = controls.CreateTextBox(null, TextBox.Slot.Slot1, StringTable.GetString334(), caption, x, 115f, 140f, 35f);
+            TextBox button = controls.CreateTextBox(null, TextBox.Slot.Slot1, StringTable.GetString334(), caption, x, 115f, thirdAnswer == null ? 140f : 120f, 35f);
             button.SetInteractive(true);
             button.SetClickHandler(_ => Answer(result), false);
         }
