@@ -1877,8 +1877,9 @@ namespace CardGame2
         public void A(sbyte button, bool down) => OnClick(button, down);
 
         /// <summary>
-        /// Left and Right move the hover along the player's hand; Enter or Space plays or passes
-        /// the hovered card, and continues after a hand.
+        /// Left and Right move the hover along the player's hand (while passing, a move of the pointer
+        /// over the table puts it back under the pointer); Enter or Space plays or passes the hovered
+        /// card, takes the cards received after passing, and continues after a hand.
         /// </summary>
         public bool OnKey(InputKey key)
         {
