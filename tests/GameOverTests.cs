@@ -1,3 +1,4 @@
+using System.Linq;
 using App.Layouts;
 using CardGame;
 using CardGame2;
@@ -8,9 +9,10 @@ public class GameOverTests
 {
     // A whole game of the shortest length (50 points) against the computer seats, the player's
     // clicks passing, taking the passed cards and going on after each hand, its cards played for
-    // it: at the end the game-over page is asked for, and the host shows it on its next frame.
+    // it: at the end the game-over page is asked for, and the host shows it on its next frame. Its
+    // lower button leaves the table as the in-game bar's exit does: the table's menu, no table under it.
     [Fact]
-    public void FinishedGameShowsTheGameOverPageOnTheNextFrame()
+    public void FinishedGameShowsTheGameOverPageOnTheNextFrameAndItsQuitLeavesTheTable()
     {
         TableController table = Headless.StartWithComputerPlayers("jane");
         HeartsRules rules = table.GetHeartsRules();
@@ -36,5 +38,10 @@ public class GameOverTests
         Assert.NotEqual(FlowController.bsS, host.h());
         Assert.True(table.TryFinishTrick());
         Assert.Equal(FlowController.bsS, host.h());
+
+        table.GetView().GetFactory().GetPanels(host.CurrentPage).SelectMany(panel => panel.Items).Last().Click();
+        Assert.Equal(TableController.TableState.Starting, table.GetState());
+        Assert.True(table.TryFinishTrick());
+        Assert.Equal(FlowController.bsr, host.h());
     }
 }

@@ -230,7 +230,7 @@ namespace App.Layouts2
 				return false;
 			ControlFactory controls = MenuPanels.Create(this);
 			MenuPanels.AddButton(controls, StringTable.bmm(), 340f, () => Continue(true));
-			MenuPanels.AddButton(controls, StringTable.bbu(), 390f, Quit);
+			MenuPanels.AddButton(controls, StringTable.bbu(), 390f, () => { table.SetInteractive(true, false); Quit(); });
 			return true;
 		}
 
@@ -241,8 +241,9 @@ namespace App.Layouts2
 		public void j() => Refresh();
 
 		/// <summary>
-		/// Leaves to the table's menu. The in-game bar's exit calls this after its round is completed
-		/// (GameHudScreen.PerformExit), so it asks for no end of the series: that one, left set, would
+		/// Leaves to the table's menu. The in-game bar's exit (GameHudScreen.PerformExit) and this
+		/// page's lower button call this after the round is completed, which leaves the table (its
+		/// menu draws no cards), so it asks for no end of the series: that one, left set, would
 		/// keep the next game's bar unbuilt (GameHudScreen.Build) until a later round's end.
 		/// </summary>
 		public void Quit()
