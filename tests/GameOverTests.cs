@@ -1,3 +1,4 @@
+using System.Linq;
 using App.Layouts;
 using CardGame;
 using CardGame2;
@@ -8,9 +9,10 @@ using Xunit;
 public class GameOverTests
 {
     // A whole game of the shortest length (50 points) against the computer seats: at the end the
-    // game-over page is asked for, and the host shows it on its next frame.
+    // game-over page is asked for, and the host shows it on its next frame. Its lower button leaves
+    // the table as the in-game bar's exit does: the table's menu, no table under it.
     [Fact]
-    public void FinishedGameShowsTheGameOverPageOnTheNextFrame()
+    public void FinishedGameShowsTheGameOverPageOnTheNextFrameAndItsQuitLeavesTheTable()
     {
         TableController table = Headless.StartWithComputerPlayers("jane");
         HeartsRules rules = table.GetHeartsRules();
@@ -25,6 +27,11 @@ public class GameOverTests
         Assert.NotEqual(FlowController.bsS, host.h());
         Assert.True(table.TryFinishTrick());
         Assert.Equal(FlowController.bsS, host.h());
+
+        table.GetView().GetFactory().GetPanels(host.CurrentPage).SelectMany(panel => panel.Items).Last().Click();
+        Assert.Equal(TableController.TableState.Starting, table.GetState());
+        Assert.True(table.TryFinishTrick());
+        Assert.Equal(FlowController.bsr, host.h());
     }
 
     // Hands against the computer seats until one ends in a claim (its leader sure to take every
