@@ -95,6 +95,13 @@ static class Headless
         Step(table, rules, 1);
     }
 
+    // A pointer or key event at a canvas point, as the host hands it to the table.
+    public static void Send(TableController table, App.Display.az.A kind, float x = 0f, float y = 0f, Layouts.InputKey key = default)
+    {
+        float scale = table.GetGame().YO.GetScale();
+        table.HandleInput(new App.Display.az.InputEvent { BZV = kind, BZv = new Microsoft.Xna.Framework.Vector2(x * scale, y * scale), BZw = kind == App.Display.az.A.PointerDown, BZX = key });
+    }
+
     // Frames of 50 ms: the clock, the card view's step, then the rules'.
     public static void Step(TableController table, HeartsRules rules, int frames)
     {

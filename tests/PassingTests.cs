@@ -1,4 +1,5 @@
 using System.Linq;
+using App.Layouts;
 using CardGame;
 using CardGame2;
 using Xunit;
@@ -71,5 +72,44 @@ public class PassingTests
         for (int i = 0; i < 2000 && session.PassingVars.State == CardPassingController.PassingPhase.Passing; i++)
             Headless.Step(table, rules, 1);
         Assert.NotEqual(CardPassingController.PassingPhase.Passing, session.PassingVars.State);
+    }
+
+    // In a game resumed from its save by the table's menu's Start, a card passed by a click, then
+    // the in-game bar's menu button pressed twice (its menu opens and closes, the button keeps the
+    // bar's focus): Right raises a card and Enter passes it (HeartsRules.OnKey), as in a new game.
+    [Fact]
+    public void RightAndEnterPassInAResumedGameAfterAClickAndTheBarsMenu()
+    {
+        TableController table = Headless.StartWithComputerPlayers("nora");
+        Assert.True(table.GetFlow().Open(FlowController.bsr, null));
+        table.InitializeGame();
+        HeartsRules rules = Headless.DealGame(table);
+        Assert.True(rules.SaveGame(true, null));
+        rules.Reset();
+        table.GetView().GetFactory().GetPanels(table.GetFlow().CurrentPage).SelectMany(panel => panel.Items).Single(control => control.GetText() == StringResources.StringTable.bMa()).Click();
+        Headless.DealGame(table);
+        Assert.True(table.GetFlow().Open(FlowController.bsR, null)); // the in-game bar, as the transition shows it
+        HeartsRules.PassingPlayerVars player = rules.GetSession().PassingVars.Players[0];
+
+        for (int pass = 1; pass <= 2; pass++)
+        {
+            for (int i = 0; i < 400 && !(rules.GetSession().PassingVars.State == CardPassingController.PassingPhase.Passing && rules.CanInteract(false)); i++)
+                Headless.Step(table, rules, 1);
+            if (pass == 1)
+            {
+                Headless.Send(table, App.Display.az.A.PointerMove, 320f, 430f); // over the hand
+                Headless.Send(table, App.Display.az.A.PointerDown, 320f, 430f);
+                Headless.Send(table, App.Display.az.A.PointerUp, 320f, 430f);
+                for (int press = 0; press < 2; press++)
+                    Headless.Send(table, App.Display.az.A.PointerDown, 600f, 460f);
+                continue;
+            }
+            Headless.Send(table, App.Display.az.A.PointerMove, 320f, 300f); // off the hand
+            Headless.Send(table, App.Display.az.A.KeyDown, key: Layouts.InputKey.Right);
+            Headless.Send(table, App.Display.az.A.KeyDown, key: Layouts.InputKey.Enter);
+        }
+        Headless.Step(table, rules, 60);
+
+        Assert.Equal(2, player.NumCardsPassed);
     }
 }

@@ -179,11 +179,7 @@ public class ScreensTests
     }
 
     // A left press at a canvas point and characters typed into the window, as the host hands them to the table.
-    static void Press(TableController table, float x, float y)
-    {
-        float scale = table.GetGame().YO.GetScale();
-        table.HandleInput(new App.Display.az.InputEvent { BZV = App.Display.az.A.PointerDown, BZv = new Microsoft.Xna.Framework.Vector2(x * scale, y * scale) });
-    }
+    static void Press(TableController table, float x, float y) => Headless.Send(table, App.Display.az.A.PointerDown, x, y);
     static void TypeIntoWindow(TableController table, string text)
     {
         var typed = (Action<char>)typeof(DeviceProfile).GetField("TextInput", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(table.GetGame());

@@ -108,14 +108,15 @@ namespace CardGame
 		#region Input wiring
 
 		/// <summary>
-		/// A key for the box: the key filter sees it first, then HandleKey (Enter starts editing an
-		/// unfocused box; while editing: Escape cancels, Enter commits, caret keys, Back, Delete).
+		/// A key for the box: the key filter sees it first, then, for an edit box, HandleKey (Enter
+		/// starts editing an unfocused box; while editing: Escape cancels, Enter commits, caret keys,
+		/// Back, Delete). A button keeps the focus after its press and leaves the keys to the table.
 		/// </summary>
 		public virtual bool PressKey(InputKey key)
 		{
 			if (keyFilter != null && keyFilter(key, this))
 				return true;
-			return HandleKey(key);
+			return IsEditable && HandleKey(key);
 		}
 
 		/// <summary>
