@@ -280,7 +280,9 @@ namespace App.Layouts
 				return;
 			float alpha = GetDrawAlpha();
 			Engine.Dimension box = new Engine.Dimension(Bounds.X + originX, Bounds.Y + originY, Bounds.W, Bounds.H);
-			skin?.DrawElement(Texture.HasValue ? skin.Find(Texture.Value) : skin.Find(Style), GetDrawState(), in box, Fade(Colour, alpha));
+			// The box keeps its normal look under the pointer or the focus: the picked row shows the pick.
+			HudRenderer.State state = GetDrawState() == HudRenderer.State.High ? HudRenderer.State.Normal : GetDrawState();
+			skin?.DrawElement(Texture.HasValue ? skin.Find(Texture.Value) : skin.Find(Style), state, in box, Fade(Colour, alpha));
 			if (BackColour.HasValue)
 				skin?.DrawRectangle(in box, Fade(BackColour.Value, alpha));
 			Font font = GetFont().Apply();
@@ -313,7 +315,7 @@ namespace App.Layouts
 			}
 			if (Outline)
 				DrawOutline(skin, in box, LineWidth, Fade(OutlineColour ?? Colour, alpha));
-			DrawItems(box, GetDrawState(), Fade(Colour, alpha));
+			DrawItems(box, state, Fade(Colour, alpha));
 		}
 
 		private static Engine.ColourRGBA Fade(Engine.ColourRGBA colour, float alpha) => new Engine.ColourRGBA(colour.Red, colour.Green, colour.Blue, colour.Alpha * alpha);
