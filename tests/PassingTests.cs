@@ -90,24 +90,22 @@ public class PassingTests
         Headless.DealGame(table);
         Assert.True(table.GetFlow().Open(FlowController.bsR, null)); // the in-game bar, as the transition shows it
         HeartsRules.PassingPlayerVars player = rules.GetSession().PassingVars.Players[0];
-
-        for (int pass = 1; pass <= 2; pass++)
+        void WaitForTheHand()
         {
             for (int i = 0; i < 400 && !(rules.GetSession().PassingVars.State == CardPassingController.PassingPhase.Passing && rules.CanInteract(false)); i++)
                 Headless.Step(table, rules, 1);
-            if (pass == 1)
-            {
-                Headless.Send(table, App.Display.az.A.PointerMove, 320f, 430f); // over the hand
-                Headless.Send(table, App.Display.az.A.PointerDown, 320f, 430f);
-                Headless.Send(table, App.Display.az.A.PointerUp, 320f, 430f);
-                for (int press = 0; press < 2; press++)
-                    Headless.Send(table, App.Display.az.A.PointerDown, 600f, 460f);
-                continue;
-            }
-            Headless.Send(table, App.Display.az.A.PointerMove, 320f, 300f); // off the hand
-            Headless.Send(table, App.Display.az.A.KeyDown, key: Layouts.InputKey.Right);
-            Headless.Send(table, App.Display.az.A.KeyDown, key: Layouts.InputKey.Enter);
         }
+
+        WaitForTheHand();
+        Headless.Send(table, App.Display.az.A.PointerMove, 320f, 430f); // over the hand
+        Headless.Send(table, App.Display.az.A.PointerDown, 320f, 430f);
+        Headless.Send(table, App.Display.az.A.PointerUp, 320f, 430f);
+        for (int press = 0; press < 2; press++)
+            Headless.Send(table, App.Display.az.A.PointerDown, 600f, 460f);
+        WaitForTheHand();
+        Headless.Send(table, App.Display.az.A.PointerMove, 320f, 300f); // off the hand
+        Headless.Send(table, App.Display.az.A.KeyDown, key: Layouts.InputKey.Right);
+        Headless.Send(table, App.Display.az.A.KeyDown, key: Layouts.InputKey.Enter);
         Headless.Step(table, rules, 60);
 
         Assert.Equal(2, player.NumCardsPassed);
