@@ -281,7 +281,9 @@ namespace App.Layouts
 			float alpha = GetDrawAlpha();
 			Engine.Dimension box = new Engine.Dimension(Bounds.X + originX, Bounds.Y + originY, Bounds.W, Bounds.H);
 			// The box keeps its normal look under the pointer or the focus: the picked row shows the pick.
-			HudRenderer.State state = GetDrawState() == HudRenderer.State.High ? HudRenderer.State.Normal : GetDrawState();
+			HudRenderer.State state = GetDrawState();
+			if (state == HudRenderer.State.High)
+				state = HudRenderer.State.Normal;
 			skin?.DrawElement(Texture.HasValue ? skin.Find(Texture.Value) : skin.Find(Style), state, in box, Fade(Colour, alpha));
 			if (BackColour.HasValue)
 				skin?.DrawRectangle(in box, Fade(BackColour.Value, alpha));
