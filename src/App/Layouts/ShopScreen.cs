@@ -402,7 +402,7 @@ namespace App.Layouts
 
                 // The extra A(true,true) setting is applied only when the profile's YO.aCx flag is
                 // set. This line reads Profile, which comes from a bound session.
-                if(this.Profile.YO.aCx)
+                if(this.Profile!=null&&this.Profile.YO.aCx)
                 {
                     // Both flags of this panel setting are switched on together.
                     this.ActivePanel.A(true,true);
