@@ -72,13 +72,18 @@ public class TableMenuTests
         TableController table = TableMenu("kira");
         table.InitializeGame(); // the game interface the bar asks about, as the profile's load steps make it
         Headless.DealGame(table);
+        table.GetRoundData(true).btx.bTL = true; // both of the bar's labels shown
+        table.GetRoundData(true).btx.bTM = 1;
         Assert.True(table.GetFlow().Open(FlowController.bsR, null));
 
-        table.GetFlow().GetHud().SubscribeEvents();
+        App.Layouts2.GameHudScreen hud = table.GetFlow().GetHud();
+        hud.SubscribeEvents();
 
-        var panels = table.GetView().GetFactory().GetPanels(table.GetFlow().GetHud());
+        var panels = table.GetView().GetFactory().GetPanels(hud);
         Assert.True(panels.Count > 1);
         Assert.All(panels.Select(panel => panel.GetScreenArea()), area => Assert.True(area.X >= 0f && area.X + area.W <= DeviceProfile.CanvasWidth && area.Y >= 0f && area.Y + area.H <= DeviceProfile.CanvasHeight));
+        TextBox Label(string name) => (TextBox)typeof(App.Layouts2.GameHudScreen).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(hud);
+        Assert.True(Label("secondaryLabel").Bounds.Y >= Label("clockLabel").Bounds.Y + Label("clockLabel").Bounds.H);
     }
 
     [Fact]

@@ -378,15 +378,15 @@ public class GameHudScreen : ScreenBase {
 			if (showSecondary && this.secondaryLabel != null) {
 				list2.Add(this.secondaryLabel);
 			}
-			// Without auto-play and without a hover box, visible labels stack at the left. The
-			// clock's own offset already puts the secondary below it.
+			// Without auto-play and without a hover box, visible labels stack at the left, the
+			// second 5 below the first.
 			if (!this.table.IsAutoPlayOn() && this.hoverBox == null) {
 				if (list2.Count >= 1) {
 					list2[0].d(num4);
 				}
 				if (list2.Count >= 2) {
 					list2[1].d(num4);
-					list2[1].E(num5);
+					list2[1].E(list2[0].aG() + num5);
 				}
 			} else {
 				if (list2.Count == 1) {
