@@ -231,7 +231,7 @@ namespace App.Layouts2
 				// Without the page column, the visible buttons are aligned through BNN. The first
 				// call passes null and the second 0f, the same offset used in ArrangeColumn.
 				BNN?.T().A(list, true, false, null);
-				BNN?.T().A(list, true, false, 0f);
+				BNN?.T().A(list, false, true, 0f);
 			}
 			BNN?.T().A(this.IsPageListVisible(), 0.1);
 			if (this.IsPageListVisible())
@@ -934,7 +934,7 @@ namespace App.Layouts2
 			}
 			else
 			{
-				aJR.I().G();
+				aJR.I()?.G();
 			}
 			// The callback is cleared before it is invoked, so a nested ShowPageList inside it
 			// keeps its own callback.
