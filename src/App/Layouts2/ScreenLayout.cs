@@ -173,6 +173,7 @@ namespace App.Layouts2
             if (h != null)
             {
                 bool i = false;
+                Panel j = null;
                 // The page gets the request's layout before a builder runs. Each builder then sets
                 // it again to the form it actually builds.
                 h.SetLayout(e.GetLayout());
@@ -181,44 +182,49 @@ namespace App.Layouts2
                 // for layouts that matched nothing.
                 if (e.GetLayout() == DeviceProfile.Layout.Desktop)
                 {
-                    this.BuildDesktopCanvas(h);
+                    j = this.BuildDesktopCanvas(h);
                     i = true;
                 }
                 if (e.GetLayout() == DeviceProfile.Layout.PhonePortrait)
                 {
-                    this.BuildPhonePortraitCanvas(h);
+                    j = this.BuildPhonePortraitCanvas(h);
                     i = true;
                 }
                 if (e.GetLayout() == DeviceProfile.Layout.PhoneLandscape)
                 {
-                    this.BuildPhoneLandscapeCanvas(h);
+                    j = this.BuildPhoneLandscapeCanvas(h);
                     i = true;
                 }
                 if (e.GetLayout() == DeviceProfile.Layout.TabletPortrait)
                 {
-                    this.BuildTabletPortraitCanvas(h);
+                    j = this.BuildTabletPortraitCanvas(h);
                     i = true;
                 }
                 if (e.GetLayout() == DeviceProfile.Layout.TabletLandscape)
                 {
-                    this.BuildTabletLandscapeCanvas(h);
+                    j = this.BuildTabletLandscapeCanvas(h);
                     i = true;
                 }
                 if (!i && e.GetLayout() == DeviceProfile.Layout.TabletPortrait)
                 {
-                    this.BuildPhonePortraitCanvas(h);
+                    j = this.BuildPhonePortraitCanvas(h);
                     i = true;
                 }
                 if (!i && e.GetLayout() == DeviceProfile.Layout.TabletLandscape)
                 {
-                    this.BuildPhoneLandscapeCanvas(h);
+                    j = this.BuildPhoneLandscapeCanvas(h);
                     i = true;
                 }
                 // Default case. Layouts not handled above get the desktop arrangement.
                 if (!i)
                 {
-                    this.BuildDesktopCanvas(h);
+                    j = this.BuildDesktopCanvas(h);
                     i = true;
+                }
+                if (j == null)
+                {
+                    this.ClearControls();
+                    return null;
                 }
             }
             else
