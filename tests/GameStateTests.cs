@@ -50,6 +50,16 @@ public class GameStateTests
     }
 
     [Fact]
+    public void NameOfMoreThanTwentyUtf8BytesKeepsTheWholeCharactersThatFit()
+    {
+        var player = default(CardRules.PlayerState);
+        player.Reset();
+        player.SetName(new string('é', 11)); // 22 bytes in UTF-8
+
+        Assert.Equal(new string('é', 10), player.GetName());
+    }
+
+    [Fact]
     public void SessionLoadsTheSavedState()
     {
         CardRules.GameState state = DealtState();

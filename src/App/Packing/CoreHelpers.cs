@@ -240,7 +240,7 @@ namespace App.Packing
 			foreach (var sourceProperty in sourceType.GetProperties())
 			{
 				var targetProperty = targetType.GetProperty(sourceProperty.Name);
-				if (targetProperty != null)
+				if (targetProperty != null && targetProperty.CanWrite)
 					targetProperty.SetValue(target, sourceProperty.GetValue(source, null), null);
 			}
 		}
@@ -584,7 +584,7 @@ namespace App.Packing
 
 				var pointer = Marshal.AllocHGlobal(size);
 
-				Marshal.StructureToPtr(structure, pointer, true);
+				Marshal.StructureToPtr(structure, pointer, false);
 				Marshal.Copy(pointer, bytes, 0, size);
 				Marshal.FreeHGlobal(pointer);
 				return bytes;
@@ -879,7 +879,7 @@ namespace App.Packing
 		}
 		/// <summary>
 		/// Produces exactly length bytes, with the unused tail left zero. Null text gives an
-		/// all-zero buffer. Text longer than length characters is either truncated or refused with
+		/// all-zero buffer. Text longer than length bytes in UTF-8 is either truncated or refused with
 		/// null, depending on truncate.
 		/// </summary>
 		public static byte[] ToUtf8BytesFixed(string text, int length, bool truncate)
@@ -890,12 +890,17 @@ namespace App.Packing
 				if (text == null)
 					return buffer;
 
-				if (text.Length > length)
+				if (Encoding.UTF8.GetByteCount(text) > length)
 				{
 					if (truncate)
 					{
 						Logger.LogWarning(StringTable.StringTooLongPrefix() + text + StringTable.TruncatedSuffix());
-						text = text.Substring(0, length);
+						int cut = Math.Min(text.Length, length);
+						while (cut > 0 && Encoding.UTF8.GetByteCount(text.Substring(0, cut)) > length)
+							cut--;
+						if (cut > 0 && char.IsHighSurrogate(text[cut - 1]))
+							cut--;
+						text = text.Substring(0, cut);
 					}
 					else
 					{
