@@ -47,7 +47,7 @@ namespace App.Packing {
 		}
 
 		public static string SealText(string key, string text, bool nullTerminated = true) {
-			byte[] array = CoreHelpers.ToUtf8Bytes(text, true);
+			byte[] array = CoreHelpers.ToUtf8Bytes(text, nullTerminated);
 			if (array == null) {
 				return null;
 			}
@@ -56,10 +56,10 @@ namespace App.Packing {
 
 		public static string SealAsciiText(string key, string text, bool nullTerminated = true) {
 			try {
-				// The extra zero byte at the end of the array is the terminator that OpenText and
-				// VerifyDecodeText check for and strip. Characters outside ASCII are turned into
-				// '?' by Encoding.ASCII.
-				byte[] array = new byte[text.Length + 1];
+				// With nullTerminated, the extra zero byte at the end of the array is the terminator
+				// that OpenText and VerifyDecodeText check for and strip. Characters outside ASCII
+				// are turned into '?' by Encoding.ASCII.
+				byte[] array = new byte[text.Length + (nullTerminated ? 1 : 0)];
 				Encoding.ASCII.GetBytes(text, 0, text.Length, array, 0);
 				return SealBytes(key, array, nullTerminated);
 			} catch (Exception ex) {
