@@ -878,6 +878,7 @@ namespace CardGame
                 // A failure while copying the saved layout leaves the current tableau and
                 // bookmarks in place.
                 tableau = new Tableau(saved.Layout, this, false);
+                steps = null;
             }
             catch (Exception ex)
             {
