@@ -788,7 +788,7 @@ namespace CardGame2
             resendAt[playerIndex] = null;
 
             // The count must fit in CardsToPass. With slots up to index 2 the limit is 3 cards.
-            if (count >= CardListUtil.LastIndex(player.CardsToPass, false) + 1)
+            if (count > CardListUtil.LastIndex(player.CardsToPass, false) + 1)
             {
                 logger.Error(string.Format(StringTable.GetTooManyCardsFormat(), count, CardListUtil.LastIndex(player.CardsToPass, false)));
                 return false;
@@ -2036,10 +2036,10 @@ namespace CardGame2
             }
 
             player = passing.Players[msg.Mode];
-            // The comparison runs twice. The first pass builds both card lists and compares them
-            // without logging or repairing anything. Only the second pass opens the log, reports
-            // the differences and overwrites local groups with the server's. When the first pass
-            // finds a mismatch, the second pass simply recomputes it.
+            // The comparison runs at most twice. The first pass builds both card lists and compares
+            // them without logging or repairing anything. Only when it finds a mismatch does the
+            // second pass run: it opens the log, recomputes and reports the differences and
+            // overwrites local groups with the server's.
             for (sbyte pass = 0; pass < 2; pass++)
             {
                 if (pass == 1)
@@ -2141,6 +2141,10 @@ namespace CardGame2
                         context.RequestResync();
                     }
                     return false;
+                }
+                if (matches)
+                {
+                    break;
                 }
             }
             // After a successful check the local pass list is sent again so the server holds it.

@@ -172,11 +172,7 @@ namespace CardGame2
             public sbyte NumCardsPassed;
             public AiPassState CompState;
             public sbyte UndoLastPassedCard;
-            /// <summary>
-            /// One slot more than a seat passes (3): the send checks a count against the last
-            /// index plus one.
-            /// </summary>
-            public CardBasic[] CardsToPass = new CardBasic[4];
+            public CardBasic[] CardsToPass = new CardBasic[3];
             public BoolOneByte NeedToSendCardsToServer;
             public sbyte RearrageHandNum = -1;
             public sbyte MpOppState;
