@@ -3689,7 +3689,7 @@ namespace CardGame2
       public bool ApplyHandCards(sbyte plyrIdx, in CardGroupCodes.GroupState msg)
       {
          ref CardRules.GameState vars = ref GetStateRef();
-         if (!ValidateHandMessage(in msg, vars.SeatCount, logger))
+         if (!ValidateHandMessage(in msg, vars.SeatCount, logger) || msg.Level != plyrIdx)
          {
             logger.i(StringTable.BJB());
             return false;
@@ -3718,8 +3718,6 @@ namespace CardGame2
          ref CardRules.SecondaryGroupSet pHand = ref p.FirstSet;
 
          /*  Verify cards exist.  */
-         for (int j = 0;
-              j < pHand.A(); ++j)
          {
             for (sbyte sj = 0;
                  sj < msg.Group.NumCards; ++sj)
@@ -3882,7 +3880,7 @@ namespace CardGame2
       public bool ApplyPlay(sbyte plyrIdx, in CardGroupCodes.CardEntry msg)
       {
          ref CardRules.GameState vars = ref GetStateRef();
-         if (!ValidatePlayMessage(in msg, (int)vars.SeatCount, logger))
+         if (!ValidatePlayMessage(in msg, (int)vars.SeatCount, logger) || msg.Count != plyrIdx)
          {
             return false;
          }
@@ -3960,7 +3958,7 @@ namespace CardGame2
       /// </summary>
       public bool ApplySwap(sbyte plyrIdx, in CardGroupCodes.Triple msg)
       {
-         if (!ValidateSwapMessage(in msg, (int)GetStateRef().SeatCount, logger))
+         if (!ValidateSwapMessage(in msg, (int)GetStateRef().SeatCount, logger) || msg.Y != plyrIdx)
          {
             return false;
          }
