@@ -470,7 +470,7 @@ namespace CardGame2 {
 			// than retried.
 			queue.RemoveAt(0);
 
-			if (msgBody.Length == 0) {
+			if (msgBody == null || msgBody.Length == 0) {
 				logger.Error(string.Format(StringTable.EmptyPayload(), kind));
 				return null;
 			}
@@ -561,7 +561,7 @@ namespace CardGame2 {
 			ref var held = ref vars.Hands[msg.Level].FirstSet;
 			ref var locked = ref vars.Hands[msg.Level].SecondSet;
 
-			for (int i=0; i < held.Count(); i=i+1) {
+			{
 				for (sbyte j=0; j < msg.Group.NumCards; j++) {
 					// Cards already held pass. A locked card is accepted only when Declarer is 3
 					// and the message's three cards are exactly the three in this seat's slot. Any
