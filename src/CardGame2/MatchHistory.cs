@@ -556,6 +556,15 @@ namespace CardGame2
                 }
                 if (WriteSaveData(fi, sr) == false)
                 {
+                    // The backup is moved back so the previous history stays in place.
+                    if (saveCurrAs != null)
+                    {
+                        if (ResourceBinder.h(fi, false))
+                        {
+                            ResourceBinder.G(fi, true);
+                        }
+                        ResourceBinder.a(saveCurrAs, fi);
+                    }
                     return null;
                 }
                 op.a(StringTable.BfN(), null, 0, StringTable.BfK(), StringTable.BfA(), 982);
