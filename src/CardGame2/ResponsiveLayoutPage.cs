@@ -388,7 +388,7 @@ namespace CardGame2
            
             // Desktop passes (true, true) to this call. Every other arrangement passes (true,
             // false).
-            if (this.DisplayContext.YO.aCx)
+            if (this.DisplayContext != null && this.DisplayContext.YO.aCx)
             {
                 this.MainPanel.A(true, true);
             }
@@ -955,7 +955,7 @@ namespace CardGame2
 
             // Phone and tablet arrangements pass false as the second argument, where desktop
             // passes true.
-            if (this.DisplayContext.YO.aCx)
+            if (this.DisplayContext != null && this.DisplayContext.YO.aCx)
             {
                 this.MainPanel.A(true, false);
             }
@@ -1503,7 +1503,7 @@ namespace CardGame2
                 Logger.h(StringTable.Bwq());
             }
 
-            if (this.DisplayContext.YO.aCx)
+            if (this.DisplayContext != null && this.DisplayContext.YO.aCx)
             {
                 this.MainPanel.A(true, false);
             }
@@ -2027,7 +2027,7 @@ namespace CardGame2
                 Logger.h(StringTable.Bwq());
             }
 
-            if (this.DisplayContext.YO.aCx)
+            if (this.DisplayContext != null && this.DisplayContext.YO.aCx)
             {
                 this.MainPanel.A(true, false);
             }
@@ -2545,7 +2545,7 @@ namespace CardGame2
                 Logger.h(StringTable.Bwq());
             }
 
-            if (this.DisplayContext.YO.aCx)
+            if (this.DisplayContext != null && this.DisplayContext.YO.aCx)
             {
                 this.MainPanel.A(true, false);
             }
