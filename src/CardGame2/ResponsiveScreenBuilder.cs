@@ -400,9 +400,9 @@ namespace CardGame2
       if ( !this.BuildDesktopControls ( MainPanel ) )
         global::App.Packing.Logger.Error ( StringResources.StringTable.GetControlsCreateFailedMessage( ) );
 
-      // Device must be set by this point. Desktop passes true, true to SetDebugBounds, while every
-      // other layout passes true, false.
-      if ( Device.Settings.DebugBounds )
+      // Debug bounds are skipped while Device is null. Desktop passes true, true to SetDebugBounds,
+      // while every other layout passes true, false.
+      if ( Device != null && Device.Settings.DebugBounds )
         MainPanel.SetDebugBounds ( true, true );
 
       // Ownership is set last, after all controls exist.
@@ -1035,8 +1035,8 @@ namespace CardGame2
       if ( !this.BuildPhonePortraitControls ( MainPanel ) )
         global::App.Packing.Logger.Error ( StringResources.StringTable.GetControlsCreateFailedMessage( ) );
 
-      // Device is read without a null check, as in every panel builder.
-      if ( Device.Settings.DebugBounds )
+      // Device is checked for null first, as in every panel builder.
+      if ( Device != null && Device.Settings.DebugBounds )
         MainPanel.SetDebugBounds ( true, false );
 
       MainPanel.SetOwner ( this );
@@ -1645,7 +1645,7 @@ namespace CardGame2
       if ( !this.BuildPhoneLandscapeControls ( MainPanel ) )
         global::App.Packing.Logger.Error ( StringResources.StringTable.GetControlsCreateFailedMessage( ) );
 
-      if ( Device.Settings.DebugBounds )
+      if ( Device != null && Device.Settings.DebugBounds )
         MainPanel.SetDebugBounds ( true, false );
 
       MainPanel.SetOwner ( this );
@@ -2259,7 +2259,7 @@ namespace CardGame2
       if ( !this.BuildTabletPortraitControls ( MainPanel ) )
         global::App.Packing.Logger.Error ( StringResources.StringTable.GetControlsCreateFailedMessage ( ) );
 
-      if ( Device.Settings.DebugBounds )
+      if ( Device != null && Device.Settings.DebugBounds )
         MainPanel.SetDebugBounds ( true, false );
 
       MainPanel.SetOwner ( this );
@@ -2864,7 +2864,7 @@ namespace CardGame2
       if ( !this.BuildTabletLandscapeControls ( MainPanel ) )
         global::App.Packing.Logger.Error ( StringResources.StringTable.GetControlsCreateFailedMessage( ) );
 
-      if ( Device.Settings.DebugBounds )
+      if ( Device != null && Device.Settings.DebugBounds )
         MainPanel.SetDebugBounds ( true, false );
 
       MainPanel.SetOwner ( this );
