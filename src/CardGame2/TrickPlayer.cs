@@ -4565,11 +4565,11 @@ namespace CardGame2
             {
                 if (S.A(split.trickCards, false) == this.playerCount)
                 {
-                    for (sbyte j = 1; j < this.playerCount; j++)
+                    for (sbyte j = 0; j < this.playerCount; j++)
                     {
-                        if (split.trickCards.A((int)(j)).Suit != split.trickCards.A(0).Suit)
+                        if (j != split.leaderSeat && split.trickCards.A((int)(j)).Suit != split.trickCards.A((int)(split.leaderSeat)).Suit)
                         {
-                            output[(int)(split.trickCards.A(0).Suit), (int)(j)] = true;
+                            output[(int)(split.trickCards.A((int)(split.leaderSeat)).Suit), (int)(j)] = true;
                         }
                     }
                 }
