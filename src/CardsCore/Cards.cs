@@ -1393,7 +1393,7 @@ namespace CardsCore
 
         public void ClearActiveSlot(bool invokeCallbacks)
         {
-            ClearSlotWithCallbacks(0, invokeCallbacks);
+            ClearSlotWithCallbacks(ActiveSlot, invokeCallbacks);
         }
 
         public void ClearSlot(int slot)
