@@ -748,12 +748,14 @@ namespace Dialogs
 
             // deserialize from other side
 
-            this.state = CoreHelpers.ProtoDeserialize<SessionState>(data, true);
+            SessionState received = CoreHelpers.ProtoDeserialize<SessionState>(data, true);
 
-            if (this.state == null)
+            if (received == null)
             {
                 return null;
             }
+
+            this.state = received;
 
             // This reverses the per-count encoding the sender applied before serializing. Both
             // sides must use the matching pair, or the counts come out garbled.
