@@ -337,9 +337,9 @@ public LayoutBuilder(PageRequest request, HostContext host) : base( request, hos
 				Logger.Error(StringTable.GetControlsFailedText());
 			}
 
-			// ScreenDetails must already be set at this point, either by a constructor with a
-			// session or by SetHost. Otherwise this dereference throws.
-			if (ScreenDetails.Settings.DebugMode) {
+			// Skipped while ScreenDetails is null, until a constructor with a session or SetHost
+			// sets it.
+			if (ScreenDetails != null && ScreenDetails.Settings.DebugMode) {
 				Canvas.SetDebugDraw(true, false);
 			}
 
@@ -633,7 +633,7 @@ public LayoutBuilder(PageRequest request, HostContext host) : base( request, hos
 				Logger.Error(StringTable.GetControlsFailedText());
 			}
 
-			if (ScreenDetails.Settings.DebugMode) {
+			if (ScreenDetails != null && ScreenDetails.Settings.DebugMode) {
 				Canvas.SetDebugDraw(true, false);
 			}
 
@@ -909,7 +909,7 @@ public LayoutBuilder(PageRequest request, HostContext host) : base( request, hos
 				Logger.Error(StringTable.GetControlsFailedText());
 			}
 
-			if (ScreenDetails.Settings.DebugMode) {
+			if (ScreenDetails != null && ScreenDetails.Settings.DebugMode) {
 				Canvas.SetDebugDraw(true, false);
 			}
 
@@ -1179,7 +1179,7 @@ public LayoutBuilder(PageRequest request, HostContext host) : base( request, hos
 				Logger.Error(StringTable.GetControlsFailedText());
 			}
 
-			if (ScreenDetails.Settings.DebugMode) {
+			if (ScreenDetails != null && ScreenDetails.Settings.DebugMode) {
 				Canvas.SetDebugDraw(true, false);
 			}
 
@@ -1451,7 +1451,7 @@ public LayoutBuilder(PageRequest request, HostContext host) : base( request, hos
 				Logger.Error(StringTable.GetControlsFailedText());
 			}
 
-			if (ScreenDetails.Settings.DebugMode) {
+			if (ScreenDetails != null && ScreenDetails.Settings.DebugMode) {
 				Canvas.SetDebugDraw(true, false);
 			}
 

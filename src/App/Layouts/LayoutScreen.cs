@@ -34,8 +34,8 @@ namespace App.Layouts
         public CardGame.TextBox BackgroundImage = null;
 
         /// <summary>
-        /// Device is cleared before anything else so it is null unless a game is bound. It matters
-        /// because each Create*Scene method reads Device.Options without a null check.
+        /// Device is cleared before anything else so it is null unless a game is bound. Each
+        /// Create*Scene method reads Device.Options only while it is set.
         /// </summary>
         public LayoutScreen(PageRequest request, HostContext context) : base(request, context)
         {
@@ -343,7 +343,7 @@ namespace App.Layouts
 
             // Debug bounds come from the device options. Only the desktop passes true for the
             // second ShowBounds flag; every other layout passes false.
-            if (Device.Options.ShowLayoutBounds)
+            if (Device != null && Device.Options.ShowLayoutBounds)
             {
                 Scene.ShowBounds(true, true);
             }
@@ -696,7 +696,7 @@ namespace App.Layouts
                 Logger.Error(StringTable.SceneElementsFailedText());
             }
 
-            if (Device.Options.ShowLayoutBounds)
+            if (Device != null && Device.Options.ShowLayoutBounds)
             {
                 Scene.ShowBounds(true, false);
             }
@@ -1046,7 +1046,7 @@ namespace App.Layouts
                 Logger.Error(StringTable.SceneElementsFailedText());
             }
 
-            if (Device.Options.ShowLayoutBounds)
+            if (Device != null && Device.Options.ShowLayoutBounds)
             {
                 Scene.ShowBounds(true, false);
             }
@@ -1390,7 +1390,7 @@ namespace App.Layouts
                 Logger.Error(StringTable.SceneElementsFailedText());
             }
 
-            if (Device.Options.ShowLayoutBounds)
+            if (Device != null && Device.Options.ShowLayoutBounds)
             {
                 Scene.ShowBounds(true, false);
             }
@@ -1734,7 +1734,7 @@ namespace App.Layouts
                 Logger.Error(StringTable.SceneElementsFailedText());
             }
 
-            if (Device.Options.ShowLayoutBounds)
+            if (Device != null && Device.Options.ShowLayoutBounds)
             {
                 Scene.ShowBounds(true, false);
             }

@@ -49,7 +49,7 @@ public LayoutScreen2(CardGame.PageRequest request, CardGame.HostContext host) : 
 		Attach(host);
 	}
 	// _layout stays null unless aJR is set here or later by Attach. Every Build*Panel method reads
-	// _layout.YO, so a panel must not be built before one of these has run.
+	// _layout.YO only while it is set.
 	if (aJR != null) {
 		_layout = aJR.aHW;
 	}
@@ -288,9 +288,9 @@ public CardGame.Panel BuildDesktopPanel(CardGame.Page page) {
 		global::App.Packing.Logger.h(StringResources.StringTable.Bwq());
 	}
 
-	// This throws if _layout is null, which is the case when no host was attached before the
-	// build. Desktop passes (true, true), while the other layouts pass (true, false).
-	if (_layout.YO.aCx)
+	// Skipped while _layout is null (no host attached before the build). Desktop passes
+	// (true, true), while the other layouts pass (true, false).
+	if (_layout != null && _layout.YO.aCx)
 	{
 		MainPanel.A(true, true);
 	}
@@ -731,7 +731,7 @@ public CardGame.Panel BuildPhonePortraitPanel(CardGame.Page page) {
 		global::App.Packing.Logger.h(StringResources.StringTable.Bwq());
 	}
 
-	if (_layout.YO.aCx)
+	if (_layout != null && _layout.YO.aCx)
 	{
 		MainPanel.A(true, false);
 	}
@@ -1026,7 +1026,7 @@ public CardGame.Panel BuildPhoneLandscapePanel(CardGame.Page page) {
 		global::App.Packing.Logger.h(StringResources.StringTable.Bwq());
 	}
 
-	if (_layout.YO.aCx)
+	if (_layout != null && _layout.YO.aCx)
 	{
 		MainPanel.A(true, false);
 	}
@@ -1316,7 +1316,7 @@ public CardGame.Panel BuildTabletPortraitPanel(CardGame.Page page) {
 		global::App.Packing.Logger.h(StringResources.StringTable.Bwq());
 	}
 
-	if (_layout.YO.aCx)
+	if (_layout != null && _layout.YO.aCx)
 	{
 		MainPanel.A(true, false);
 	}
@@ -1639,7 +1639,7 @@ public CardGame.Panel BuildTabletLandscapePanel(CardGame.Page page) {
 		global::App.Packing.Logger.h(StringResources.StringTable.Bwq());
 	}
 
-	if (_layout.YO.aCx)
+	if (_layout != null && _layout.YO.aCx)
 	{
 		MainPanel.A(true, false);
 	}

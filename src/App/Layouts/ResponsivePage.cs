@@ -348,9 +348,9 @@ namespace App.Layouts
             {
                 Logger.h(StringTable.Bwq());
             }
-            // Host must already be set, which the constructors and Attach arrange through aJR.
+            // Skipped while Host is null; the constructors and Attach set it through aJR.
             // Desktop passes (true, true) where the other arrangements pass (true, false).
-            if (Host.YO.aCx)
+            if (Host != null && Host.YO.aCx)
             {
                 Panel.A(true, true);
             }
@@ -658,9 +658,9 @@ namespace App.Layouts
             {
                 Logger.h(StringTable.Bwq());
             }
-            // Requires Host to be set, like the desktop version. The second argument here is
+            // Skipped while Host is null, like the desktop version. The second argument here is
             // false.
-            if (Host.YO.aCx)
+            if (Host != null && Host.YO.aCx)
             {
                 Panel.A(true, false);
             }
@@ -963,9 +963,9 @@ namespace App.Layouts
             {
                 Logger.h(StringTable.Bwq());
             }
-            // Requires Host to be set; the second argument is false as in the other non-desktop
+            // Skipped while Host is null; the second argument is false as in the other non-desktop
             // arrangements.
-            if (Host.YO.aCx)
+            if (Host != null && Host.YO.aCx)
             {
                 Panel.A(true, false);
             }
@@ -1266,8 +1266,8 @@ namespace App.Layouts
             {
                 Logger.h(StringTable.Bwq());
             }
-            // Requires Host to be set; the second argument is false.
-            if (Host.YO.aCx)
+            // Skipped while Host is null; the second argument is false.
+            if (Host != null && Host.YO.aCx)
             {
                 Panel.A(true, false);
             }
@@ -1565,8 +1565,8 @@ namespace App.Layouts
             {
                 Logger.h(StringTable.Bwq());
             }
-            // Requires Host to be set; the second argument is false.
-            if (Host.YO.aCx)
+            // Skipped while Host is null; the second argument is false.
+            if (Host != null && Host.YO.aCx)
             {
                 Panel.A(true, false);
             }

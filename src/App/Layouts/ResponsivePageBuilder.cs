@@ -10,8 +10,8 @@ namespace App.Layouts
     {
         /// <summary>
         /// Both constructors follow the same order: reset state, bind the host context if one is
-        /// given, then copy Screen from aJR. The Build*Page methods read Screen.YO.aCx, so a page
-        /// made without a context must be bound before any layout is built.
+        /// given, then copy Screen from aJR. The Build*Page methods read Screen.YO.aCx only while
+        /// Screen is set.
         /// </summary>
         public ResponsivePageBuilder(global::CardGame.PageRequest request, global::CardGame.HostContext context) : base(request, context)
         {
@@ -54,8 +54,8 @@ namespace App.Layouts
             }
         }
         /// <summary>
-        /// Device profile read by every Build*Page method through Screen.YO.aCx. It must be
-        /// non-null before a layout is built.
+        /// Device profile read by every Build*Page method through Screen.YO.aCx. While it is null
+        /// the extra panel setting is skipped.
         /// </summary>
         public global::Layouts.DeviceProfile Screen;
         /// <summary>
@@ -343,9 +343,7 @@ namespace App.Layouts
             {
                 Logger.h(global::StringResources.StringTable.Bwq());
             }
-            // Screen is dereferenced here without a null check. This is why a context must be
-            // bound before building.
-            if (Screen.YO.aCx)
+            if (Screen != null && Screen.YO.aCx)
             {
                 this.Page.A(true, false);
             }
@@ -607,7 +605,7 @@ namespace App.Layouts
             {
                 Logger.h(global::StringResources.StringTable.Bwq());
             }
-            if (Screen.YO.aCx)
+            if (Screen != null && Screen.YO.aCx)
             {
                 this.Page.A(true, false);
             }
@@ -859,7 +857,7 @@ namespace App.Layouts
             {
                 Logger.h(global::StringResources.StringTable.Bwq());
             }
-            if (Screen.YO.aCx)
+            if (Screen != null && Screen.YO.aCx)
             {
                 this.Page.A(true, false);
             }
@@ -1101,7 +1099,7 @@ namespace App.Layouts
             {
                 Logger.h(global::StringResources.StringTable.Bwq());
             }
-            if (Screen.YO.aCx)
+            if (Screen != null && Screen.YO.aCx)
             {
                 this.Page.A(true, false);
             }
@@ -1347,7 +1345,7 @@ namespace App.Layouts
             {
                 Logger.h(global::StringResources.StringTable.Bwq());
             }
-            if (Screen.YO.aCx)
+            if (Screen != null && Screen.YO.aCx)
             {
                 this.Page.A(true, false);
             }

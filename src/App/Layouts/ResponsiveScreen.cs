@@ -317,7 +317,7 @@ namespace App.Layouts
 			}
 			// Desktop passes (true, true) here, while every other layout passes (true, false).
 			// Keep that difference when merging the Create methods.
-			if (this.Display.YO.aCx)
+			if (this.Display != null && this.Display.YO.aCx)
 			{
 				this.MainPanel.A(true, true);
 			}
@@ -601,7 +601,7 @@ namespace App.Layouts
 			{
 				Logger.h(StringTable.Bwq());
 			}
-			if (this.Display.YO.aCx)
+			if (this.Display != null && this.Display.YO.aCx)
 			{
 				this.MainPanel.A(true, false);
 			}
@@ -872,7 +872,7 @@ namespace App.Layouts
 			{
 				Logger.h(StringTable.Bwq());
 			}
-			if (this.Display.YO.aCx)
+			if (this.Display != null && this.Display.YO.aCx)
 			{
 				this.MainPanel.A(true, false);
 			}
@@ -1147,7 +1147,7 @@ namespace App.Layouts
 			{
 				Logger.h(StringTable.Bwq());
 			}
-			if (this.Display.YO.aCx)
+			if (this.Display != null && this.Display.YO.aCx)
 			{
 				this.MainPanel.A(true, false);
 			}
@@ -1409,7 +1409,7 @@ namespace App.Layouts
 			{
 				Logger.h(StringTable.Bwq());
 			}
-			if (this.Display.YO.aCx)
+			if (this.Display != null && this.Display.YO.aCx)
 			{
 				this.MainPanel.A(true, false);
 			}

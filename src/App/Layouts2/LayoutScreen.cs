@@ -332,9 +332,8 @@ namespace App.Layouts2
                 Logger.Error(StringTable.ControlsBuildError());
             }
 
-            // layoutInfo is read without a null check. It is set only from app.appSettings, so
-            // this relies on the screen having been attached to a host first.
-            if(layoutInfo.Settings.canManualMove)
+            // layoutInfo is set only from app.appSettings; it is skipped while no host is attached.
+            if(layoutInfo!=null&&layoutInfo.Settings.canManualMove)
             {
                 // Desktop passes true for both arguments. Every phone and tablet arrangement
                 // passes false as the second argument.
@@ -633,7 +632,7 @@ namespace App.Layouts2
                 Logger.Error(StringTable.ControlsBuildError());
             }
 
-            if(layoutInfo.Settings.canManualMove)
+            if(layoutInfo!=null&&layoutInfo.Settings.canManualMove)
             {
                 layoutRoot.SetDraggable(true, false);
             }
@@ -902,7 +901,7 @@ namespace App.Layouts2
                 Logger.Error(StringTable.ControlsBuildError());
             }
 
-            if(layoutInfo.Settings.canManualMove)
+            if(layoutInfo!=null&&layoutInfo.Settings.canManualMove)
             {
                 layoutRoot.SetDraggable(true, false);
             }
@@ -1169,7 +1168,7 @@ namespace App.Layouts2
                 Logger.Error(StringTable.ControlsBuildError());
             }
 
-            if(layoutInfo.Settings.canManualMove)
+            if(layoutInfo!=null&&layoutInfo.Settings.canManualMove)
             {
                 layoutRoot.SetDraggable(true, false);
             }
@@ -1438,7 +1437,7 @@ namespace App.Layouts2
                 Logger.Error(StringTable.ControlsBuildError());
             }
 
-            if(layoutInfo.Settings.canManualMove)
+            if(layoutInfo!=null&&layoutInfo.Settings.canManualMove)
             {
                 layoutRoot.SetDraggable(true, false);
             }

@@ -309,9 +309,8 @@ namespace App.Layouts2
 			{
 				Logger.Error(StringTable.GetControlsFailedText());
 			}
-			// Session is read with no null check. It must be set by Bind or a constructor before
-			// any panel is built.
-			if (Session.Options.DragEnabled)
+			// Skipped while Session is null, until Bind or a constructor sets it.
+			if (Session != null && Session.Options.DragEnabled)
 			{
 				// Only the desktop panel passes true as the second argument; every other layout
 				// passes false.
@@ -535,7 +534,7 @@ namespace App.Layouts2
 			{
 				Logger.Error(StringTable.GetControlsFailedText());
 			}
-			if (Session.Options.DragEnabled)
+			if (Session != null && Session.Options.DragEnabled)
 			{
 				Panel.SetDraggable(true, false);
 			}
@@ -750,7 +749,7 @@ namespace App.Layouts2
 			{
 				Logger.Error(StringTable.GetControlsFailedText());
 			}
-			if (Session.Options.DragEnabled)
+			if (Session != null && Session.Options.DragEnabled)
 			{
 				Panel.SetDraggable(true, false);
 			}
@@ -964,7 +963,7 @@ namespace App.Layouts2
 			{
 				Logger.Error(StringTable.GetControlsFailedText());
 			}
-			if (Session.Options.DragEnabled)
+			if (Session != null && Session.Options.DragEnabled)
 			{
 				Panel.SetDraggable(true, false);
 			}
@@ -1176,7 +1175,7 @@ namespace App.Layouts2
 			{
 				Logger.Error(StringTable.GetControlsFailedText());
 			}
-			if (Session.Options.DragEnabled)
+			if (Session != null && Session.Options.DragEnabled)
 			{
 				Panel.SetDraggable(true, false);
 			}

@@ -302,9 +302,9 @@ namespace App.Layouts2 {
             if (!BuildDesktopControls(ActivePanel)) {
                 Logger.Error(StringTable.ControlsNotBuilt());
             }
-            // Focus is taken only when the engine style asks for exclusive focus. This line throws
-            // if Layout is null.
-            if (Layout.DevModeLayout.focusExclusive) {
+            // Focus is taken only when the engine style asks for exclusive focus, and not while
+            // Layout is null.
+            if (Layout != null && Layout.DevModeLayout.focusExclusive) {
                 ActivePanel.setFocused(true, false);
             }
             // Registered last, so events reach this screen only once the panel and its widgets
@@ -731,7 +731,7 @@ namespace App.Layouts2 {
             if (!BuildPhonePortraitControls(ActivePanel)) {
                 Logger.Error(StringTable.ControlsNotBuilt());
             }
-            if (Layout.DevModeLayout.focusExclusive) {
+            if (Layout != null && Layout.DevModeLayout.focusExclusive) {
                 ActivePanel.setFocused(true, false);
             }
             ActivePanel.setWatcher(this);
@@ -1163,7 +1163,7 @@ namespace App.Layouts2 {
             if (!BuildPhoneLandscapeControls(ActivePanel)) {
                 Logger.Error(StringTable.ControlsNotBuilt());
             }
-            if (Layout.DevModeLayout.focusExclusive) {
+            if (Layout != null && Layout.DevModeLayout.focusExclusive) {
                 ActivePanel.setFocused(true, false);
             }
             ActivePanel.setWatcher(this);
@@ -1591,7 +1591,7 @@ namespace App.Layouts2 {
             if (!BuildTabletPortraitControls(ActivePanel)) {
                 Logger.Error(StringTable.ControlsNotBuilt());
             }
-            if (Layout.DevModeLayout.focusExclusive) {
+            if (Layout != null && Layout.DevModeLayout.focusExclusive) {
                 ActivePanel.setFocused(true, false);
             }
             ActivePanel.setWatcher(this);
@@ -2029,7 +2029,7 @@ namespace App.Layouts2 {
             if (!BuildTabletLandscapeControls(ActivePanel)) {
                 Logger.Error(StringTable.ControlsNotBuilt());
             }
-            if (Layout.DevModeLayout.focusExclusive) {
+            if (Layout != null && Layout.DevModeLayout.focusExclusive) {
                 ActivePanel.setFocused(true, false);
             }
             ActivePanel.setWatcher(this);

@@ -349,7 +349,7 @@ namespace App.Layouts2
             }
             // Only desktop passes true as the second argument to ShowBounds. All the other forms
             // pass false.
-            if (this.DeviceInfo.Settings.DebugBounds)
+            if (this.DeviceInfo != null && this.DeviceInfo.Settings.DebugBounds)
                 this.Canvas.ShowBounds(true, true);
             // The owner is set last, once the panel and its controls exist.
             this.Canvas.SetOwner(this);
@@ -637,7 +637,7 @@ namespace App.Layouts2
             {
                 Logger.Error(StringTable.GetString7781());
             }
-            if (this.DeviceInfo.Settings.DebugBounds)
+            if (this.DeviceInfo != null && this.DeviceInfo.Settings.DebugBounds)
                 this.Canvas.ShowBounds(true, false);
             this.Canvas.SetOwner(this);
             return this.Canvas;
@@ -912,7 +912,7 @@ namespace App.Layouts2
             {
                 Logger.Error(StringTable.GetString7781());
             }
-            if (this.DeviceInfo.Settings.DebugBounds)
+            if (this.DeviceInfo != null && this.DeviceInfo.Settings.DebugBounds)
                 this.Canvas.ShowBounds(true, false);
             this.Canvas.SetOwner(this);
             return this.Canvas;
@@ -1190,7 +1190,7 @@ namespace App.Layouts2
             {
                 Logger.Error(StringTable.GetString7781());
             }
-            if (this.DeviceInfo.Settings.DebugBounds)
+            if (this.DeviceInfo != null && this.DeviceInfo.Settings.DebugBounds)
                 this.Canvas.ShowBounds(true, false);
             this.Canvas.SetOwner(this);
             return this.Canvas;
@@ -1467,7 +1467,7 @@ namespace App.Layouts2
             {
                 Logger.Error(StringTable.GetString7781());
             }
-            if (this.DeviceInfo.Settings.DebugBounds)
+            if (this.DeviceInfo != null && this.DeviceInfo.Settings.DebugBounds)
                 this.Canvas.ShowBounds(true, false);
             this.Canvas.SetOwner(this);
             return this.Canvas;
