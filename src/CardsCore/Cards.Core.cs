@@ -12,7 +12,7 @@ namespace CardsCore
     /// <summary>
     /// The card view: draws the card groups on the table through the host's renderer and runs the
     /// card moves in four lanes (one per seat), a frame at a time. Here are its types, its fields,
-    /// the frame step and the drawing; Cards.cs and Cards.2.cs hold the moves.
+    /// the frame step and the drawing; Cards.cs and Cards.Lanes.cs hold the moves.
     /// </summary>
     public partial class Cards
     {
