@@ -922,7 +922,7 @@ namespace CardGame2
                 }
                 return (float)sg.Score / wBest;
             }
-            internal byte GetPlayerPlacement(PlayerKey key) 
+            internal byte GetPlayerHits(PlayerKey key) 
             {
                 if (Players == null) return 0;
                 PlayerRecord sg = Players.Where(sgp => sgp.MatchesKey(key, true)).FirstOrDefault();
@@ -931,7 +931,6 @@ namespace CardGame2
                     Logger.h(String.Format(StringTable.bkB(), key, this));
                     return 0;
                 }
-                // Placement is taken from the hit count, not from the score ordering.
                 return sg.Hits;
             }
             

@@ -349,7 +349,7 @@ namespace App.Layouts2
 
 			private int ShotCount(GameRecord p)
 			{
-				return p.GetPlayerPlacement(Player);
+				return p.GetPlayerHits(Player);
 			}
 		}
 
