@@ -634,19 +634,19 @@ namespace CardGame2
                 }
                 return 0;
             }
-            if (!this.extendedScoring && this.pointsTaken[(int)(this.mySeat)] >= 13)
+            if (!this.extendedScoring && this.pointsTaken[this.mySeat] >= 13)
             {
                 if (this.trace)
                 {
-                    Logger.b(StringTable.BqQ() + this.pointsTaken[(int)(this.mySeat)].ToString() + StringTable.Bqq());
+                    Logger.b(StringTable.BqQ() + this.pointsTaken[this.mySeat].ToString() + StringTable.Bqq());
                 }
                 return 2;
             }
-            if (this.extendedScoring && this.pointsTaken[(int)(this.mySeat)] >= 64)
+            if (this.extendedScoring && this.pointsTaken[this.mySeat] >= 64)
             {
                 if (this.trace)
                 {
-                    Logger.b(StringTable.BqQ() + this.pointsTaken[(int)(this.mySeat)].ToString() + StringTable.Bqq());
+                    Logger.b(StringTable.BqQ() + this.pointsTaken[this.mySeat].ToString() + StringTable.Bqq());
                 }
                 return 2;
             }
@@ -1012,7 +1012,7 @@ namespace CardGame2
             CardAtom bestJack = null;
             for (sbyte s = 0; s < 4; s++)
             {
-                if (this.mySuits[(int)(s)].NumCards > 0)
+                if (this.mySuits[s].NumCards > 0)
                 {
                     bool addJack = true;
                     if (s == 0 && !this.heartsBroken)
@@ -1025,11 +1025,11 @@ namespace CardGame2
                     }
                     if (addJack)
                     {
-                        CardAtom card = this.mySuits[(int)(s)].Cards[0];
-                        if (this.specialCard != null && this.mySuits[(int)(s)].A(this.specialCard) && this.mySuits[(int)(s)].NumCards > 1)
+                        CardAtom card = this.mySuits[s].Cards[0];
+                        if (this.specialCard != null && this.mySuits[s].A(this.specialCard) && this.mySuits[s].NumCards > 1)
                         {
-                            this.mySuits[(int)(s)].a(this.specialCard);
-                            card = this.mySuits[(int)(s)].Cards[0];
+                            this.mySuits[s].a(this.specialCard);
+                            card = this.mySuits[s].Cards[0];
                         }
                         int cardScore = this.CountHigherUnseen(card);
                         if (cardScore > bestJackScore)
@@ -1052,18 +1052,18 @@ namespace CardGame2
             bestJack = null;
             for (sbyte s = 0; s < 4; s++)
             {
-                if (this.specialCard != null && this.mySuits[(int)(s)].A(this.specialCard) && this.mySuits[(int)(s)].NumCards > 1)
+                if (this.specialCard != null && this.mySuits[s].A(this.specialCard) && this.mySuits[s].NumCards > 1)
                 {
-                    this.mySuits[(int)(s)].a(this.specialCard);
+                    this.mySuits[s].a(this.specialCard);
                 }
-                if (this.mySuits[(int)(s)].NumCards > 0)
+                if (this.mySuits[s].NumCards > 0)
                 {
                     if (s != 0 || this.heartsBroken)
                     {
-                        CardAtomGroup suitLowGroup = this.Filter(this.mySuits[(int)(s)], RankFilter.LowRank);
-                        for (int i = 0; i < this.mySuits[(int)(s)].NumCards; i++)
+                        CardAtomGroup suitLowGroup = this.Filter(this.mySuits[s], RankFilter.LowRank);
+                        for (int i = 0; i < this.mySuits[s].NumCards; i++)
                         {
-                            CardAtom card = this.mySuits[(int)(s)].Cards[i];
+                            CardAtom card = this.mySuits[s].Cards[i];
                             if (!suitLowGroup.A(card) && this.CountHigherUnseen(card) > 3 && (int)(card.Rank) > bestCardScore)
                             {
                                 bestCardScore = (int)(card.Rank);
@@ -2371,7 +2371,7 @@ namespace CardGame2
                 predictedWinner = currentWinner;
             }
             string reasonCheckingMessage = (predictedWinner == currentWinner ? StringTable.BSa() : StringTable.BSA());
-            if (predictedWinner.HasValue && !this.seatStates[(int)(this.mySeat)].isLowestScore && this.seatStates[(int)(predictedWinner.Value)].score >= (this.targetScore * 0.9f) - this.pointsInDeck)
+            if (predictedWinner.HasValue && !this.seatStates[this.mySeat].isLowestScore && this.seatStates[predictedWinner.Value].score >= (this.targetScore * 0.9f) - this.pointsInDeck)
             {
                 if (this.trace)
                 {
@@ -2380,7 +2380,7 @@ namespace CardGame2
                 shouldBlock = true;
                 return false;
             }
-            if (this.seatStates[(int)(this.mySeat)].isLowestScore && this.seatStates[(int)(this.mySeat)].isSafe)
+            if (this.seatStates[this.mySeat].isLowestScore && this.seatStates[this.mySeat].isSafe)
             {
                 if (this.biasMaxThemLose)
                 {
@@ -2395,7 +2395,7 @@ namespace CardGame2
                     Logger.b(StringTable.BSC());
                 }
             }
-            else if (this.seatStates[(int)(this.mySeat)].isSafe)
+            else if (this.seatStates[this.mySeat].isSafe)
             {
                 if (this.biasMaxThemWin)
                 {
@@ -2415,7 +2415,7 @@ namespace CardGame2
                 List<sbyte> waitingSeats = this.SeatsYetToPlay();
                 if (ListUtil.a(waitingSeats))
                 {
-                    if (!this.seatStates[(int)(this.mySeat)].isLowestScore && waitingSeats.Any(this.IsNearTarget))
+                    if (!this.seatStates[this.mySeat].isLowestScore && waitingSeats.Any(this.IsNearTarget))
                     {
                         if (this.trace)
                         {
@@ -2442,7 +2442,7 @@ namespace CardGame2
                     }
                 }
             }
-            if (this.seatStates[(int)(predictedWinner.Value)].isSafe)
+            if (this.seatStates[predictedWinner.Value].isSafe)
             {
                 if (this.trace)
                 {
@@ -2450,7 +2450,7 @@ namespace CardGame2
                 }
                 return true;
             }
-            if (this.seatStates[(int)(predictedWinner.Value)].isHighRisk)
+            if (this.seatStates[predictedWinner.Value].isHighRisk)
             {
                 if (this.trace)
                 {
@@ -2483,7 +2483,7 @@ namespace CardGame2
             int runnableSlack = 0;
             int winnerLosses = 0;
             int expectedLosses = this.Filter(this.unseenCards, RankFilter.SpecialCard).NumCards;
-            CardAtomGroup hand = this.hands[(int)(this.mySeat)];
+            CardAtomGroup hand = this.hands[this.mySeat];
             bool keepRunning = true;
             if (this.tricks.Length > 1 && CardAtomGroupExtensions.HasCardInSuitZero(this.playableCards) && this.myHearts.NumCards > 0)
             {
@@ -2644,25 +2644,25 @@ namespace CardGame2
             {
                 if (s != 0)
                 {
-                    int c = this.mySuits[(int)(s)].NumCards;
+                    int c = this.mySuits[s].NumCards;
 
                     if (c > 0)
                     {
-                        this.mySuits[(int)(s)].B(true);
+                        this.mySuits[s].B(true);
                         if (this.IsSuitRunnable((Cards.Suit)(s)))
                         {
                             runnableSuits.A((Cards.Suit)(s), (Cards.Rank)(c), false);
                             runnableSlack += this.SuitSlack((Cards.Suit)(s));
                         }
-                        else if (this.IsWinner(this.mySuits[(int)(s)].Cards[0]))
+                        else if (this.IsWinner(this.mySuits[s].Cards[0]))
                         {
                             winnerSuits.A((Cards.Suit)(s), (Cards.Rank)(c), false);
-                            winnerLosses += this.CountHigherUnseen(this.mySuits[(int)(s)].Cards[0]);
+                            winnerLosses += this.CountHigherUnseen(this.mySuits[s].Cards[0]);
                         }
-                        else if (this.IsLongerThanHigher(this.mySuits[(int)(s)]))
+                        else if (this.IsLongerThanHigher(this.mySuits[s]))
                         {
                             longSuits.A((Cards.Suit)(s), (Cards.Rank)(c), false);
-                            winnerLosses += this.CountHigherUnseen(this.mySuits[(int)(s)].Cards[0]);
+                            winnerLosses += this.CountHigherUnseen(this.mySuits[s].Cards[0]);
                         }
                         else
                         {
@@ -2673,7 +2673,7 @@ namespace CardGame2
                             maxSuit = (Cards.Suit)(s);
                             maxSuitCount = c;
                         }
-                        if (this.CountHigherUnseen(this.mySuits[(int)(s)].Cards[0]) == 0)
+                        if (this.CountHigherUnseen(this.mySuits[s].Cards[0]) == 0)
                         {
                             if (c > minSuitCount)
                             {
@@ -2683,7 +2683,7 @@ namespace CardGame2
                         }
                         else
                         {
-                            expectedLosses += this.CountHigherUnseen(this.mySuits[(int)(s)].Cards[0]);
+                            expectedLosses += this.CountHigherUnseen(this.mySuits[s].Cards[0]);
                         }
                     }
                     else
@@ -2881,7 +2881,7 @@ namespace CardGame2
             {
                 Logger.b(StringTable.BSv());
             }
-            CardAtomGroup hand = this.hands[(int)(this.mySeat)];
+            CardAtomGroup hand = this.hands[this.mySeat];
             if (moonStrategy == 7 && CardAtomGroupExtensions.HasQueenOfSpades(this.mySpades))
             {
                 if (this.currentTrick.A(Cards.Suit.Spades, Cards.Rank.King) || this.currentTrick.A(Cards.Suit.Spades, Cards.Rank.AceHigh))
@@ -2942,7 +2942,7 @@ namespace CardGame2
                     bool allRunnable = true;
                     for (sbyte s = 0; s < 4; s++)
                     {
-                        if (this.mySuits[(int)(s)].NumCards > 0 && !this.IsSuitRunnable((Cards.Suit)s))
+                        if (this.mySuits[s].NumCards > 0 && !this.IsSuitRunnable((Cards.Suit)s))
                         {
                             allRunnable = false;
                         }
@@ -3145,7 +3145,7 @@ namespace CardGame2
             this.seatStates = new SeatState[this.playerCount];
             for (sbyte i = 0; i < this.playerCount; i++)
             {
-                this.seatStates[(int)(i)] = new SeatState()
+                this.seatStates[i] = new SeatState()
                 {
                     score = data.seatConfigs[i].seatBaseScore,
                     partnerSeat = data.seatConfigs[i].seatLink
@@ -3213,7 +3213,7 @@ namespace CardGame2
                 short[] debugScores = new short[] { 5, 10, 0, 10 };
                 for (sbyte i = 0; i < this.playerCount; i++)
                 {
-                    this.seatStates[(int)(i)].score = debugScores[(int)(i)];
+                    this.seatStates[i].score = debugScores[i];
                 }
                 for (int i = 0; i < 10; i++)
                 {
@@ -3221,7 +3221,7 @@ namespace CardGame2
                 }
                 for (sbyte i = 0; i < this.playerCount; i++)
                 {
-                    Logger.e(StringTable.Bse() + i.ToString() + StringTable.aWN() + this.seatStates[(int)(i)].score.ToString() + StringTable.avI());
+                    Logger.e(StringTable.Bse() + i.ToString() + StringTable.aWN() + this.seatStates[i].score.ToString() + StringTable.avI());
                 }
                 for (int i = 0; i < 10; i++)
                 {
@@ -3236,20 +3236,20 @@ namespace CardGame2
             this.dealtDeck = new CardAtomGroup(data.dealtDeck);
             for (sbyte i = 0; i < this.playerCount; i++)
             {
-                this.hands[(int)(i)] = new CardAtomGroup(CardListUtil.a(data.handsInput, i, true, true));
-                this.wonCards[(int)(i)] = new CardAtomGroup(CardListUtil.a(data.wonInput, i, true, true));
-                this.trickCards[(int)(i)] = new CardAtomGroup(CardListUtil.a(data.meldsInput, i, true, true));
-                this.secondaryCards[(int)(i)] = new CardAtomGroup(CardListUtil.a(data.secondaryInput, i, true, true));
-                this.capturedCards[(int)(i)] = new CardAtomGroup(CardListUtil.a(data.capturedInput, i, true, true));
+                this.hands[i] = new CardAtomGroup(CardListUtil.a(data.handsInput, i, true, true));
+                this.wonCards[i] = new CardAtomGroup(CardListUtil.a(data.wonInput, i, true, true));
+                this.trickCards[i] = new CardAtomGroup(CardListUtil.a(data.meldsInput, i, true, true));
+                this.secondaryCards[i] = new CardAtomGroup(CardListUtil.a(data.secondaryInput, i, true, true));
+                this.capturedCards[i] = new CardAtomGroup(CardListUtil.a(data.capturedInput, i, true, true));
             }
             this.dealtDeck.Name = StringTable.BsF();
             for (sbyte i = 0; i < this.playerCount; i++)
             {
-                this.hands[(int)(i)].Name = StringTable.BFH() + i.ToString();
-                this.wonCards[(int)(i)].Name = StringTable.Bsf() + i.ToString();
-                this.trickCards[(int)(i)].Name = StringTable.BmK() + i.ToString();
-                this.secondaryCards[(int)(i)].Name = StringTable.BbI() + i.ToString();
-                this.capturedCards[(int)(i)].Name = StringTable.BsG() + i.ToString();
+                this.hands[i].Name = StringTable.BFH() + i.ToString();
+                this.wonCards[i].Name = StringTable.Bsf() + i.ToString();
+                this.trickCards[i].Name = StringTable.BmK() + i.ToString();
+                this.secondaryCards[i].Name = StringTable.BbI() + i.ToString();
+                this.capturedCards[i].Name = StringTable.BsG() + i.ToString();
             }
             this.tricks = new TrickInfo[ListUtil.B(data.trickHistory, false)];
             for (int i = 0; i < this.tricks.Length; i++)
@@ -3261,9 +3261,9 @@ namespace CardGame2
             {
                 if (i != this.mySeat)
                 {
-                    for (int j = 0; j < this.hands[(int)(i)].NumCards; j++)
+                    for (int j = 0; j < this.hands[i].NumCards; j++)
                     {
-                        this.unseenCards.A(this.hands[(int)(i)].Cards[j], false);
+                        this.unseenCards.A(this.hands[i].Cards[j], false);
                     }
                 }
             }
@@ -3271,13 +3271,13 @@ namespace CardGame2
             for (sbyte i = 0; i < 4; i++)
             {
                 string suit = string.Format(StringTable.BsH(), ((Cards.Suit)(i)).ToString()[0]);
-                this.unseenBySuit[(int)(i)] = new CardAtomGroup(suit);
+                this.unseenBySuit[i] = new CardAtomGroup(suit);
                 for (int j = 0; j < this.unseenCards.NumCards; j++)
                 {
                     CardAtom card = this.unseenCards.Cards[j];
                     if ((int)(card.Suit) == i)
                     {
-                        this.unseenBySuit[(int)(i)].A(card, false);
+                        this.unseenBySuit[i].A(card, false);
                     }
                 }
             }
@@ -3298,21 +3298,21 @@ namespace CardGame2
             {
                 for (sbyte i = 0; i < this.playerCount; i++)
                 {
-                    this.hands[(int)(i)].B(StringTable.GetString17());
+                    this.hands[i].B(StringTable.GetString17());
                 }
             }
             if (data.clearOwnHand && this.debug)
             {
                 if (!this.debugSeat.HasValue || this.debugSeat == this.mySeat)
                 {
-                    this.hands[(int)(this.mySeat)].B(StringTable.GetString17());
+                    this.hands[this.mySeat].B(StringTable.GetString17());
                 }
             }
             this.lowestScore = this.seatStates.Min(state => state.score);
             this.highestScore = this.seatStates.Max(state => state.score);
             for (sbyte i = 0; i < this.playerCount; i++)
             {
-                SeatState state = this.seatStates[(int)(i)];
+                SeatState state = this.seatStates[i];
                 state.isLowestScore = state.score == this.lowestScore;
                 state.isHighestScore = state.score == this.highestScore;
             }
@@ -3325,7 +3325,7 @@ namespace CardGame2
                     int topThird = this.highestScore - gap / 3;
                     for (sbyte i = 0; i < this.playerCount; i++)
                     {
-                        SeatState current = this.seatStates[(int)(i)];
+                        SeatState current = this.seatStates[i];
                         if (current.score <= bottomThird)
                         {
                             current.isSafe = true;
@@ -3341,7 +3341,7 @@ namespace CardGame2
             {
                 for (sbyte i = 0; i < this.playerCount; i++)
                 {
-                    Logger.G(string.Format(StringTable.jQ(), i, this.seatStates[(int)(i)]));
+                    Logger.G(string.Format(StringTable.jQ(), i, this.seatStates[i]));
                 }
             }
             this.pointsInDeck = this.CardPoints(Cards.Suit.Spades, Cards.Rank.Queen);
@@ -3350,15 +3350,15 @@ namespace CardGame2
                 this.pointsInDeck += this.CardPoints(Cards.Suit.Hearts, (Cards.Rank)(s));
             }
 
-            int usImpactToWin = data.seatConfigs[(int)(this.mySeat)].seatWeights.Value1;
-            int usImpactToLose = data.seatConfigs[(int)(this.mySeat)].seatWeights.Value2;
-            int themImpactToWin = data.seatConfigs[(int)(this.mySeat)].seatWeights.Value3;
-            int themImpactToLose = data.seatConfigs[(int)(this.mySeat)].seatWeights.Value4;
+            int usImpactToWin = data.seatConfigs[this.mySeat].seatWeights.Value1;
+            int usImpactToLose = data.seatConfigs[this.mySeat].seatWeights.Value2;
+            int themImpactToWin = data.seatConfigs[this.mySeat].seatWeights.Value3;
+            int themImpactToLose = data.seatConfigs[this.mySeat].seatWeights.Value4;
 
-            int maxUsImpactToWin = data.seatConfigs[(int)(this.mySeat)].seatWeights.Value5;
-            int maxUsImpactToLose = data.seatConfigs[(int)(this.mySeat)].seatWeights.Value6;
-            int maxThemImpactToWin = data.seatConfigs[(int)(this.mySeat)].seatWeights.Value7;
-            int maxThemImpactToLose = data.seatConfigs[(int)(this.mySeat)].seatWeights.Value8;
+            int maxUsImpactToWin = data.seatConfigs[this.mySeat].seatWeights.Value5;
+            int maxUsImpactToLose = data.seatConfigs[this.mySeat].seatWeights.Value6;
+            int maxThemImpactToWin = data.seatConfigs[this.mySeat].seatWeights.Value7;
+            int maxThemImpactToLose = data.seatConfigs[this.mySeat].seatWeights.Value8;
 
             this.biasUsWin = this.RollOneTo(10) <= usImpactToWin;
             this.biasUsLose = this.RollOneTo(10) <= usImpactToLose;
@@ -3474,12 +3474,12 @@ namespace CardGame2
             {
                 this.heartsBroken = true;
             }
-            CardAtomGroup hand = this.hands[(int)(this.mySeat)];
-            this.tricksPlayed = (short)(this.tricksPerHand - hand.NumCards - this.trickCards[(int)(this.mySeat)].NumCards);
-            int u2 = this.tricks.Length + this.trickCards[(int)(this.mySeat)].NumCards;
+            CardAtomGroup hand = this.hands[this.mySeat];
+            this.tricksPlayed = (short)(this.tricksPerHand - hand.NumCards - this.trickCards[this.mySeat].NumCards);
+            int u2 = this.tricks.Length + this.trickCards[this.mySeat].NumCards;
             if (this.tricksPlayed != u2)
             {
-                string err = string.Format(StringTable.BsN(), this.tricksPlayed, this.tricks.Length, this.trickCards[(int)(this.mySeat)].NumCards);
+                string err = string.Format(StringTable.BsN(), this.tricksPlayed, this.tricks.Length, this.trickCards[this.mySeat].NumCards);
                 if (!CardUtil.A(err, this.lastMismatchMessage))
                 {
                     this.lastMismatchLog = null;
@@ -3580,14 +3580,14 @@ namespace CardGame2
             }
             for (sbyte s = 0; s < 4; s++)
             {
-                if (this.mySuits[(int)(s)].NumCards == 0)
+                if (this.mySuits[s].NumCards == 0)
                 {
                     this.mayHoldSuit[(int)(this.mySeat), (int)(s)] = false;
                 }
             }
             for (sbyte s = 0; s < 4; s++)
             {
-                if (this.unseenBySuit[(int)(s)].NumCards == 0)
+                if (this.unseenBySuit[s].NumCards == 0)
                 {
                     for (int playerIndex = 0; playerIndex < this.playerCount; playerIndex++)
                     {
@@ -3624,7 +3624,7 @@ namespace CardGame2
 
         private void SplitHand()
         {
-            CardAtomGroup hand = this.hands[(int)(this.mySeat)];
+            CardAtomGroup hand = this.hands[this.mySeat];
             this.mySuits = new CardAtomGroup[4];
             for (int s = 0; s < 4; s++)
             {
@@ -3861,7 +3861,7 @@ namespace CardGame2
 
         private bool CanDuckSuit(Cards.Suit suit)
         {
-            CardAtomGroup hand = this.hands[(int)(this.mySeat)];
+            CardAtomGroup hand = this.hands[this.mySeat];
             CardAtomGroup unseenGroup = OfSuit(this.unseenCards, suit);
             if (unseenGroup.NumCards <= 0)
             {
@@ -3930,7 +3930,7 @@ namespace CardGame2
                 return output;
             }
             group.B(false);
-            CardAtomGroup hand = OfSuit(this.hands[(int)(this.mySeat)], suit);
+            CardAtomGroup hand = OfSuit(this.hands[this.mySeat], suit);
             hand.B(false);
             int groupIndex = 0;
             for (int i = 0; i < hand.NumCards; i++)
@@ -4027,7 +4027,7 @@ namespace CardGame2
                 Logger.K(null);
                 return false;
             }
-            CardAtomGroup hand = this.hands[(int)(this.mySeat)];
+            CardAtomGroup hand = this.hands[this.mySeat];
             CardAtomGroup unseenGroup = this.unseenBySuit[(int)(card.Suit)];
             if (unseenGroup.NumCards < 1)
             {
@@ -4379,7 +4379,7 @@ namespace CardGame2
         {
             int lowestCards = 0;
             int remaining = this.Filter(this.mySuits[(int)(suit)], RankFilter.LowRank).NumCards;
-            foreach (CardAtom card in this.hands[(int)(this.mySeat)].Cards)
+            foreach (CardAtom card in this.hands[this.mySeat].Cards)
             {
                 if (this.CountHigherUnseen(card) > 0 && this.CountLowerUnseen(card) == 0)
                 {
@@ -4399,9 +4399,9 @@ namespace CardGame2
             int remaining = 0;
             for (sbyte s = 0; s < 4; s++)
             {
-                remaining += this.Filter(this.mySuits[(int)(s)], RankFilter.LowRank).NumCards;
+                remaining += this.Filter(this.mySuits[s], RankFilter.LowRank).NumCards;
             }
-            foreach (CardAtom card in this.hands[(int)(this.mySeat)].Cards)
+            foreach (CardAtom card in this.hands[this.mySeat].Cards)
             {
                 if (this.CountHigherUnseen(card) > 0 && this.CountLowerUnseen(card) == 0)
                 {
@@ -4417,7 +4417,7 @@ namespace CardGame2
 
         private bool HoldsHighDiamond()
         {
-            CardAtomGroup hand = this.hands[(int)(this.mySeat)];
+            CardAtomGroup hand = this.hands[this.mySeat];
             for (int i = 0; i < hand.NumCards; i++)
             {
                 if (hand.Cards[i].Suit == Cards.Suit.Diamonds && (int)(hand.Cards[i].Rank) >= (int)(Cards.Rank.Jack))
@@ -4467,7 +4467,7 @@ namespace CardGame2
             List<sbyte> output = new List<sbyte>();
             for (sbyte i = 0; i < this.playerCount; i++)
             {
-                if (this.trickCards[(int)(i)].NumCards == 0 && i != this.mySeat)
+                if (this.trickCards[i].NumCards == 0 && i != this.mySeat)
                 {
                     output.Add(i);
                 }
@@ -4485,9 +4485,9 @@ namespace CardGame2
             sbyte? output = null;
             for (sbyte i = 0; i < this.currentTrick.NumCards; i++)
             {
-                if (this.currentTrick.Cards[(int)(i)].Rank > greaterRank && this.currentTrick.Cards[(int)(i)].Suit == this.ledSuit)
+                if (this.currentTrick.Cards[i].Rank > greaterRank && this.currentTrick.Cards[i].Suit == this.ledSuit)
                 {
-                    greaterRank = this.currentTrick.Cards[(int)(i)].Rank;
+                    greaterRank = this.currentTrick.Cards[i].Rank;
                     output = (sbyte)((i + this.leadSeat) % this.playerCount);
                 }
             }
@@ -4606,12 +4606,12 @@ namespace CardGame2
             short leadTotal = 0;
             for (sbyte i = 0; i < this.playerCount; i++)
             {
-                if (this.pointsTaken[(int)(i)] > 0)
+                if (this.pointsTaken[i] > 0)
                 {
-                    output.Add(new SeatPoints(i, this.pointsTaken[(int)(i)]));
+                    output.Add(new SeatPoints(i, this.pointsTaken[i]));
                     if (i == this.leadSeat)
                     {
-                        leadTotal += this.pointsTaken[(int)(i)];
+                        leadTotal += this.pointsTaken[i];
                     }
                 }
             }
@@ -4779,7 +4779,7 @@ namespace CardGame2
                 Logger.K(null);
                 return false;
             }
-            if (this.trickCards[(int)(seat)].NumCards > 0)
+            if (this.trickCards[seat].NumCards > 0)
             {
                 return true;
             }
@@ -4847,8 +4847,8 @@ namespace CardGame2
                 return false;
             }
             sbyte bestPlayer = scores[0].Seat;
-            SeatState me = this.seatStates[(int)(this.mySeat)];
-            SeatState leader = this.seatStates[(int)(bestPlayer)];
+            SeatState me = this.seatStates[this.mySeat];
+            SeatState leader = this.seatStates[bestPlayer];
             if (leader.isSafe)
             {
                 if (showDebug)
@@ -4874,7 +4874,7 @@ namespace CardGame2
                 int threshold = (int)((this.targetScore * 0.9f));
                 for (sbyte j = 0; j < this.playerCount; j++)
                 {
-                    if (j != bestPlayer && this.seatStates[(int)(j)].score + this.pointsInDeck >= threshold)
+                    if (j != bestPlayer && this.seatStates[j].score + this.pointsInDeck >= threshold)
                     {
                         if (showDebug)
                         {
@@ -4937,7 +4937,7 @@ namespace CardGame2
             }
             this.passCards = new CardAtomGroup(StringTable.BTf() + this.mySeat.ToString());
             this.SplitHand();
-            if (this.hands[(int)(this.mySeat)].NumCards < this.passCount)
+            if (this.hands[this.mySeat].NumCards < this.passCount)
             {
                 Logger.h(StringTable.BTG());
 
@@ -4966,7 +4966,7 @@ namespace CardGame2
 
         private bool ShouldAttemptMoon()
         {
-            CardAtomGroup hand = this.hands[(int)(this.mySeat)];
+            CardAtomGroup hand = this.hands[this.mySeat];
             int handStrength = 0;
             for (int i = 0; i < hand.NumCards; i++)
             {
@@ -5044,7 +5044,7 @@ namespace CardGame2
                 Logger.K(null);
                 return false;
             }
-            if (!this.hands[(int)(this.mySeat)].a(card))
+            if (!this.hands[this.mySeat].a(card))
             {
                 return false;
             }
@@ -5078,10 +5078,10 @@ namespace CardGame2
         private bool ChooseNormalPass()
         {
             SeatState partner = null;
-            sbyte? partnerSeat = this.seatStates[(int)(this.mySeat)].partnerSeat;
+            sbyte? partnerSeat = this.seatStates[this.mySeat].partnerSeat;
             if (partnerSeat.HasValue)
             {
-                partner = this.seatStates[(int)(partnerSeat.Value)];
+                partner = this.seatStates[partnerSeat.Value];
             }
             if (this.trace)
             {
@@ -5144,7 +5144,7 @@ namespace CardGame2
             }
             bool meDom = false;
             bool triedDom = false;
-            if (this.seatStates[(int)(this.mySeat)].isLowestScore == false && partner != null && partner.isHighRisk && this.seatStates[(int)(this.mySeat)].isHighRisk == false)
+            if (this.seatStates[this.mySeat].isLowestScore == false && partner != null && partner.isHighRisk && this.seatStates[this.mySeat].isHighRisk == false)
             {
                 if (this.trace)
                 {
@@ -5161,7 +5161,7 @@ namespace CardGame2
                 }
                 triedDom = true;
             }
-            CardAtomGroup hand = this.hands[(int)(this.mySeat)];
+            CardAtomGroup hand = this.hands[this.mySeat];
             bool hasHighHeart = false;
             this.myHearts.B(true);
             CardAtomGroup sortList = this.GetLowCards(Cards.Suit.Hearts);
@@ -5421,7 +5421,7 @@ namespace CardGame2
                 Logger.b(StringTable.BTZ());
                 Logger.b(StringTable.BTZ());
             }
-            CardAtomGroup hand = this.hands[(int)(this.mySeat)];
+            CardAtomGroup hand = this.hands[this.mySeat];
             while (this.passCards.NumCards < 3)
             {
                 this.SplitHand();
@@ -5476,9 +5476,9 @@ namespace CardGame2
             {
                 return null;
             }
-            CardAtomGroup secondary = this.secondaryCards[(int)(this.mySeat)];
-            CardAtomGroup captured = this.capturedCards[(int)(this.mySeat)];
-            CardAtomGroup played = this.trickCards[(int)(this.mySeat)];
+            CardAtomGroup secondary = this.secondaryCards[this.mySeat];
+            CardAtomGroup captured = this.capturedCards[this.mySeat];
+            CardAtomGroup played = this.trickCards[this.mySeat];
             if (this.debug)
             {
                 secondary.A(StringTable.GetString17());
@@ -5504,7 +5504,7 @@ namespace CardGame2
             }
             if (this.debug)
             {
-                this.Trace(StringTable.BtD() + this.targetScore.ToString() + StringTable.Btd() + roundPoints.ToString() + StringTable.BtE() + this.seatStates[(int)(this.mySeat)].score.ToString());
+                this.Trace(StringTable.BtD() + this.targetScore.ToString() + StringTable.Btd() + roundPoints.ToString() + StringTable.BtE() + this.seatStates[this.mySeat].score.ToString());
             }
             int highestScore = 0;
             int lowestScore = 0;
@@ -5520,12 +5520,12 @@ namespace CardGame2
                 }
             }
             bool iHaveLowest = false;
-            if (this.seatStates[(int)(this.mySeat)].score == lowestScore)
+            if (this.seatStates[this.mySeat].score == lowestScore)
             {
                 iHaveLowest = true;
             }
             bool iHaveHighest = false;
-            if (this.seatStates[(int)(this.mySeat)].score == highestScore)
+            if (this.seatStates[this.mySeat].score == highestScore)
             {
                 iHaveHighest = true;
             }
@@ -5541,7 +5541,7 @@ namespace CardGame2
                 }
                 return 0;
             }
-            if (this.seatStates[(int)(this.mySeat)].score < lowestScore + roundPoints && highestScore + roundPoints >= this.targetScore)
+            if (this.seatStates[this.mySeat].score < lowestScore + roundPoints && highestScore + roundPoints >= this.targetScore)
             {
                 if (this.trace)
                 {
