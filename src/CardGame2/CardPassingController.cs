@@ -1988,7 +1988,7 @@ namespace CardGame2
                 return;
             }
             CardsCore.CardGroup hand = context.Seats.Groups[context.LocalPlayerIndex].Hand;
-            RestoreCardPosition(hand.Cards[(int)passing.HoverCard], passing.SaveHoverCardPos);
+            RestoreCardPosition(hand.Cards[passing.HoverCard], passing.SaveHoverCardPos);
             passing.HoverCard = -1;
         }
         public void CancelPress() => ClearHoverCard();

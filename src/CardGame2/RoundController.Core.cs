@@ -62,7 +62,7 @@ namespace CardGame2 {
                 return;
             }
             // A card of the seat already lies (the table was laid out again): the turn goes on.
-            if (this.context.aQt.Cay[(int)player].Caw.iB.NumCards > 0) {
+            if (this.context.aQt.Cay[player].Caw.iB.NumCards > 0) {
                 this.SetRoundState(RoundController.RoundState.Played);
                 this.ResumePlayer(player);
                 return;
@@ -71,16 +71,16 @@ namespace CardGame2 {
             if (!this.context.b(player)) {
                 // The host may have taken the trick already: its cards are then the previous trick's.
                 bool taken = state.Current.Trump > this.playingVars.LocalNumRounds && state.Previous.Trump == this.playingVars.LocalNumRounds;
-                CardRules.BidEntry entry = (taken ? state.Previous : state.Current).Entries[(int)player];
+                CardRules.BidEntry entry = (taken ? state.Previous : state.Current).Entries[player];
                 if (entry.IsWinner && entry.Card.IsValid()) {
-                    this.playingVars.Players[(int)player].CardToPlay = entry.Card;
+                    this.playingVars.Players[player].CardToPlay = entry.Card;
                     if (this.PlayHeldCard(player)) {
                         this.SetRoundState(RoundController.RoundState.Played);
                     }
                 }
                 return;
             }
-            if (player == this.context.aQU && state.Players[(int)player].Kind != CardRules.GroupKind.First) {
+            if (player == this.context.aQU && state.Players[player].Kind != CardRules.GroupKind.First) {
                 this.context.c(player);
                 this.context.A(player, (sbyte)1);
                 this.CheckIdleTimeout(true);
@@ -88,7 +88,7 @@ namespace CardGame2 {
                 this.SetRoundState(RoundController.RoundState.HoverReady);
                 return;
             }
-            if (this.IsTimeReached(this.thinkStart[(int)player] + this.thinkDuration[(int)player])) {
+            if (this.IsTimeReached(this.thinkStart[player] + this.thinkDuration[player])) {
                 this.context.A(player, (sbyte)0);
                 this.PlayChosenCard(player, this.context.Ai?.ChooseCard(player));
             }
@@ -106,7 +106,7 @@ namespace CardGame2 {
                 this.context.h();
                 return false;
             }
-            this.playingVars.Players[(int)player].CardToPlay = choice.Value;
+            this.playingVars.Players[player].CardToPlay = choice.Value;
             var entry = new CardGroupCodes.CardEntry
             {
                 Count = player,
@@ -128,8 +128,8 @@ namespace CardGame2 {
         }
 
         private CardsCore.CardBasic? FirstLegalCard(sbyte player) {
-            CardsCore.CardGroup hand = this.context.aQt.Cay[(int)player].CaV;
-            CardsCore.CardGroup lead = this.context.aQt.Cay[(int)this.playingVars.LocalLeader].Caw;
+            CardsCore.CardGroup hand = this.context.aQt.Cay[player].CaV;
+            CardsCore.CardGroup lead = this.context.aQt.Cay[this.playingVars.LocalLeader].Caw;
             bool following = player != this.playingVars.LocalLeader && lead.iB.NumCards > 0;
             for (int k = 0; k < hand.iB.NumCards; k++) {
                 if (!following || !hand.A(lead.Iz[0].IL) || hand.Iz[k].IL == lead.Iz[0].IL) {
@@ -288,7 +288,7 @@ namespace CardGame2 {
                 return false;
             }
             for (int i = 0; i < state.SeatCount; i++) {
-                if (state.Players[i].Counters[hand] < state.Players[(int)this.context.aQU].Counters[hand]) {
+                if (state.Players[i].Counters[hand] < state.Players[this.context.aQU].Counters[hand]) {
                     return false;
                 }
             }
@@ -304,7 +304,7 @@ namespace CardGame2 {
             if (player < 0 || player >= this.playingVars.LocalNumPlayers || !this.context.b(player)) {
                 return;
             }
-            var playerVars = this.playingVars.Players[(int)player];
+            var playerVars = this.playingVars.Players[player];
             if (playerVars.ShootType >= 0) {
                 return;
             }
@@ -341,7 +341,7 @@ namespace CardGame2 {
                 return;
             }
             CardsCore.CardBasic? hint = this.context.Ai?.ChooseCard(local);
-            CardsCore.CardGroup hand = this.context.aQt.Cay[(int)local].CaV;
+            CardsCore.CardGroup hand = this.context.aQt.Cay[local].CaV;
             short? index = hint.HasValue ? hand.A(hint.Value, true) : null;
             if (!index.HasValue) {
                 return;

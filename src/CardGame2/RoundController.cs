@@ -216,7 +216,7 @@ namespace CardGame2 {
                     this.playingVars.RoundState,
                     this.playingVars.EndRoundState,
                     this.playingVars.LocalCurPlayer,
-                    this.playingVars.Players[(int)this.playingVars.LocalCurPlayer].Type,
+                    this.playingVars.Players[this.playingVars.LocalCurPlayer].Type,
                     this.playingVars.LocalNumRounds
                 }));
             }
@@ -274,7 +274,7 @@ namespace CardGame2 {
             {
                 X = this.playingVars.LocalNumRounds,
                 Y = player,
-                Z = this.playingVars.Players[(int)player].ShootType
+                Z = this.playingVars.Players[player].ShootType
             };
             this.context.C(player)?.A((CardGroupCodes.GroupKind)15, shoot);
             return true;
@@ -301,11 +301,11 @@ namespace CardGame2 {
             // Only one popup result maps to shoot type 0; every other result, including a
             // dismissal, maps to 1.
             if (result == CardGame.PageRequest.PopupResult.bLF) {
-                this.playingVars.Players[(int)this.context.aQU].ShootType = 0;
+                this.playingVars.Players[this.context.aQU].ShootType = 0;
             } else {
-                this.playingVars.Players[(int)this.context.aQU].ShootType = 1;
+                this.playingVars.Players[this.context.aQU].ShootType = 1;
             }
-            this.Log(string.Format(StringResources.StringTable.BQc(), this.context.aQU, this.playingVars.Players[(int)this.context.aQU].ShootType), 1);
+            this.Log(string.Format(StringResources.StringTable.BQc(), this.context.aQU, this.playingVars.Players[this.context.aQU].ShootType), 1);
         }
 
         /// <summary>
@@ -348,7 +348,7 @@ namespace CardGame2 {
                 if (this.context.b().State == GameContext.GameState.Passing) {
                     if (route.To == this.context.aQU) {
                         var passing = this.context.b().PassingVars;
-                        var passingPlayer = passing.Players[(int)this.context.aQU];
+                        var passingPlayer = passing.Players[this.context.aQU];
                         if (this.context.aQv.aQC >= 1) {
                             this.logger.E(string.Format(StringResources.StringTable.BQE(), passing.State, passingPlayer.PassState));
                         }
@@ -372,8 +372,8 @@ namespace CardGame2 {
             // A route whose From equals the local round count describes the current round; one a
             // round ahead is handled further down as a hover update.
             if (route.From == this.playingVars.LocalNumRounds) {
-                var player = this.playingVars.Players[(int)route.To];
-                var cardGroup1 = this.context.aQt.Cay[(int)route.To].CaV;
+                var player = this.playingVars.Players[route.To];
+                var cardGroup1 = this.context.aQt.Cay[route.To].CaV;
                 // needsSync starts true, so the context refresh below always runs; the two checks
                 // only add log lines.
                 bool needsSync = true;
@@ -408,7 +408,7 @@ namespace CardGame2 {
                     // cleared, so the seat can choose again.
                     GameContext.A(cardGroup1, route.Target.bZn, this.context.E(route.To));
                     player.CardToPlay.A();
-                    this.context.aQt.Cay[(int)route.To].Caw.t();
+                    this.context.aQt.Cay[route.To].Caw.t();
                     // A local resync during Finishing goes back to Playing because the hand the
                     // host sent still has cards to play.
                     if (this.playingVars.State == RoundController.GameState.Finishing && route.To == this.context.aQU) {
@@ -471,7 +471,7 @@ namespace CardGame2 {
             // A route one round ahead must hold exactly one card fewer than the local hand; the
             // missing index becomes the hover card.
             if (this.playingVars.LocalNumRounds == route.From - 1) {
-                var cardGroup2 = this.context.aQt.Cay[(int)route.To].CaV;
+                var cardGroup2 = this.context.aQt.Cay[route.To].CaV;
                 if ((int)cardGroup2.f() == route.Target.A() + 1) {
                     System.Nullable<short> nullable = null;
                     // The loop does not stop at the first miss, so with several misses the last
@@ -529,8 +529,8 @@ namespace CardGame2 {
                 this.logger.i(StringResources.StringTable.BoN());
                 return false;
             }
-            var playingPlayerVar = this.playingVars.Players[(int)player];
-            var playerGroups = this.context.aQt.Cay[(int)player];
+            var playingPlayerVar = this.playingVars.Players[player];
+            var playerGroups = this.context.aQt.Cay[player];
             System.Nullable<short> splitHandCardNum = playerGroups.CaV.A(playingPlayerVar.CardToPlay, true);
             // The held card not being in the hand means the local state no longer matches; the
             // context's h() call is made and nothing moves.
@@ -543,11 +543,11 @@ namespace CardGame2 {
                 return false;
             }
             // Remove from group
-            this.context.b().Players[(int)player].SplitHandForAnimCardNum = (sbyte)splitHandCardNum.Value;
+            this.context.b().Players[player].SplitHandForAnimCardNum = (sbyte)splitHandCardNum.Value;
             // Alignment is switched off so the other hand cards stay in place while the card
             // leaves.
             playerGroups.CaV.iB.Align = CardsCore.CardGroup.AlignType.None;
-            this.passingVars.Players[(int)player].RearrageHandNum = player;
+            this.passingVars.Players[player].RearrageHandNum = player;
             this.cards.SetActiveSlot((int)player);
             float duration = App.Packing.FloatUtil.A(this.playAnimMin, this.playAnimMax, false);
             this.cards.A(playerGroups.CaV, playerGroups.Caw, (int)(sbyte)splitHandCardNum.Value, new System.Nullable<bool>(true), duration, new CardsCore.Cards.MoveHandler(this.context.aQm.a), true);
@@ -643,7 +643,7 @@ namespace CardGame2 {
                 if (seat >= this.playingVars.LocalNumPlayers) {
                     seat = 0;
                 }
-                if (this.context.aQt.Cay[(int)seat].Caw.iB.NumCards == (sbyte)1) {
+                if (this.context.aQt.Cay[seat].Caw.iB.NumCards == (sbyte)1) {
                     found = (int)seat;
                     i = (int)this.playingVars.LocalNumPlayers;
                 }
@@ -662,7 +662,7 @@ namespace CardGame2 {
                     if (seat >= this.playingVars.LocalNumPlayers) {
                         seat = 0;
                     }
-                    this.cards.A(this.context.aQt.Cay[(int)seat].Caw, 0, this.context.aQt.Cay[(int)this.playingVars.LocalRoundWinner].CaX, -1, new System.Nullable<bool>(false), false);
+                    this.cards.A(this.context.aQt.Cay[seat].Caw, 0, this.context.aQt.Cay[this.playingVars.LocalRoundWinner].CaX, -1, new System.Nullable<bool>(false), false);
                 }
                 this.cards.b(true);
                 this.context.b(true);
@@ -716,7 +716,7 @@ namespace CardGame2 {
             for (sbyte player = 0; player < this.playingVars.LocalNumPlayers; player++) {
                 // With rules.D() set, a pile of one card is not counted when rules.A() holds for
                 // that card.
-                if (this.context.aQt.Cay[(int)player].Cax.iB.NumCards > 0 && (this.rules.D() == 0 || this.context.aQt.Cay[(int)player].Cax.iB.NumCards > 1 || !this.rules.A(this.context.aQt.Cay[(int)player].Cax.Iz[0]))) {
+                if (this.context.aQt.Cay[player].Cax.iB.NumCards > 0 && (this.rules.D() == 0 || this.context.aQt.Cay[player].Cax.iB.NumCards > 1 || !this.rules.A(this.context.aQt.Cay[player].Cax.Iz[0]))) {
                     count++;
                     scorer = player;
                 }
@@ -760,7 +760,7 @@ namespace CardGame2 {
             // Cards won are dealt back one pile at a time; each animation's completion calls this
             // method again until every pile is empty.
             for (sbyte player = 0; player < this.playingVars.LocalNumPlayers; player++) {
-                var cardGroup = this.context.aQt.Cay[(int)player].Cax;
+                var cardGroup = this.context.aQt.Cay[player].Cax;
                 if (cardGroup.iB.NumCards > 0) {
                     this.cards.SetActiveSlot((int)player);
                     this.cards.A(cardGroup.iB.NumCards, cardGroup.iB.NumCards, false, 0, cardGroup, this.context.aQt.CaY, -1, new bool?(this.context.d(player)), this.dealAnimDuration, new CardsCore.Cards.MoveHandler(this.DealNextCards), true);
@@ -770,7 +770,7 @@ namespace CardGame2 {
             }
             // Once the won piles are empty the trick piles are emptied the same way.
             for (sbyte player = 0; player < this.playingVars.LocalNumPlayers; player++) {
-                var cardGroup = this.context.aQt.Cay[(int)player].CaX;
+                var cardGroup = this.context.aQt.Cay[player].CaX;
                 if (cardGroup.iB.NumCards > 0) {
                     this.cards.SetActiveSlot((int)player);
                     this.cards.A(cardGroup.iB.NumCards, cardGroup.iB.NumCards, false, 0, cardGroup, this.context.aQt.CaY, -1, new bool?(this.context.d(player)), this.dealAnimDuration, new CardsCore.Cards.MoveHandler(this.DealNextCards), true);
@@ -790,7 +790,7 @@ namespace CardGame2 {
             if (playerIndex >= 0 && playerIndex <= this.playingVars.LocalNumPlayers) {
                 cardGroup = this.context.aQt.Cay[playerIndex].CaV;
             } else {
-                cardGroup = this.context.aQt.Cay[(int)this.context.aQU].CaV;
+                cardGroup = this.context.aQt.Cay[this.context.aQU].CaV;
             }
             if (cardGroup == null) {
                 return false;
@@ -812,7 +812,7 @@ namespace CardGame2 {
             }
             // Following seats must match the suit led while they hold that suit; the led suit is
             // read from the leader's played pile.
-            if (this.playingVars.LocalLeader != this.context.aQU && cardGroup.A(this.context.aQt.Cay[(int)this.playingVars.LocalLeader].Caw.Iz[0].IL) && card.IL != this.context.aQt.Cay[(int)this.playingVars.LocalLeader].Caw.Iz[0].IL) {
+            if (this.playingVars.LocalLeader != this.context.aQU && cardGroup.A(this.context.aQt.Cay[this.playingVars.LocalLeader].Caw.Iz[0].IL) && card.IL != this.context.aQt.Cay[this.playingVars.LocalLeader].Caw.Iz[0].IL) {
                 if (showMessage) {
                     this.context.B(StringResources.StringTable.BQT());
                 }
@@ -968,8 +968,8 @@ namespace CardGame2 {
             if (this.context.aQU < 0 || this.playingVars.State != RoundController.GameState.Playing || (int)this.playingVars.LocalCurPlayer != (int)this.context.aQU || !this.CanPlayCard((int)this.passingVars.HoverCard, true, -1)) {
                 return false;
             }
-            var playingPlayerVar = this.playingVars.Players[(int)this.context.aQU];
-            var cardGroup = this.context.aQt.Cay[(int)this.context.aQU].CaV;
+            var playingPlayerVar = this.playingVars.Players[this.context.aQU];
+            var cardGroup = this.context.aQt.Cay[this.context.aQU].CaV;
             if (this.playingVars.RoundState != RoundController.RoundState.HoverReady) {
                 return false;
             }
@@ -982,12 +982,12 @@ namespace CardGame2 {
             this.context.B((string)null);
             // The card is held before it is sent so a host resync can send it again if the message
             // is lost.
-            playingPlayerVar.CardToPlay.A(cardGroup.Iz[(int)this.passingVars.HoverCard]);
+            playingPlayerVar.CardToPlay.A(cardGroup.Iz[this.passingVars.HoverCard]);
             var entry = new CardGroupCodes.CardEntry
             {
                 Count = this.playingVars.LocalCurPlayer,
                 Index = this.playingVars.LocalNumRounds,
-                Card = new CardsCore.CardBasic(cardGroup.Iz[(int)this.passingVars.HoverCard])
+                Card = new CardsCore.CardBasic(cardGroup.Iz[this.passingVars.HoverCard])
             };
             if (this.context.b(this.playingVars.LocalCurPlayer)) {
                 this.context.C(this.playingVars.LocalCurPlayer).A<CardGroupCodes.CardEntry>((CardGroupCodes.GroupKind)11, entry);

@@ -353,7 +353,7 @@ namespace CardGame2
                 return null;
             }
             this.SplitHand();
-            if (this.hands[(int)this.mySeat].A())
+            if (this.hands[this.mySeat].A())
             {
                 Logger.h(StringTable.BqF());
                 return null;
@@ -394,7 +394,7 @@ namespace CardGame2
                 return null;
             }
             this.playableCards = new CardAtomGroup(StringTable.Bqh());
-            CardAtomGroup hand = this.hands[(int)this.mySeat];
+            CardAtomGroup hand = this.hands[this.mySeat];
             if (this.mySeat == this.leadSeat)
             {
                 if (this.trace)
@@ -444,12 +444,12 @@ namespace CardGame2
                     Logger.h(StringTable.BqJ() + this.leadSeat.ToString() + StringTable.asW() + this.playerCount.ToString() + StringTable.GetString316());
                     return null;
                 }
-                if (this.trickCards[(int)this.leadSeat].NumCards < 1)
+                if (this.trickCards[this.leadSeat].NumCards < 1)
                 {
-                    Logger.h(StringTable.Bqj() + this.leadSeat.ToString() + StringTable.asW() + this.trickCards[(int)this.leadSeat].NumCards.ToString() + StringTable.GetString316());
+                    Logger.h(StringTable.Bqj() + this.leadSeat.ToString() + StringTable.asW() + this.trickCards[this.leadSeat].NumCards.ToString() + StringTable.GetString316());
                     return null;
                 }
-                this.leadCard = new CardAtom(this.trickCards[(int)this.leadSeat].Cards[0]);
+                this.leadCard = new CardAtom(this.trickCards[this.leadSeat].Cards[0]);
                 if (this.trace)
                 {
                     Logger.b(string.Format(StringTable.BqK(), this.leadCard, this.leadSeat));
@@ -580,11 +580,11 @@ namespace CardGame2
             {
                 Logger.b(StringTable.Bqn());
             }
-            if (this.scoreMode == ScoreMode.Cautious && !this.seatStates[(int)this.mySeat].isSafe)
+            if (this.scoreMode == ScoreMode.Cautious && !this.seatStates[this.mySeat].isSafe)
             {
                 for (sbyte index = 0; index < this.playerCount; index++)
                 {
-                    if (index != this.mySeat && this.seatStates[(int)index].score + this.pointsInDeck >= this.targetScore)
+                    if (index != this.mySeat && this.seatStates[index].score + this.pointsInDeck >= this.targetScore)
                     {
                         if (this.trace)
                         {
@@ -731,7 +731,7 @@ namespace CardGame2
             {
                 Logger.b(StringTable.BqV());
             }
-            CardAtomGroup hand = this.hands[(int)this.mySeat];
+            CardAtomGroup hand = this.hands[this.mySeat];
             if (hand.NumCards == this.myHearts.NumCards)
             {
                 if (this.trace)
@@ -1230,7 +1230,7 @@ namespace CardGame2
             {
                 Logger.b(StringTable.BRi());
             }
-            CardAtomGroup hand = this.hands[(int)this.mySeat];
+            CardAtomGroup hand = this.hands[this.mySeat];
             CardAtomGroup suit = this.mySuits[(int)(this.ledSuit)];
             suit.B(false);
             CardAtom card = this.currentTrick.A(this.ledSuit);
@@ -1720,10 +1720,10 @@ namespace CardGame2
                 int longSuitCount = 0;
                 for (sbyte s = 0; s < 4; s++)
                 {
-                    if (s != 0 && s != 1 && this.mySuits[(int)s].NumCards > longSuitCount)
+                    if (s != 0 && s != 1 && this.mySuits[s].NumCards > longSuitCount)
                     {
                         longSuit = (Cards.Suit)s;
-                        longSuitCount = this.mySuits[(int)s].NumCards;
+                        longSuitCount = this.mySuits[s].NumCards;
                     }
                 }
                 if (longSuit != Cards.Suit.Unset && this.mySuits[(int)longSuit].NumCards > 0)
@@ -1833,7 +1833,7 @@ namespace CardGame2
             {
                 showDebug = true;
             }
-            CardAtomGroup hand = this.hands[(int)this.mySeat];
+            CardAtomGroup hand = this.hands[this.mySeat];
             for (sbyte s = 0; s < 4; s++)
             {
                 CardAtomGroup suitCards = OfSuit(this.playableCards, (Cards.Suit)s);
@@ -2498,13 +2498,13 @@ namespace CardGame2
                             Logger.b(StringTable.BSj());
                         }
                         CardAtomGroup hearts = new CardAtomGroup(StringTable.BSK());
-                        if (this.secondaryCards[(int)this.mySeat].NumCards > 0)
+                        if (this.secondaryCards[this.mySeat].NumCards > 0)
                         {
-                            for (int i = 0; i < this.secondaryCards[(int)this.mySeat].NumCards; i++)
+                            for (int i = 0; i < this.secondaryCards[this.mySeat].NumCards; i++)
                             {
-                                if (CardAtomExtensions.IsHearts(this.secondaryCards[(int)this.mySeat].Cards[i]))
+                                if (CardAtomExtensions.IsHearts(this.secondaryCards[this.mySeat].Cards[i]))
                                 {
-                                    hearts.A(this.secondaryCards[(int)this.mySeat].Cards[i], false);
+                                    hearts.A(this.secondaryCards[this.mySeat].Cards[i], false);
                                 }
                             }
                         }
@@ -3370,7 +3370,7 @@ namespace CardGame2
             this.biasMaxThemWin = this.RollOneTo(10) <= maxThemImpactToWin;
             this.biasMaxThemLose = this.RollOneTo(10) <= maxThemImpactToLose;
 
-            this.heartLeadStyle = data.seatConfigs[(int)this.mySeat].seatWeights.Value9;
+            this.heartLeadStyle = data.seatConfigs[this.mySeat].seatWeights.Value9;
 
             if (this.debug && this.phase > TrickPlayer.GamePhase.Bidding)
             {
@@ -5620,17 +5620,17 @@ namespace CardGame2
 
         private bool IsNearTarget(sbyte p)
         {
-            return this.seatStates[(int)p].score >= (this.targetScore * 0.9f) - this.pointsInDeck;
+            return this.seatStates[p].score >= (this.targetScore * 0.9f) - this.pointsInDeck;
         }
 
         private bool IsHighRisk(sbyte p)
         {
-            return this.seatStates[(int)p].isHighRisk;
+            return this.seatStates[p].isHighRisk;
         }
 
         private bool IsSafe(sbyte p)
         {
-            return this.seatStates[(int)p].isSafe;
+            return this.seatStates[p].isSafe;
         }
     }
 }

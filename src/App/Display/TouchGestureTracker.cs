@@ -36,7 +36,7 @@ namespace App.Display
             // The press becomes active before the index is used, so a later press replaces the
             // earlier one for UpdateTouch.
             this.activeSlot = new sbyte?(whichPlayer);
-            TouchGestureTracker.TouchSlot slot = this.slots[(int)whichPlayer];
+            TouchGestureTracker.TouchSlot slot = this.slots[whichPlayer];
             slot.IsActive = true;
             slot.StartPosition = value;
             slot.StartTime = this.device.yl;
@@ -50,7 +50,7 @@ namespace App.Display
             {
                 return;
             }
-            TouchGestureTracker.TouchSlot slot = this.slots[(int)this.activeSlot.Value];
+            TouchGestureTracker.TouchSlot slot = this.slots[this.activeSlot.Value];
             if (!slot.IsActive)
             {
                 return;
@@ -98,7 +98,7 @@ namespace App.Display
                 Logger.K(null);
                 return;
             }
-            TouchGestureTracker.TouchSlot slot = this.slots[(int)whichPlayer];
+            TouchGestureTracker.TouchSlot slot = this.slots[whichPlayer];
             slot.IsActive = false;
             slot.IsConsumed = false;
             slot.IsCancelled = false;
@@ -109,7 +109,7 @@ namespace App.Display
             {
                 return null;
             }
-            return this.slots[(int)this.activeSlot.Value];
+            return this.slots[this.activeSlot.Value];
         }
         public void ClearActive()
         {
