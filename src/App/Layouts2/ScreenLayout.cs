@@ -173,7 +173,6 @@ namespace App.Layouts2
             if (h != null)
             {
                 bool i = false;
-                Panel j = null;
                 // The page gets the request's layout before a builder runs. Each builder then sets
                 // it again to the form it actually builds.
                 h.SetLayout(e.GetLayout());
@@ -182,46 +181,47 @@ namespace App.Layouts2
                 // for layouts that matched nothing.
                 if (e.GetLayout() == DeviceProfile.Layout.Desktop)
                 {
-                    j = this.BuildDesktopCanvas(h);
+                    this.BuildDesktopCanvas(h);
                     i = true;
                 }
                 if (e.GetLayout() == DeviceProfile.Layout.PhonePortrait)
                 {
-                    j = this.BuildPhonePortraitCanvas(h);
+                    this.BuildPhonePortraitCanvas(h);
                     i = true;
                 }
                 if (e.GetLayout() == DeviceProfile.Layout.PhoneLandscape)
                 {
-                    j = this.BuildPhoneLandscapeCanvas(h);
+                    this.BuildPhoneLandscapeCanvas(h);
                     i = true;
                 }
                 if (e.GetLayout() == DeviceProfile.Layout.TabletPortrait)
                 {
-                    j = this.BuildTabletPortraitCanvas(h);
+                    this.BuildTabletPortraitCanvas(h);
                     i = true;
                 }
                 if (e.GetLayout() == DeviceProfile.Layout.TabletLandscape)
                 {
-                    j = this.BuildTabletLandscapeCanvas(h);
+                    this.BuildTabletLandscapeCanvas(h);
                     i = true;
                 }
                 if (!i && e.GetLayout() == DeviceProfile.Layout.TabletPortrait)
                 {
-                    j = this.BuildPhonePortraitCanvas(h);
+                    this.BuildPhonePortraitCanvas(h);
                     i = true;
                 }
                 if (!i && e.GetLayout() == DeviceProfile.Layout.TabletLandscape)
                 {
-                    j = this.BuildPhoneLandscapeCanvas(h);
+                    this.BuildPhoneLandscapeCanvas(h);
                     i = true;
                 }
                 // Default case. Layouts not handled above get the desktop arrangement.
                 if (!i)
                 {
-                    j = this.BuildDesktopCanvas(h);
+                    this.BuildDesktopCanvas(h);
                     i = true;
                 }
-                if (j == null)
+                // Each canvas builder leaves Canvas null when the page could not create it.
+                if (this.Canvas == null)
                 {
                     this.ClearControls();
                     return null;
