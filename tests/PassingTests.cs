@@ -110,4 +110,25 @@ public class PassingTests
 
         Assert.Equal(2, player.NumCardsPassed);
     }
+    // A face-down card put in at the third place of a face-up hand (as a received card is put in
+    // order) lands there face down, and the hand's other cards keep their faces.
+    [Fact]
+    public void CardPutInAmongAHandLandsAtItsPlaceAndLeavesTheOtherFaces()
+    {
+        TableController table = DealToPassing("jade");
+        HeartsRules rules = table.GetHeartsRules();
+        CardsCore.CardGroup from = rules.Seats.Groups[1].Hand, hand = rules.Seats.Groups[0].Hand;
+        CardsCore.Card moved = new CardsCore.Card(from.Last(true), false);
+        for (int i = 0; i < 400 && table.GetDeck().HasActiveLane(); i++)
+            Headless.Step(table, rules, 1);
+        table.GetDeck().SetActiveSlot(0);
+
+        Assert.True(table.GetDeck().MoveCard(from, from.f() - 1, hand, 2, null, 2f, null));
+        for (int i = 0; i < 400 && table.GetDeck().IsLaneActive(0); i++)
+            table.GetDeck().Update();
+
+        Assert.Equal(14, hand.Info.NumCards);
+        Assert.True(hand.Cards[2].Matches(moved.Suit, moved.Rank) && !hand.Cards[2].FaceUp);
+        Assert.All(hand.Cards.Take(14).Where((card, i) => i != 2), card => Assert.True(card.FaceUp));
+    }
 }

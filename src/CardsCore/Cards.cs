@@ -821,8 +821,10 @@ namespace CardsCore
             }
             // The group is mutated here, which is why the existing cards were snapshotted into
             // sprites 1..n first: those copies hold the pre-insert positions that the animation
-            // starts from.
+            // starts from. The card is added on top, and its slot then moves to aDestInd.
             to.A(from.A(aSrcInd), false, false, true);
+            to.Cards.Insert(aDestInd, to.Cards[to.f() - 1]);
+            to.Cards.RemoveAt(to.f());
             to.A(to.f(), false, 0f, 0f, 0f, 0f, false);
             // Sprite k+1 describes the card that was at index k before the insert. Cards before
             // aDestInd keep their index, and the rest shift up by one. For example, inserting at 2
