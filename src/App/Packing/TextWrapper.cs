@@ -62,13 +62,14 @@ namespace App.Packing
                     int overflow = end;
                     if (overflow > 0)
                     {
-                        // This searches back for the nearest split character. Reaching index 0
-                        // means none was found, and the break falls at the overflowing character.
-                        while (overflow > 0 && !IsSplitChar(text[overflow]))
+                        // This searches back for the nearest split character on the current line.
+                        // Reaching its start means none was found, and the break falls at the
+                        // overflowing character.
+                        while (overflow > start && !IsSplitChar(text[overflow]))
                         {
                             overflow--;
                         }
-                        if (overflow == 0)
+                        if (overflow == start)
                             overflow = end;
                     }
                     // A break on a non-whitespace character keeps that character on the current
