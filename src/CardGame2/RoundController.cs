@@ -953,7 +953,7 @@ namespace CardGame2 {
                     } else if (this.playingVars.EndRoundState == RoundController.EndState.Won || this.playingVars.EndRoundState == RoundController.EndState.Lost) {
                         if (!this.tableController.IsPassingPhase()) {
                             this.tableController.GetCardPassing().EndSweep();
-                            this.SetEndRoundState(RoundController.EndState.Lost);
+                            this.SetEndRoundState(RoundController.EndState.Passed);
                         }
                         return true;
                     }
