@@ -110,6 +110,7 @@ public class PassingTests
 
         Assert.Equal(2, player.NumCardsPassed);
     }
+
     // A face-down card put in at the third place of a face-up hand (as a received card is put in
     // order) lands there face down, and the hand's other cards keep their faces.
     [Fact]
